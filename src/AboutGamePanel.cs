@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AboutGamePanel : BaseDialog {
+	private void Start ()
+	{
+		
+	}
+}

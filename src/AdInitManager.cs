@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AdInitManager : MonoBehaviour {
+
+	void Awake() {
+	}
+
+}

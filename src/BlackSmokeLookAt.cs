@@ -1,0 +1,66 @@
+/*
+ * Turns this transform to face the player every frame while the child BlackSmokeRightEyeOnVisible
+ * reports its renderer visible to a camera, and stops when it reports invisible. OnEnable
+ * subscribes through _bs, so _bs must already be set by Awake.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class BlackSmokeLookAt : MonoBehaviour {
+
+	private Transform _player;
+	private Transform _movingTransform;
+
+	private BlackSmokeRightEyeOnVisible _bs;
+
+	private bool _isVisible;
+
+	private void Awake () {
+
+		_bs = GetComponentInChildren<BlackSmokeRightEyeOnVisible> ();
+
+	}
+
+	private void Start () {
+		_movingTransform = transform;
+		_player = GameObject.FindGameObjectWithTag ("Player").transform;
+
+	}
+
+	private void OnEnable() {
+
+		_bs.EyeIsVisible += LookAt;
+	}
+
+	private void OnDisable() {
+
+		_bs.EyeIsVisible -= LookAt;
+	}
+
+	private void LookAt(bool state)
+	{
+		_isVisible = state;
+
+		if (_isVisible) {			
+			// The coroutine is started by its string name so that the StopCoroutine call with the
+			// same name can stop it. The loop also ends by itself once _isVisible is false.
+			StartCoroutine ("LookAtCoroutine");
+		}else {
+
+			StopCoroutine("LookAtCoroutine");
+		}
+	}
+
+	private IEnumerator LookAtCoroutine()
+	{
+
+		while(_isVisible)
+		{			
+			_movingTransform.LookAt(_player);
+
+			yield return null;
+		}
+
+	}
+
+}

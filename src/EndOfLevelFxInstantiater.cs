@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EndOfLevelFxInstantiater : MonoBehaviour 
+{
+	public GameObject _fxGroup;
+
+	void Awake ()
+	{
+		Instantiate(_fxGroup);
+	}
+}

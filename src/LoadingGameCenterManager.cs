@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LoadingGameCenterManager : MonoBehaviour {
+
+	void Start () {
+	}
+
+}

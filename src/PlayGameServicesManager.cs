@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayGameServicesManager : MonoBehaviour {
+	
+	private void Awake() {
+	}
+
+}

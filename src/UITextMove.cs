@@ -1,0 +1,30 @@
+/*
+ * Scrolls this object with DOTween. From Start it moves linearly to x 0 at targetTrans's local
+ * height over 20 seconds, forever. Play resumes paused tweens and adds a new endless 20-second
+ * scroll to height 2500.
+ */
+using UnityEngine;
+using DG.Tweening;
+
+public class UITextMove : MonoBehaviour {
+    public Transform targetTrans;
+    private Vector3 tempPostion;
+	// Use this for initialization
+	void Start () {
+        float tempHeight = targetTrans.localPosition.y;
+        // SetLoops(-1) repeats without end, each loop jumping back to the start position.
+        transform.DOLocalMove(new Vector3(0, tempHeight, 0), 20).SetEase(Ease.Linear).SetLoops(-1);
+	}
+
+    public void Pause()
+    {
+        transform.DOPause();
+    }
+    public void Play()
+    {
+        transform.DOPlay();
+        tempPostion = transform.position;
+        transform.position = tempPostion;
+        transform.DOLocalMove(new Vector3(0, 2500, 0), 20).SetEase(Ease.Linear).SetLoops(-1);
+    }
+}
