@@ -1,6 +1,6 @@
 /*
  * Subscribes to the sibling MoveAlongPath's OnEndOfThePath and to GameManager.OnResetCharacter,
- * both with empty handlers. DisableMesh hides the renderers.
+ * and hides its renderers at the end of the path and shows them again on reset.
  */
 using UnityEngine;
 
@@ -26,19 +26,21 @@ public class BossDeath : MonoBehaviour {
 	}
 
 	private void EndOfPath () {
+		DisableMesh ();
 	}
 
 	private void Reset() {
+		DisableMesh (true);
 	}
 
-	private void DisableMesh() {
+	private void DisableMesh(bool show = false) {
 
 		// GetComponentsInChildren includes this object's own renderer and, by default, skips
 		// inactive children.
 		MeshRenderer[] renderers = gameObject.GetComponentsInChildren<MeshRenderer> ();
 
 		foreach (MeshRenderer render in renderers) {
-			render.enabled = false;
+			render.enabled = show;
 		}
 	}
 }

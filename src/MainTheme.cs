@@ -36,7 +36,6 @@ public class MainTheme : MonoBehaviour
 	private void OnEnable()
 	{
 		AudioManager.OnMusicStop += MusicStop;
-		GuiManager.OnPauseTheGame += Pause;
 		EndPanel.OnPauseTheGame += Pause;
 		EndOfLevelTrigger.OnEndOfLevel += EndOfLevel;
 	}
@@ -44,7 +43,6 @@ public class MainTheme : MonoBehaviour
 	private void OnDisable()
 	{
 		AudioManager.OnMusicStop -= MusicStop;
-		GuiManager.OnPauseTheGame -= Pause;
 		EndPanel.OnPauseTheGame -= Pause;
 		EndOfLevelTrigger.OnEndOfLevel -= EndOfLevel;
 	}

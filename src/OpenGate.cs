@@ -15,7 +15,7 @@ public class OpenGate : MonoBehaviour {
 	}
 
 
-    bool OpenCurGate(int iLockGate)
+    public static bool OpenCurGate(int iLockGate)
     {
         if (iLockGate == 1)
         {
@@ -96,7 +96,7 @@ public class OpenGate : MonoBehaviour {
         {
             for (int i = 0; i < 10; i++)
             {
-                int level = iGate * i + 1;
+                int level = (iGate - 1) * 10 + i + 1;
                 string str = "Level_" + level.ToString();
                 PlayerPrefs.SetInt(str + "_Objective_1_Success", 1);
                 PlayerPrefs.SetInt(str + "_Objective_2_Success", 1);
@@ -108,7 +108,7 @@ public class OpenGate : MonoBehaviour {
         {
             for (int i = 0; i < 10; i++)
             {
-                int level = iGate * i + 1;
+                int level = (iGate - 1) * 10 + i + 1;
                 string str = "Level_" + level.ToString();
                 PlayerPrefs.SetInt(str + "_Objective_1_Success", 1);
                 PlayerPrefs.SetInt(str + "_Objective_2_Success", 1);
@@ -120,7 +120,7 @@ public class OpenGate : MonoBehaviour {
         {
             for (int i = 0; i < 10; i++)
             {
-                int level = iGate * i + 1;
+                int level = (iGate - 1) * 10 + i + 1;
                 string str = "Level_" + level.ToString();
                 PlayerPrefs.SetInt(str + "_Objective_1_Success", 1);
                 PlayerPrefs.SetInt(str + "_Objective_2_Success", 1);
@@ -132,7 +132,7 @@ public class OpenGate : MonoBehaviour {
         {
             for (int i = 0; i < 10; i++)
             {
-                int level = iGate * i + 1;
+                int level = (iGate - 1) * 10 + i + 1;
                 string str = "Level_" + level.ToString();
                 PlayerPrefs.SetInt(str + "_Objective_1_Success", 1);
                 PlayerPrefs.SetInt(str + "_Objective_2_Success", 1);

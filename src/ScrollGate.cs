@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using DG.Tweening;
-using DG.Tweening.Core;
 using UnityEngine.UI;
 
 public class ScrollGate : MonoBehaviour {

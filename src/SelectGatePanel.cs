@@ -89,7 +89,7 @@ public class SelectGatePanel : BaseDialog
         {
             for (int i = 0; i < 10; i++)
             {
-                int number = iGate * i + 1;
+                int number = (iGate - 1) * 10 + i + 1;
                 string levelName = "Level_" + number.ToString();
 
                 PlayerPrefs.SetInt(levelName + "_Objective_1_Success", 1);
@@ -101,7 +101,7 @@ public class SelectGatePanel : BaseDialog
         {
             for (int i = 0; i < 10; i++)
             {
-                int number = iGate * i + 1;
+                int number = (iGate - 1) * 10 + i + 1;
                 string levelName = "Level_" + number.ToString();
 
                 PlayerPrefs.SetInt(levelName + "_Objective_1_Success", 1);
@@ -113,7 +113,7 @@ public class SelectGatePanel : BaseDialog
         {
             for (int i = 0; i < 10; i++)
             {
-                int number = iGate * i + 1;
+                int number = (iGate - 1) * 10 + i + 1;
                 string levelName = "Level_" + number.ToString();
 
                 PlayerPrefs.SetInt(levelName + "_Objective_1_Success", 1);
@@ -125,7 +125,7 @@ public class SelectGatePanel : BaseDialog
         {
             for (int i = 0; i < 10; i++)
             {
-                int number = iGate * i + 1;
+                int number = (iGate - 1) * 10 + i + 1;
                 string levelName = "Level_" + number.ToString();
 
                 PlayerPrefs.SetInt(levelName + "_Objective_1_Success", 1);

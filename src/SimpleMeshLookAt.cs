@@ -6,22 +6,22 @@ public class SimpleMeshLookAt : MonoBehaviour
 	private Transform _player;
 	private bool _isPlayerNear;
 	private Transform _meshTransform;
-	private OnBecameVisibleEvent _onBecameVisibleEvent;
+	private MeshIsVisible _onBecameVisibleEvent;
 
 	void Awake ()
 	{
 		_meshTransform					= transform;
-		_onBecameVisibleEvent 			= GetComponentInChildren<OnBecameVisibleEvent>();
+		_onBecameVisibleEvent 			= GetComponentInChildren<MeshIsVisible>();
 	}
 
 	void OnEnable()
 	{
-		_onBecameVisibleEvent.OnMeshBecameVisible += BecameVisible;
+		_onBecameVisibleEvent.OnVisibleByCamera += BecameVisible;
 	}
 
 	void OnDisable()
 	{
-		_onBecameVisibleEvent.OnMeshBecameVisible -= BecameVisible;
+		_onBecameVisibleEvent.OnVisibleByCamera -= BecameVisible;
 	}
 
 	void Start ()

@@ -54,7 +54,7 @@ public class UIGate : MonoBehaviour {
         if (num <= gateNum)
         {
             UGUIManager.Instance.OpenDialog(type, false);
-            clickNum = num;
+            GatePanel.clickNum = num;
             UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
         }
         else

@@ -29,7 +29,7 @@ public class UIGateImageChange : MonoBehaviour {
         }
         else
         {
-            levelNum.text = gateImageNum.ToString() + currentGateNum.ToString();
+            levelNum.text = (gateImageNum * 10 + currentGateNum).ToString();
             lastLevelStarCount = gateImageNum * 10 + currentGateNum - 1;
         }
 

@@ -61,6 +61,11 @@ public class UIInGameInstantiate : MonoBehaviour
 	{
 		MutePlayerControl.OnDisableControl -= PauseOrEnd;
 	}
+
+	void OnDestroy()
+	{
+		GameManager.OnGameOver -= ReLifeDialog;
+	}
 	
 	public void PauseOrEnd()
 	{

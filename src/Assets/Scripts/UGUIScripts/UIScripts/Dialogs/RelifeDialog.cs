@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
-using DarkTonic.MasterAudio;
 using Assets.Scripts.UGUIScripts.UIScripts.Dialogs;
 
 namespace Assets.Scripts.UGUIScripts.UIScripts.Dialogs

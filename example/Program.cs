@@ -1,0 +1,84 @@
+// The start: does the host's part (what Unity's player does) and no more. It registers the game's
+// scenes, loads "Loading", runs frames and reads commands from standard input, one a line.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Example
+{
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			string data = Environment.GetEnvironmentVariable("GAME_DATA")
+				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "platformer");
+			Directory.CreateDirectory(data);
+			Scenes.Start(data);
+			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, key KEYCODE, wait SECONDS, show, prefs, quit");
+			string line;
+			while (!Host.QuitCalled && (line = Console.ReadLine()) != null)
+			{
+				string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+				string arg = parts.Length > 1 ? parts[1].Trim() : "";
+				switch (parts[0])
+				{
+					case "tap": Pointer(arg, Host.Click); break;
+					case "down": Pointer(arg, Host.PointerDown); break;
+					case "up": Pointer(arg, Host.PointerUp); break;
+					case "key":
+						KeyCode key;
+						if (Enum.TryParse(arg, true, out key)) { Host.PressKey(key); Host.Step(2); }
+						else Console.WriteLine("no key " + arg);
+						break;
+					case "wait": Host.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+					case "show": Console.Write(Show()); break;
+					case "prefs": Console.Write(Host.DumpPrefs()); break;
+					case "quit": return;
+					case "": break;
+					default: Console.WriteLine("unknown command " + parts[0]); break;
+				}
+				foreach (string log in Host.Logs) Console.WriteLine("  log: " + log);
+				Host.Logs.Clear();
+			}
+		}
+
+		static void Pointer(string name, Func<GameObject, bool> send)
+		{
+			GameObject go = Find(name);
+			if (go == null) { Console.WriteLine("nothing to tap named " + name); return; }
+			send(go);
+			Host.Step(2);
+		}
+
+		// The active object of that name, the last created first (the open dialog's before the scene's).
+		public static GameObject Find(string name)
+		{
+			return Host.SceneObjects().Where(g => g.activeInHierarchy && g.name == name).LastOrDefault();
+		}
+
+		public static string Show()
+		{
+			var s = new System.Text.StringBuilder();
+			var objects = Host.SceneObjects().Where(g => g.activeInHierarchy).ToList();
+			s.AppendLine("scene: " + Application.loadedLevelName);
+			var dialog = objects.Select(g => g.GetComponent<BaseDialog>()).Where(d => d != null && d.dialogType != UGUIManager.DialogType.MaskCanvas).Select(d => d.name.Replace("(Clone)", "")).ToList();
+			s.AppendLine("open: " + string.Join(", ", dialog));
+			s.AppendLine("texts: " + string.Join(" | ", objects.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => t.text)));
+			s.AppendLine("tap: " + string.Join(", ", objects.Where(g => g.GetComponents<MonoBehaviour>().Any(b => b is IEventSystemHandler)).Select(g => g.name).Distinct()));
+			if (GameManager.Instance != null && Application.loadedLevelName.StartsWith("Level_"))
+			{
+				GameManager gm = GameManager.Instance;
+				GameObject player = GameObject.FindWithTag("Player");
+				s.AppendLine(string.Format("blue stones: {0}, medallions: {1}, lives: {2}, time: {3:0.0}", gm.blueStoneCount, gm.medallionCount, gm.lifeCount, gm.passedTime)
+					+ (player != null ? string.Format(", player at ({0:0.0}, {1:0.0})", player.transform.position.x, player.transform.position.y) : ""));
+			}
+			AudioManager audio = UnityEngine.Object.FindObjectOfType<AudioManager>();
+			if (audio != null)
+				s.AppendLine("playing: " + string.Join(", ", audio.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name + (a.loop ? " (music)" : ""))));
+			return s.ToString();
+		}
+	}
+}

@@ -1,0 +1,69 @@
+/*
+ * Moves this object through the path points in order at speed (units per second), raises
+ * OnEndOfThePath once on reaching the last one, and goes back to its start on a respawn.
+ */
+using UnityEngine;
+
+public class MoveAlongPath : MonoBehaviour
+{
+	public Transform[] points;
+	public float speed;
+	public event System.Action OnEndOfThePath;
+
+	private Transform _transform;
+	private Vector3 _startPosition;
+	private int _index;
+	private bool _hasEnded;
+
+	void Awake ()
+	{
+		_transform 			= transform;
+		_startPosition 		= _transform.position;
+	}
+
+	void OnEnable()
+	{
+		GameManager.OnResetCharacter 	+= Reset;
+	}
+
+	void OnDisable()
+	{
+		GameManager.OnResetCharacter 	-= Reset;
+	}
+
+	void Update ()
+	{
+		if(_hasEnded)
+		{
+			return;
+		}
+
+		float _step 		= Mathf.Max(0f, speed) * Time.deltaTime;
+		while(_index < points.Length)
+		{
+			Vector3 _target = points[_index].position;
+			float _distance = Vector3.Distance(_transform.position, _target);
+			if(_distance > _step)
+			{
+				_transform.position += (_target - _transform.position) * (_step / _distance);
+				return;
+			}
+			_transform.position = _target;
+			_step 			-= _distance;
+			_index++;
+		}
+
+		_hasEnded 			= true;
+		if(OnEndOfThePath != null)
+		{
+			OnEndOfThePath();
+		}
+	}
+
+	void Reset ()
+	{
+		_transform.position = _startPosition;
+		_index 				= 0;
+		_hasEnded 			= false;
+	}
+}

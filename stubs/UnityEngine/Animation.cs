@@ -1,0 +1,199 @@
+// Stand-in for UnityEngine's legacy Animation (plain C#, no engine): clips by name with play state over scaled time.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public WrapMode wrapMode;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public AnimationClip clip;
+		public float speed = 1f, weight;
+		public WrapMode wrapMode;
+		bool _enabled;
+		float _t0, _from;	// local time _t0 at scaled time _from (a queued state starts later)
+
+		internal AnimationState(string name, AnimationClip clip, WrapMode wrapMode)
+		{
+			this.name = name;
+			this.clip = clip;
+			this.wrapMode = wrapMode;
+		}
+
+		static float Now { get { return Time.time; } }
+		bool Endless { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever; } }
+		public float length { get { return clip.length; } }
+		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
+
+		public float time
+		{
+			get { Settle(); return _enabled ? _t0 + Math.Max(0f, Now - _from) * speed : _t0; }
+			set { _t0 = value; _from = Now; }
+		}
+
+		public bool enabled
+		{
+			get { Settle(); return _enabled; }
+			set
+			{
+				if (value == enabled)
+					return;
+				if (value)
+					_from = Now;
+				else
+					_t0 = time;
+				_enabled = value;
+			}
+		}
+
+		// A Once/Clamp state stops by itself at its end and rewinds, as in Unity.
+		void Settle()
+		{
+			if (_enabled && !Endless && speed > 0f && _t0 + (Now - _from) * speed >= length)
+			{
+				_enabled = false;
+				_t0 = 0f;
+			}
+		}
+
+		internal bool Playing { get { return enabled && Now >= _from; } }
+
+		// Scaled time at which the state ends, infinity when it never does.
+		internal float EndTime
+		{
+			get { return !enabled ? Now : Endless || speed <= 0f ? float.PositiveInfinity : _from + (length - _t0) / speed; }
+		}
+
+		internal void Start(float at)
+		{
+			_enabled = true;
+			_t0 = 0f;
+			_from = at;
+			weight = 1f;
+		}
+	}
+
+	public class Animation : Behaviour
+	{
+		public WrapMode wrapMode;
+		List<AnimationClip> _clips = new List<AnimationClip>();
+		List<string> _names = new List<string>();
+		[NonSerialized] Dictionary<string, AnimationState> _states;
+
+		Dictionary<string, AnimationState> States
+		{
+			get
+			{
+				if (_states == null)
+				{
+					_states = new Dictionary<string, AnimationState>();
+					for (int i = 0; i < _clips.Count; i++)
+						_states[_names[i]] = new AnimationState(_names[i], _clips[i], _clips[i].wrapMode != WrapMode.Default ? _clips[i].wrapMode : wrapMode);
+				}
+				return _states;
+			}
+		}
+
+		public AnimationState this[string name]
+		{
+			get { AnimationState s; return States.TryGetValue(name, out s) ? s : null; }
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			_clips.Add(clip);
+			_names.Add(newName);
+			if (_states != null)
+				_states[newName] = new AnimationState(newName, clip, clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode);
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState s in States.Values)
+					if (s.Playing)
+						return true;
+				return false;
+			}
+		}
+
+		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.Playing; }
+
+		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			AnimationState target = this[animation];
+			if (target == null)
+				return false;
+			// As Unity: the others stop; a clip already playing goes on without rewinding.
+			foreach (AnimationState s in States.Values)
+				if (s != target)
+				{
+					s.enabled = false;
+					s.time = 0f;
+				}
+			if (!target.Playing)
+				target.Start(Time.time);
+			return true;
+		}
+
+		// No blending here: the fade ends at once.
+		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			Play(animation, mode);
+		}
+
+		// PlayNow starts at once; CompleteOthers starts when everything else has finished.
+		public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			AnimationState target = this[animation];
+			if (target == null)
+				return null;
+			float at = Time.time;
+			if (queue == QueueMode.CompleteOthers)
+				foreach (AnimationState s in States.Values)
+					if (s != target)
+						at = Math.Max(at, s.EndTime);
+			if (float.IsPositiveInfinity(at))
+				return target;
+			if (at > Time.time)
+				target.enabled = false;
+			else
+				Stop();
+			target.Start(at);
+			return target;
+		}
+
+		public void Stop()
+		{
+			foreach (AnimationState s in States.Values)
+			{
+				s.enabled = false;
+				s.time = 0f;
+			}
+		}
+
+		public void Stop(string name)
+		{
+			AnimationState s = this[name];
+			if (s != null)
+			{
+				s.enabled = false;
+				s.time = 0f;
+			}
+		}
+
+		// Poses are not computed here.
+		public void Sample() { }
+	}
+}

@@ -1,0 +1,59 @@
+// Stand-in for UnityEngine's Application, SystemInfo and QualitySettings (plain C#, no engine): scenes by name/index, recorded quit/URL/quality.
+using System;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		public static string loadedLevelName { get { return Loop.LoadedLevelName; } }
+		public static int loadedLevel { get { return Loop.LoadedLevel; } }
+		public static RuntimePlatform platform { get { return Host.Platform; } }
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		public static string persistentDataPath { get; internal set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "PersistentData");
+
+		// Case-insensitive lookup; the load happens at the end of the frame.
+		public static void LoadLevel(string name)
+		{
+			Loop.LoadLevel(name);
+		}
+
+		public static void LoadLevel(int index)
+		{
+			Loop.LoadLevel(index);
+		}
+
+		public static void Quit()
+		{
+			Host.QuitCalled = true;
+		}
+
+		public static void OpenURL(string url)
+		{
+			Host.OpenedUrls.Add(url);
+		}
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13
+	}
+
+	public static class SystemInfo
+	{
+		public static int processorCount { get { return Host.ProcessorCount; } }
+	}
+
+	public static class QualitySettings
+	{
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+		{
+			Host.QualityLevel = index;
+		}
+	}
+}

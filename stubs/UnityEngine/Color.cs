@@ -1,0 +1,66 @@
+// Stand-in for UnityEngine's Color and Color32 (plain C#, no engine): RGBA colours as Unity's.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+
+		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
+		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
+		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
+		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
+		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
+		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
+		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
+		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
+		public static Color grey { get { return gray; } }
+		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
+
+		public static Color Lerp(Color a, Color b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+		}
+
+		public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
+		public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
+		public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
+		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
+		public static Color operator *(float d, Color x) { return x * d; }
+		public static Color operator /(Color x, float d) { return new Color(x.r / d, x.g / d, x.b / d, x.a / d); }
+		public static bool operator ==(Color x, Color y) { return (x - y).SqrLength() < 9.99999944E-11f; }
+		public static bool operator !=(Color x, Color y) { return !(x == y); }
+
+		float SqrLength() { return r * r + g * g + b * b + a * a; }
+
+		public override bool Equals(object o) { return o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a); }
+		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
+		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+	}
+
+	[Serializable]
+	public struct Color32
+	{
+		public byte r, g, b, a;
+
+		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+
+		public static implicit operator Color32(Color c)
+		{
+			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+		}
+
+		static byte ToByte(float v) { return (byte)Math.Round(Mathf.Clamp01(v) * 255f); }
+
+		public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine's RaycastHit (plain C#, no engine).
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Collider collider { get; internal set; }
+		public Vector3 point { get; internal set; }
+		public Vector3 normal { get; internal set; }
+		public float distance { get; internal set; }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for UnityEngine's Time (plain C#, no engine): a fixed frame step set by the host, scaled by timeScale.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		static float _timeScale = 1f;
+
+		public static float timeScale
+		{
+			get { return _timeScale; }
+			set { _timeScale = value < 0f ? 0f : value; }
+		}
+
+		public static float deltaTime { get { return Host.FrameStep * _timeScale; } }
+		public static float unscaledDeltaTime { get { return Host.FrameStep; } }
+		// One FixedUpdate runs per frame, so the fixed step is the frame's step.
+		public static float fixedDeltaTime { get { return deltaTime; } }
+		public static float time { get { return (float)Loop.Now; } }
+		public static float realtimeSinceStartup { get { return (float)Loop.RealNow; } }
+		public static int frameCount { get { return Loop.FrameCount; } }
+	}
+}

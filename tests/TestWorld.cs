@@ -1,0 +1,65 @@
+// Shared setup of the tests: a fresh world with its own data folder, started as the player starts it.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public static class TestWorld
+{
+	// A new data folder (no saved progress) for one test.
+	public static string NewData()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(path);
+		return path;
+	}
+
+	// Host.Reset, the scenes registered and "Loading" loaded (Scenes.Start), then seconds of frames.
+	public static string Start(string data = null, float seconds = 2f)
+	{
+		data = data ?? NewData();
+		Example.Scenes.Start(data);
+		Host.Run(seconds);
+		return data;
+	}
+
+	// The active object of that name, the open dialog's first.
+	public static GameObject Find(string name)
+	{
+		return Example.Program.Find(name);
+	}
+
+	// A click on the named object, then the frames of the dialogs' fades.
+	public static void Tap(string name, float seconds = 0.5f)
+	{
+		Assert.True(Host.Click(Find(name)), "nothing to tap named " + name);
+		Host.Run(seconds);
+	}
+
+	public static void Key(KeyCode key, float seconds = 0.5f)
+	{
+		Host.PressKey(key);
+		Host.Run(seconds);
+	}
+
+	// The open dialogs (the mask aside), by prefab name.
+	public static string Open()
+	{
+		return string.Join(", ", Host.SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<BaseDialog>())
+			.Where(d => d != null && d.dialogType != UGUIManager.DialogType.MaskCanvas).Select(d => d.name.Replace("(Clone)", "")));
+	}
+
+	// The texts of the active Text components.
+	public static string Texts()
+	{
+		return string.Join(" | ", Host.SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<UnityEngine.UI.Text>())
+			.Where(t => t != null && t.enabled).Select(t => t.text));
+	}
+
+	// The clips that sound now (the menu's music and sounds play through AudioManager).
+	public static string[] Playing()
+	{
+		return UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name).ToArray();
+	}
+}
