@@ -32,8 +32,9 @@ namespace Example
 				sfx.buttonErrorSFX = Clip("ButtonError");
 				sfx.extraLevelUnlock = Clip("LevelUnlock");
 				menuSFX = sfx.gameObject;
+				// The music plays on the AudioManager's music source, the first child of this object.
 				menuMusic = Go("MainMenuMusic");
-				menuMusic.AddComponent<AudioSource>();
+				menuMusic.AddComponent<AudioManager>();
 				menuMusic.AddComponent<MainMenuMusic>().mainTheme = Clip("MenuTheme");
 			}
 

@@ -17,7 +17,7 @@ namespace Example
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "platformer");
 			Directory.CreateDirectory(data);
 			Scenes.Start(data);
-			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, key KEYCODE, wait SECONDS, show, prefs, quit");
+			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, key KEYCODE, type NAME TEXT, wait SECONDS, show, prefs, quit");
 			string line;
 			while (!Host.QuitCalled && (line = Console.ReadLine()) != null)
 			{
@@ -30,8 +30,14 @@ namespace Example
 					case "up": Pointer(arg, Host.PointerUp); break;
 					case "key":
 						KeyCode key;
-						if (Enum.TryParse(arg, true, out key)) { Host.PressKey(key); Host.Step(2); }
+						if (Enum.TryParse(arg, true, out key)) { Host.PressKey(key); Host.Run(0.5f); }
 						else Console.WriteLine("no key " + arg);
+						break;
+					case "type":
+						string[] typed = arg.Split(new[] { ' ' }, 2);
+						GameObject field = Find(typed[0]);
+						if (field != null && field.GetComponent<InputField>() != null) field.GetComponent<InputField>().text = typed.Length > 1 ? typed[1] : "";
+						else Console.WriteLine("no input field named " + typed[0]);
 						break;
 					case "wait": Host.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
 					case "show": Console.Write(Show()); break;
@@ -50,7 +56,7 @@ namespace Example
 			GameObject go = Find(name);
 			if (go == null) { Console.WriteLine("nothing to tap named " + name); return; }
 			send(go);
-			Host.Step(2);
+			Host.Run(0.5f);
 		}
 
 		// The active object of that name, the last created first (the open dialog's before the scene's).

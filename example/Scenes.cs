@@ -14,6 +14,8 @@ namespace Example
 			Host.Reset(dataPath);
 			Host.RegisterScene("Loading", 0, Loading);
 			Host.RegisterScene("MainMenu", 1, MainMenu);
+			Host.RegisterScene("Intro", 2, Intro);
+			Host.RegisterScene("TheEnd", 43, TheEnd);
 			Host.LoadScene("Loading");
 		}
 

@@ -1,8 +1,9 @@
 /*
  * Plays every sound on its own AudioSource on a child of this manager. The music has one source,
- * reused by each PlayMusic; each PlaySFX makes a new source, and a one-shot one is destroyed once
- * its clip has played (callers wait for it to turn null). The saved "MuteMusic" / "MuteSfx"
- * (1 = muted) start the music paused and the SFX muted; a muted SFX still plays, silently.
+ * reused by each PlayMusic; each PlaySFX makes a new source: a one-shot one is destroyed once its
+ * clip has played (callers wait for it to turn null), a kept one loops until StopSFX. The saved
+ * "MuteMusic" / "MuteSfx" (1 = muted) start the music paused and the SFX muted; a muted SFX still
+ * plays, silently.
  * Pausing or resuming raises OnMusicStop / OnSFXStop (true = stopped).
  */
 using System;
@@ -138,6 +139,7 @@ public class AudioManager : UnitySingleton<AudioManager>
 		s.clip = clip;
 		s.volume = volume;
 		s.pitch = pitch;
+		s.loop = !oneShot;
 		s.mute = type == SoundType.Music ? _musicPaused : _sfxMuted;
 		s.Play();
 		_sfx.Add(s);

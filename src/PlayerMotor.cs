@@ -136,7 +136,10 @@ public class PlayerMotor : MonoBehaviour
 
 		if (grounded && _vSpeed <= 0)
 		{
-			_vSpeed = -2f;	// keeps the controller on the ground
+			if (!_flying)
+			{
+				_vSpeed = -2f;	// keeps the controller on the ground
+			}
 			_doubleJumped = false;
 			_glideTimer = 0;
 

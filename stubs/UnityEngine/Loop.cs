@@ -360,8 +360,9 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			// As when the player quits: the scene's objects get OnDisable and OnDestroy, so static events let go of them.
 			foreach (GameObject go in Objects.ToArray())
-				Kill(go, false);
+				Kill(go, true);
 			foreach (GameObject go in PrefabObjects.ToArray())
 				Kill(go, false);
 			Objects.Clear();

@@ -1,0 +1,402 @@
+// Jobs J1-J12 (the main menu) through the game's own classes in the start's scenes, and the rules they rest on.
+using System;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.UGUIScripts.UIScripts.Dialogs;
+using SGZPJBInterface;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static TestWorld;
+
+public class MenuTests
+{
+	static bool Lit(string tile)
+	{
+		return Find(tile).GetComponent<Image>().material.name != "Gray";
+	}
+
+	static int Prefs(string key)
+	{
+		return PlayerPrefs.GetInt(key, -1);
+	}
+
+	static void Unlock(int levels)
+	{
+		for (int i = 1; i <= levels; i++) PlayerPrefs.SetInt("Level_" + i + "_Unlock", 1);
+	}
+
+	static void Stars(int level, int stars)
+	{
+		for (int k = 1; k <= stars; k++) PlayerPrefs.SetInt("Level_" + level + "_Objective_" + k + "_Success", 1);
+	}
+
+	// The SDK reports a purchase: only a test does this, the stand-in's billing never pays.
+	static void BuySucceeds()
+	{
+		var success = (Action)typeof(UnityHelper).GetField("OnBuyCharacterSuccess", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		success();
+	}
+
+	[Fact]
+	public void J1_Boot_LoadingLoadsMainMenu()
+	{
+		Example.Scenes.Start(NewData());
+		Assert.Equal("Loading", Application.loadedLevelName);
+		Host.Run(0.5f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void J2_MainMenuOpens_StartPanelMusicStatistics()
+	{
+		Start();
+		Assert.Equal("StartPanel", Open());
+		Assert.Contains(Host.Logs, l => l.StartsWith("Statistics: 打开游戏主界面"));
+		Assert.Contains("MenuTheme", Playing());
+		Assert.True(Prefs("MaxBlueStoneCount") > 0);
+		Tap("Options", 0.1f);
+		Assert.Contains("Button", Playing());
+	}
+
+	[Fact]
+	public void J2_MainMenuOpens_GatePanelAfterReviveHome()
+	{
+		RelifeDialog.isRelife = true;
+		Start();
+		Assert.Equal("GatePanel", Open());
+		Assert.False(RelifeDialog.isRelife);
+	}
+
+	[Fact]
+	public void J3_DialogNavigation_SettingsBackEscapeExitQuit()
+	{
+		Start();
+		Tap("Options");
+		Assert.Equal("SettingPanel", Open());
+		Key(KeyCode.Escape);
+		Assert.Equal("StartPanel", Open());
+		Tap("Options");
+		Tap("Back");
+		Assert.Equal("StartPanel", Open());
+		Key(KeyCode.Escape);
+		Assert.Equal("ExitPanel", Open());
+		Tap("No");
+		Assert.Equal("StartPanel", Open());
+		Key(KeyCode.Escape);
+		Tap("Yes");
+		Assert.True(Host.QuitCalled);
+	}
+
+	[Theory]
+	[InlineData("JD")]
+	[InlineData("IG")]
+	public void J3_DialogNavigation_EscapeExitsThroughSdk(string platform)
+	{
+		Start();
+		UnityHelper.Current_PlatformType = platform;
+		try
+		{
+			Key(KeyCode.Escape);
+			Assert.True(Host.QuitCalled);
+		}
+		finally { UnityHelper.Current_PlatformType = ""; }
+	}
+
+	[Fact]
+	public void J4_LevelSelectByPages_SwipeTitlesDotsAndTiles()
+	{
+		Start();
+		Tap("Start");
+		Assert.Equal("GatePanel", Open());
+		Assert.Contains("CANYON", Texts());
+		Assert.Equal("DotOn", Find("Dot_1").GetComponent<Image>().sprite.name);
+		Assert.NotNull(Find("Level_5"));
+
+		Host.SetMouse(new Vector3(900, 360, 0), true);
+		Host.Step();
+		Host.SetMouse(new Vector3(300, 360, 0), false);
+		Host.Run(1f);
+		Assert.Equal(1, ScrollGate.scrollIndex);
+		Assert.Equal("DotOn", Find("Dot_2").GetComponent<Image>().sprite.name);
+		Assert.NotNull(Find("Level_10"));
+		Assert.Null(Find("Level_1"));
+		Assert.True(Find("Corner").activeSelf);
+	}
+
+	[Fact]
+	public void J4_LevelSelectByPages_LockedTileErrsLitTileLoadsIntroThenLevel()
+	{
+		string data = Start();
+		Assert.Equal(-1, Prefs("Level_1_Unlock"));
+		Tap("Start");
+		Assert.True(Lit("Level_1"));
+		Assert.False(Lit("Level_2"));
+		Tap("Level_2", 0.1f);
+		Assert.Contains("ButtonError", Playing());
+		Host.Run(2f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		Tap("Level_1", 1.5f);
+		Assert.Equal("Intro", Application.loadedLevelName);
+		Start(data);
+		Tap("Start");
+		Tap("Level_1", 1.5f);
+		Assert.Equal("Level_1", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData(2, new[] { true, true, false, false, false })]
+	[InlineData(4, new[] { true, true, true, true, false })]
+	public void LevelTiles_AreLitByTheirUnlockFlag(int unlocked, bool[] lit)
+	{
+		Start();
+		Unlock(unlocked);
+		Stars(1, 2);
+		Tap("Start");
+		for (int i = 0; i < 5; i++) Assert.Equal(lit[i], Lit("Level_" + (i + 1)));
+		Assert.Equal(2, Find("Level_1").GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("Star_")));
+	}
+
+	[Fact]
+	public void J5_LevelSelectByChapters_ChapterTilesAndStars()
+	{
+		Start();
+		Unlock(12);
+		Stars(1, 3);
+		Stars(11, 1);
+		Tap("Start");
+		Assert.Equal(2, Host.SceneObjects().Count(g => g.name == "ChapterLock" && g.activeInHierarchy));
+		Assert.Equal("3", Find("Chapter_1").GetComponentInChildren<UIBigGateStarNum>().GetComponent<Text>().text);
+
+		Tap("Chapter_3", 0.1f);
+		Assert.Contains("ButtonError", Playing());
+		Assert.Equal("GatePanel", Open());
+		Tap("Chapter_2");
+		Assert.Equal("SelectGatePanel", Open());
+		Assert.False(Find("Level_11").transform.Find("Lock").gameObject.activeSelf);
+		Assert.False(Find("Level_12").transform.Find("Lock").gameObject.activeSelf);
+		Assert.True(Find("Level_13").transform.Find("Lock").gameObject.activeSelf);
+		Assert.NotNull(Find("Level_20"));
+		Key(KeyCode.Escape);
+		Assert.Equal("GatePanel", Open());
+	}
+
+	[Theory]
+	[InlineData(0, 1)]
+	[InlineData(9, 1)]
+	[InlineData(10, 2)]
+	[InlineData(19, 2)]
+	[InlineData(20, 3)]
+	[InlineData(30, 4)]
+	[InlineData(40, 4)]
+	public void Chapters_OpenByUnlockedLevels(int unlocked, int open)
+	{
+		Start();
+		Unlock(unlocked);
+		Tap("Start");
+		Assert.Equal(4 - open, Host.SceneObjects().Count(g => g.name == "ChapterLock" && g.activeInHierarchy));
+	}
+
+	[Fact]
+	public void J6_CharacterSelectAndPurchase_UnpaidUnlocksNothing()
+	{
+		string data = Start();
+		Tap("Player2", 1.5f);
+		Assert.Equal("Player2", GameManager.SelectModel);
+		Assert.NotNull(Find("Lock"));
+		Tap("Start");
+		Assert.NotNull(Find("BuyWarning"));
+		Assert.Equal("StartPanel", Open());
+		Tap("Buy", 1f);
+		Assert.Contains(Host.Logs, l => l.StartsWith("Billing: com.alvara.manuganu2.item2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("com.alvara.manuganu2.item2"));
+		Tap("Cancel");
+		Assert.Null(Find("BuyWarning"));
+
+		Start(data);
+		Assert.Equal("Player2", GameManager.SelectModel);
+		Tap("Player1", 1.5f);
+		Assert.Equal("Player1", GameManager.SelectModel);
+		Assert.Null(Find("Lock"));
+		Tap("Start");
+		Assert.Equal("GatePanel", Open());
+	}
+
+	[Fact]
+	public void J6_CharacterSelectAndPurchase_SdkSuccessUnlocks()
+	{
+		Start();
+		Tap("Player2", 1.5f);
+		Tap("Lock");
+		Assert.NotNull(Find("BuyWarning"));
+		BuySucceeds();
+		Host.Run(1.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("com.alvara.manuganu2.item2"));
+		Assert.Null(Find("BuyWarning"));
+		Assert.Null(Find("Lock"));
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Count(p => p.isPlaying));
+		Tap("Start");
+		Assert.Equal("GatePanel", Open());
+	}
+
+	[Fact]
+	public void J7_MusicAndSoundOnOff_SavedAndReapplied()
+	{
+		string data = Start();
+		Tap("Options");
+		Tap("Music");
+		Assert.Equal(1, Prefs("MuteMusic"));
+		Assert.DoesNotContain("MenuTheme", Playing());
+		Tap("Sound");
+		Assert.Equal(1, Prefs("MuteSfx"));
+		Assert.False(UnitySingleton<AudioManager>.Instance.enableSFX);
+
+		Start(data);
+		Assert.DoesNotContain("MenuTheme", Playing());
+		Tap("Options");
+		Tap("Music");
+		Assert.Equal(0, Prefs("MuteMusic"));
+		Assert.Contains("MenuTheme", Playing());
+	}
+
+	[Fact]
+	public void J8_Language_SwitchRefreshesTextsAndIsKept()
+	{
+		string data = Start();
+		Assert.Contains("Play", Texts());
+		Assert.Equal("English1", Host.SceneObjects().Single(g => g.name == "Locallized").GetComponent<Text>().text);
+		Tap("Options");
+		Assert.Contains("Settings", Texts());
+		Tap("Language");
+		Assert.Equal("zh_cn", UILocalization.instance.currentLanguage);
+		Assert.Contains("设置", Texts());
+		Assert.Equal("China", Find("Language").GetComponent<Image>().sprite.name);
+
+		Start(data);
+		Assert.Contains("开始", Texts());
+		Assert.Equal(55, Find("Start").GetComponentInChildren<Text>().fontSize);
+		Assert.Equal("LogoChinese", Find("Title").GetComponent<Image>().sprite.name);
+		Tap("Options");
+		Assert.Equal("China", Find("Language").GetComponent<Image>().sprite.name);
+		Tap("Language");
+		Assert.Equal("English", UILocalization.instance.currentLanguage);
+		Assert.Contains("Settings", Texts());
+	}
+
+	[Fact]
+	public void J9_ResetProgress_DeletesProgressKeysOnly()
+	{
+		Start();
+		Unlock(3);
+		Stars(2, 3);
+		PlayerPrefs.SetInt("Level_2_BlueStoneCount", 40);
+		PlayerPrefs.SetInt("Level_2_MedallionCount", 2);
+		PlayerPrefs.SetInt("Level5Multiply_1", 1);
+		PlayerPrefs.SetInt("introLevelIntoFist", 1);
+		PlayerPrefs.SetInt("MuteMusic", 1);
+		Tap("Options");
+		Tap("Reset");
+		Assert.Equal("ResetPanel", Open());
+		Tap("Yes");
+		Assert.Equal("StartPanel", Open());
+		foreach (string key in new[] { "Level_1_Unlock", "Level_3_Unlock", "Level_2_Objective_3_Success", "Level_2_BlueStoneCount", "Level_2_MedallionCount", "Level5Multiply_1" })
+			Assert.Equal(-1, Prefs(key));
+		Assert.Equal(0, Prefs("introLevelIntoFist"));
+		Assert.Equal(1, Prefs("MuteMusic"));
+		Assert.Equal(0, GetSaveData.totalStar);
+	}
+
+	[Fact]
+	public void J10_GiftCode_SentAndAnsweredInvalid()
+	{
+		Start();
+		Tap("Options");
+		Tap("Exchange");
+		Find("Code").GetComponent<InputField>().text = "1234567890";
+		Tap("Claim", 0f);
+		Assert.Contains(Host.Logs, l => l == "ConvertCode: 1234567890");
+		Assert.NotNull(Find("Waiting"));
+		Host.Run(0.2f);
+		Assert.Null(Find("Waiting"));
+		Assert.Equal("Your giftcode is invalid.", Find("Message").GetComponent<Text>().text);
+		Host.Run(8f);
+		Assert.StartsWith("Please enter Giftcode", Find("Message").GetComponent<Text>().text);
+	}
+
+	[Theory]
+	[InlineData("", "English", "Giftcode cannot be empty.")]
+	[InlineData("123456789", "English", "You entered the wrong giftcode.")]
+	[InlineData("12345678901", "English", "You entered the wrong giftcode.")]
+	[InlineData("", "zh_cn", "兑换码不能为空")]
+	[InlineData("123456789", "zh_cn", "您输入的兑换码位数错误")]
+	public void GiftCode_RefusesEmptyAndWrongLength(string code, string language, string message)
+	{
+		Start();
+		UILocalization.instance.ChangeLanguage(language);
+		Tap("Options");
+		Tap("Exchange");
+		Find("Code").GetComponent<InputField>().text = code;
+		Tap("Claim", 0.1f);
+		Assert.Equal(message, Find("Message").GetComponent<Text>().text);
+		Assert.DoesNotContain(Host.Logs, l => l.StartsWith("ConvertCode"));
+	}
+
+	[Fact]
+	public void J10_GiftCode_RestoreFails()
+	{
+		Start();
+		Tap("Options");
+		Assert.Null(Find("Restore"));
+		GameObject restore = Host.SceneObjects().Single(g => g.name == "Restore");
+		restore.SetActive(true);
+		Tap("Restore");
+		Assert.Equal("Nothing to restore, or the restore failed.", Find("RestoreDialog").GetComponentInChildren<Text>().text);
+		Assert.Null(Find("RestoreWaiting"));
+	}
+
+	[Fact]
+	public void J11_MoreGamesAboutCredits()
+	{
+		Start();
+		Tap("Options");
+		Assert.Null(Find("MoreGames"));
+		Assert.Null(Find("AboutUs"));
+		Tap("About");
+		Assert.Equal("AboutGamePanel", Open());
+		float y = Find("Credits").transform.localPosition.y;
+		Host.Run(2f);
+		Assert.True(Find("Credits").transform.localPosition.y > y);
+		Key(KeyCode.Escape);
+		Assert.Equal("SettingPanel", Open());
+
+		UnityHelper.Current_PlatformType = "IG";
+		try
+		{
+			Start();
+			Tap("Options");
+			Tap("MoreGames");
+			Assert.Contains("http://www.play.cn/", Host.OpenedUrls);
+			Tap("AboutUs");
+			Assert.Equal("AboutMePanel", Open());
+		}
+		finally { UnityHelper.Current_PlatformType = ""; }
+	}
+
+	[Fact]
+	public void J12_DebugUnlocks_OpenLevelAndFullStar()
+	{
+		Start();
+		Tap("UnlockAll");
+		Assert.All(Enumerable.Range(1, 40), i => Assert.Equal(1, Prefs("Level_" + i + "_Unlock")));
+		Assert.Equal(120, GetSaveData.totalStar);
+
+		PlayerPrefs.DeleteAll();
+		Stars(1, 1);
+		Tap("Start");
+		Tap("Chapter_1");
+		Tap("FullStar");
+		Assert.Equal(30, GetSaveData.world_1_TotalStar);
+		Assert.Equal(0, GetSaveData.world_2_TotalStar);
+	}
+}
