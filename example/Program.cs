@@ -83,7 +83,7 @@ namespace Example
 			}
 			AudioManager audio = UnityEngine.Object.FindObjectOfType<AudioManager>();
 			if (audio != null)
-				s.AppendLine("playing: " + string.Join(", ", audio.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying && a.clip != null).Select(a => a.clip.name + (a.loop ? " (music)" : ""))));
+				s.AppendLine("playing: " + string.Join(", ", audio.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying && !a.mute && a.clip != null).Select(a => a.clip.name + (a.name == "Music" ? string.Format(" (music, volume {0:0.00})", a.volume) : ""))));
 			return s.ToString();
 		}
 	}

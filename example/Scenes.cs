@@ -14,6 +14,7 @@ namespace Example
 			Host.Reset(dataPath);
 			Host.RegisterScene("Loading", 0, Loading);
 			Host.RegisterScene("MainMenu", 1, MainMenu);
+			for (int n = 1; n <= 40; n++) Host.RegisterScene("Level_" + n, n + 2, Level);
 			Host.RegisterScene("Intro", 2, Intro);
 			Host.RegisterScene("TheEnd", 43, TheEnd);
 			Host.LoadScene("Loading");

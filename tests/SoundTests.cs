@@ -1,5 +1,6 @@
 // Jobs J7 (music and sound on/off) and J21 (the level's playlist) through the start's scenes, and the
 // rules of AudioManager and MainTheme they rest on.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,6 +20,27 @@ public class SoundTests
 		return Object.FindObjectsOfType<AudioSource>().FirstOrDefault(a => a.clip != null && a.clip.name == clip);
 	}
 
+	// AudioManager's music source (its child "Music").
+	static AudioSource Music()
+	{
+		return Object.FindObjectsOfType<AudioSource>().SingleOrDefault(a => a.name == "Music");
+	}
+
+	// Runs that many seconds and notes each track the music starts, with the time it started.
+	static List<(float at, AudioClip clip)> Tracks(float seconds)
+	{
+		var tracks = new List<(float at, AudioClip clip)>();
+		float last = float.MaxValue;
+		for (float end = Time.realtimeSinceStartup + seconds; Time.realtimeSinceStartup < end; Host.Step())
+		{
+			AudioSource music = Music();
+			if (music != null && music.isPlaying && music.time < last)
+				tracks.Add((Time.realtimeSinceStartup - music.time, music.clip));
+			last = music != null && music.isPlaying ? music.time : float.MaxValue;
+		}
+		return tracks;
+	}
+
 	[Fact]
 	public void J7_MusicAndSoundOnOff()
 	{
@@ -35,6 +57,10 @@ public class SoundTests
 		Assert.Equal(1, PlayerPrefs.GetInt("MuteSfx"));
 		Assert.NotNull(Source("Button"));
 		Assert.DoesNotContain("Button", Heard());
+		Host.LoadScene("Level_2");
+		Host.Run(1f);
+		Assert.NotNull(Music().clip);
+		Assert.Empty(Heard());
 
 		Start(data);
 		Assert.Empty(Heard());
@@ -47,6 +73,23 @@ public class SoundTests
 		Assert.Contains("Button", Heard());
 	}
 
+	[Fact]
+	public void J21_LevelMusicPlaylist()
+	{
+		Start();
+		Host.LoadScene("Level_2");
+		Host.Run(0.5f);
+		var tracks = new List<string>();
+		for (int i = 0; i < 3; i++, Host.Run(1f))
+			tracks.Add(Music().isPlaying ? Music().clip.name : "");
+		Assert.Equal(3, tracks.Distinct().Count(t => t.StartsWith("LevelTheme")));
+		Tap("Pause");
+		Assert.Equal(0.3f / 4, Music().volume, 3);
+		Tap("Continue");
+		Assert.Equal(0.3f, Music().volume, 3);
+	}
+
+	// The rules the jobs rest on.
 	[Fact]
 	public void OneShotSource_IsGoneWhenItsClipEnds()
 	{
@@ -86,5 +129,45 @@ public class SoundTests
 		near.SendMessage("OnTriggerExit", body);
 		Host.Step();
 		Assert.True(growl == null);
+	}
+
+	[Fact]
+	public void MutedSound_StaysMutedAcrossScenes()
+	{
+		Start();
+		Tap("Options");
+		Tap("Music");
+		Tap("Sound");
+		Host.LoadScene("Level_2");
+		Host.Run(1.5f);
+		Tap("Pause", 0.1f);
+		Assert.True(Source("Button").mute);
+		Host.Run(1f);
+		Assert.NotNull(Music().clip);
+		Assert.Empty(Heard());
+		Tap("Home", 3f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Empty(Heard());
+	}
+
+	// Tracks of 2, 3 and 4 seconds: each next one starts as the last ends; paused, the next one
+	// starts ducked too.
+	[Fact]
+	public void Playlist_MovesOnWhenATrackEnds_DucksOnPause()
+	{
+		Start();
+		Host.LoadScene("Level_2");
+		Object.FindObjectOfType<MainTheme>().musicClips = new[] { 2, 3, 4 }.Select(n => AudioClip.Create("Track" + n, n * 100, 1, 100, false)).ToArray();
+		var tracks = Tracks(10f);
+		Assert.True(tracks.Count >= 3);
+		for (int i = 1; i < tracks.Count; i++)
+			Assert.Equal(tracks[i - 1].clip.length, tracks[i].at - tracks[i - 1].at, 1);
+
+		Tap("Pause", 0.1f);
+		tracks = Tracks(4.5f);
+		Assert.NotEmpty(tracks);
+		Assert.Equal(0.3f / 4, Music().volume, 3);
+		Tap("Continue");
+		Assert.Equal(0.3f, Music().volume, 3);
 	}
 }

@@ -284,10 +284,25 @@ namespace UnityEngine
 				obj._destroyed = true;
 		}
 
+		// As in Unity, the whole hierarchy gets OnDisable, then OnDestroy, before any of it is gone.
 		static void Kill(GameObject go, bool callbacks)
 		{
 			if (go._destroyed)
 				return;
+			if (callbacks)
+			{
+				MonoBehaviour[] all = go.GetComponentsInChildren<MonoBehaviour>(true);
+				foreach (MonoBehaviour mb in all)
+					if (!mb._destroyed && mb._on)
+					{
+						mb._on = false;
+						Call(mb, mb.messages.OnDisable);
+					}
+				foreach (MonoBehaviour mb in all)
+					if (!mb._destroyed && mb._awoken)
+						Call(mb, mb.messages.OnDestroy);
+				callbacks = false;
+			}
 			foreach (Component c in go._components.ToArray())
 				KillComponent(c, callbacks);
 			foreach (Transform child in go._transform._children.ToArray())
