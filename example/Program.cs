@@ -46,7 +46,6 @@ namespace Example
 					case "": break;
 					default: Console.WriteLine("unknown command " + parts[0]); break;
 				}
-				foreach (string log in Host.Logs) Console.WriteLine("  log: " + log);
 				Host.Logs.Clear();
 			}
 		}

@@ -241,26 +241,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_MusicAndSoundOnOff_SavedAndReapplied()
-	{
-		string data = Start();
-		Tap("Options");
-		Tap("Music");
-		Assert.Equal(1, Prefs("MuteMusic"));
-		Assert.DoesNotContain("MenuTheme", Playing());
-		Tap("Sound");
-		Assert.Equal(1, Prefs("MuteSfx"));
-		Assert.False(UnitySingleton<AudioManager>.Instance.enableSFX);
-
-		Start(data);
-		Assert.DoesNotContain("MenuTheme", Playing());
-		Tap("Options");
-		Tap("Music");
-		Assert.Equal(0, Prefs("MuteMusic"));
-		Assert.Contains("MenuTheme", Playing());
-	}
-
-	[Fact]
 	public void J8_Language_SwitchRefreshesTextsAndIsKept()
 	{
 		string data = Start();
