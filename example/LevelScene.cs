@@ -1,7 +1,7 @@
 // The "Level_N" scenes (one builder for the forty; GameManager reads N from the loaded scene's name):
 // the camera rig, the managers, the character spawner with both characters, the in-game UI as dialog
 // prefabs, and a short run along +X (ground top at y = 0): blue stones and medallions, a checkpoint,
-// a pit, a mushroom pad, the end pad, the finish and its platform.
+// a pit, a mushroom pad, a detour turned round twice, the end pad, the finish and its platform.
 using System.Collections.Generic;
 using Assets.Scripts.Player;
 using Assets.Scripts.UGUIScripts.InGameScript;
@@ -14,7 +14,7 @@ namespace Example
 	public static partial class Scenes
 	{
 		// Where the parts sit along X: the player starts at 0 and runs at about 7 m/s.
-		public const float CheckPointX = 20f, PitStart = 36f, PitEnd = 39f, MushroomX = 68f, EndPadX = 84f, PlatformStart = 88f, FinishX = 90f;
+		public const float CheckPointX = 20f, PitStart = 36f, PitEnd = 39f, MushroomX = 68f, ReversePadX = 72f, ReverseX = 78f, EndPadX = 84f, PlatformStart = 88f, FinishX = 90f;
 
 		static void Level()
 		{
@@ -117,6 +117,16 @@ namespace Example
 			pad.jumpingPadVSpeed = 14;
 			pad.jumpingPadHSpeed = 9;
 			pad.sfx = Clip("Mushroom");
+			// The detour: the mushroom throws the player over the reverse pad, the trigger sends it back onto
+			// the pad, and the pad turns it round again and throws it over the trigger.
+			GameObject reversePad = Box("ReversePad", null, new Vector3(ReversePadX, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
+			reversePad.AddComponent<MushroomAnimation>();
+			JumpingPadSpeedChanger back = reversePad.AddComponent<JumpingPadSpeedChanger>();
+			back.reverseDirection = true;
+			back.jumpingPadVSpeed = 14;
+			back.jumpingPadHSpeed = 9;
+			back.sfx = Clip("Mushroom");
+			Box("ReverseDirection", null, new Vector3(ReverseX, 1, 0), new Vector3(1, 2, 6), true).AddComponent<ReverseDirectionTrigger>().newDirection = -1;
 
 			GameObject endPad = Box("EndPad", null, new Vector3(EndPadX, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
 			endPad.AddComponent<MushroomAnimation>();

@@ -1,6 +1,6 @@
 // Jobs J14 (run and jump, in the start's "Level_4") and J15 (movement modes) through the game's own
 // player classes and the real trigger scripts, the modes and rules in a small course built here as a
-// level holds them (the start's level has no swim, fly, rope, Z-lane, wall or reverse parts).
+// level holds them (the start's level has no swim, fly, rope, Z-lane or wall parts).
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
