@@ -108,8 +108,9 @@ namespace Example
 			Pickup<MedallionCollect>("Medallion_3", medallions, 64);
 
 			CheckPoint();
-			Box("Pit", null, new Vector3((PitStart + PitEnd) / 2, -5, 0), new Vector3(PitEnd - PitStart, 4, 6), true)
-				.AddComponent<DeathTrigger>().deathType = DeathTrigger.DeathType.FallDown;
+			GameObject pit = Box("Pit", null, new Vector3((PitStart + PitEnd) / 2, -5, 0), new Vector3(PitEnd - PitStart, 4, 6), true);
+			pit.AddComponent<DeathTrigger>().deathType = DeathTrigger.DeathType.FallDown;
+			pit.AddComponent<DrawCube>().color = GizmoColor.DrawColor.red;
 
 			GameObject mushroom = Box("Mushroom", null, new Vector3(MushroomX, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
 			mushroom.AddComponent<MushroomAnimation>();
@@ -148,6 +149,7 @@ namespace Example
 		{
 			GameObject go = Box("CheckPoint", null, new Vector3(CheckPointX, 1.5f, 0), new Vector3(1, 3, 6), true);
 			CheckPointTrigger check = go.AddComponent<CheckPointTrigger>();
+			go.AddComponent<DrawWireCube>().color = GizmoColor.DrawColor.green;
 			check.reSpawnPoint = Go("ReSpawnPoint", go.transform).transform;
 			check.reSpawnPoint.position = new Vector3(CheckPointX, 1, 0);
 			check.fx = Particles("FX", go.transform, false);

@@ -17,7 +17,7 @@ namespace Example
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "platformer");
 			Directory.CreateDirectory(data);
 			Scenes.Start(data);
-			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, key KEYCODE, type NAME TEXT, wait SECONDS, show, prefs, quit");
+			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, key KEYCODE, type NAME TEXT, wait SECONDS, show, gizmos, prefs, quit");
 			string line;
 			while (!Host.QuitCalled && (line = Console.ReadLine()) != null)
 			{
@@ -41,6 +41,13 @@ namespace Example
 						break;
 					case "wait": Host.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
 					case "show": Console.Write(Show()); break;
+					case "gizmos":
+						// As the editor draws them (a debug build).
+						Host.DebugBuild = true;
+						Host.DrawGizmos();
+						Host.DebugBuild = false;
+						foreach (GizmoShape g in Gizmos.Drawn) Console.WriteLine(g.Shape + " at " + g.Center + " size " + g.Size + " colour " + g.Color);
+						break;
 					case "prefs": Console.Write(Host.DumpPrefs()); break;
 					case "quit": return;
 					case "": break;

@@ -50,13 +50,13 @@ public class AudioManager : UnitySingleton<AudioManager>
 
 	public AudioSource PlaySFX(AudioClip clip, SoundType type = SoundType.SFX, float volume = 1f, float pitch = 1f, bool oneShot = true)
 	{
-		return Play(clip, null, type, volume, pitch, oneShot);
+		return Play(clip, null, volume, pitch, oneShot);
 	}
 
 	// Like PlaySFX, but the source follows target while it plays.
 	public AudioSource PlaySFX3d(AudioClip clip, Transform target, float volume, bool oneShot)
 	{
-		return Play(clip, target, SoundType.SFX, volume, 1f, oneShot);
+		return Play(clip, target, volume, 1f, oneShot);
 	}
 
 	public AudioSource PlayMusic(AudioClip clip, SoundType type, float volume, bool loop)
@@ -67,7 +67,7 @@ public class AudioManager : UnitySingleton<AudioManager>
 		s.pitch = 1f;
 		s.loop = loop;
 		s.Play();
-		if (type == SoundType.Music ? _musicPaused : _sfxMuted)
+		if (_musicPaused)
 			s.Pause();
 		return s;
 	}
@@ -127,20 +127,19 @@ public class AudioManager : UnitySingleton<AudioManager>
 			return;
 		_sfxMuted = mute;
 		foreach (AudioSource s in _sfx)
-			if (s != null)
-				s.mute = mute;
+			s.mute = mute;
 		if (OnSFXStop != null)
 			OnSFXStop(mute);
 	}
 
-	private AudioSource Play(AudioClip clip, Transform target, SoundType type, float volume, float pitch, bool oneShot)
+	private AudioSource Play(AudioClip clip, Transform target, float volume, float pitch, bool oneShot)
 	{
 		AudioSource s = NewSource("SFX");
 		s.clip = clip;
 		s.volume = volume;
 		s.pitch = pitch;
 		s.loop = !oneShot;
-		s.mute = type == SoundType.Music ? _musicPaused : _sfxMuted;
+		s.mute = _sfxMuted;
 		s.Play();
 		_sfx.Add(s);
 		StartCoroutine(Track(s, target, oneShot));
@@ -182,7 +181,7 @@ public class AudioManager : UnitySingleton<AudioManager>
 		float t = 0f;
 		while (t < 1f)
 		{
-			t = duration > 0f ? Mathf.Min(1f, t + Time.unscaledDeltaTime / duration) : 1f;
+			t = Mathf.Min(1f, t + Time.unscaledDeltaTime / duration);
 			MusicSource.volume = Mathf.Lerp(musicFrom, musicTo, t);
 			for (int i = 0; i < sources.Length; i++)
 				if (sources[i] != null)

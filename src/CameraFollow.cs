@@ -8,10 +8,10 @@ using UnityEngine;
 public class CameraFollow : MonoBehaviour
 {
 	public float zDistance = 20f;
-	public float yOffset = 2f;
-	public float yMargin = 4f;
-	public float smoothTime = 0.3f;
 
+	private float _yOffset = 2f;
+	private float _yMargin = 4f;
+	private float _smoothTime = 0.3f;
 	private Transform _transform;
 	private Transform _player;
 	private PlayerState _playerState;
@@ -27,7 +27,7 @@ public class CameraFollow : MonoBehaviour
 		_playerState = player.GetComponent<PlayerState>();
 		_detectCollider = player.GetComponent<DetectCollider>();
 		_lastY = _player.position.y;
-		_transform.position = new Vector3(_player.position.x, _lastY + yOffset, _player.position.z - zDistance);
+		_transform.position = new Vector3(_player.position.x, _lastY + _yOffset, _player.position.z - zDistance);
 	}
 
 	private void LateUpdate()
@@ -38,13 +38,13 @@ public class CameraFollow : MonoBehaviour
 		}
 
 		Vector3 p = _player.position;
-		if (_detectCollider.IsGroundedForCameraLastYPosition() || Mathf.Abs(p.y - _lastY) > yMargin)
+		if (_detectCollider.IsGroundedForCameraLastYPosition() || Mathf.Abs(p.y - _lastY) > _yMargin)
 		{
 			_lastY = p.y;
 		}
 
-		Vector3 target = new Vector3(p.x, _lastY + yOffset, p.z - zDistance);
-		Vector3 pos = Vector3.SmoothDamp(_transform.position, target, ref _velocity, smoothTime);
+		Vector3 target = new Vector3(p.x, _lastY + _yOffset, p.z - zDistance);
+		Vector3 pos = Vector3.SmoothDamp(_transform.position, target, ref _velocity, _smoothTime);
 		_transform.position = new Vector3(target.x, pos.y, target.z);
 	}
 }

@@ -135,8 +135,6 @@ public class GameManager : UnitySingleton<GameManager>
 		levelCompleteTime = passedTime;
 		if (OnGetObjectivesResults != null)
 			OnGetObjectivesResults();
-		if (OnCallStarPanel != null)
-			OnCallStarPanel(0.55f, 0.35f);
 	}
 
 	public bool OpenCurGate(int chapter)

@@ -13,11 +13,8 @@ public static class LoadObjectiveXMLData
 	{
 		if (_doc == null)
 		{
-			TextAsset asset = Resources.Load("ObjectiveData") as TextAsset;
-			if (asset == null)
-				return 0;
 			_doc = new XmlDocument();
-			_doc.LoadXml(asset.text);
+			_doc.LoadXml((Resources.Load("ObjectiveData") as TextAsset).text);
 		}
 		XmlElement level = _doc.SelectSingleNode("/Levels/Level[@name='" + levelName + "']") as XmlElement;
 		int value;

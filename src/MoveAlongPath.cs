@@ -13,7 +13,6 @@ public class MoveAlongPath : MonoBehaviour
 	private Transform _transform;
 	private Vector3 _startPosition;
 	private int _index;
-	private bool _hasEnded;
 
 	void Awake ()
 	{
@@ -33,12 +32,12 @@ public class MoveAlongPath : MonoBehaviour
 
 	void Update ()
 	{
-		if(_hasEnded)
+		if(_index == points.Length)
 		{
 			return;
 		}
 
-		float _step 		= Mathf.Max(0f, speed) * Time.deltaTime;
+		float _step 		= speed * Time.deltaTime;
 		while(_index < points.Length)
 		{
 			Vector3 _target = points[_index].position;
@@ -53,7 +52,6 @@ public class MoveAlongPath : MonoBehaviour
 			_index++;
 		}
 
-		_hasEnded 			= true;
 		if(OnEndOfThePath != null)
 		{
 			OnEndOfThePath();
@@ -64,6 +62,5 @@ public class MoveAlongPath : MonoBehaviour
 	{
 		_transform.position = _startPosition;
 		_index 				= 0;
-		_hasEnded 			= false;
 	}
 }

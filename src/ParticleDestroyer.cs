@@ -14,7 +14,7 @@ public class ParticleDestroyer : MonoBehaviour
 
 	void Update()
 	{
-		if (_particle == null || !_particle.isPlaying)
+		if (!_particle.isPlaying)
 			Destroy(gameObject);
 	}
 }

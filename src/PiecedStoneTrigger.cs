@@ -6,11 +6,11 @@ using UnityEngine;
 
 public class PiecedStoneTrigger : MonoBehaviour {
 
-    public event Action OnPlayerTriggerEnter;
+	public event Action OnPlayerTriggerEnter;
 
-    void OnTriggerEnter(Collider col) {
-        if (col.CompareTag("Player") && OnPlayerTriggerEnter != null) {
-            OnPlayerTriggerEnter();
-        }
-    }
+	void OnTriggerEnter(Collider col) {
+		if (col.CompareTag("Player") && OnPlayerTriggerEnter != null) {
+			OnPlayerTriggerEnter();
+		}
+	}
 }

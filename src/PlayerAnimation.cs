@@ -6,13 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PlayerAnimation : MonoBehaviour
 {
-	public string normalDeathClip = "DeathNormal";
-	public string fallDownClip = "DeathFallDown";
-	public string fallInLavaClip = "DeathFallInLava";
-	public string dieByFireClip = "DeathByFire";
-	public float fadeLength = 0.1f;
-
 	private Animation _animation;
+	private float _fadeLength = 0.1f;
 
 	private void Awake()
 	{
@@ -39,22 +34,22 @@ public class PlayerAnimation : MonoBehaviour
 
 	private void NormalDeath()
 	{
-		_animation.CrossFade(normalDeathClip, fadeLength);
+		_animation.CrossFade("DeathNormal", _fadeLength);
 	}
 
 	private void FallDown()
 	{
-		_animation.CrossFade(fallDownClip, fadeLength);
+		_animation.CrossFade("DeathFallDown", _fadeLength);
 	}
 
 	private void FallInLava()
 	{
-		_animation.CrossFade(fallInLavaClip, fadeLength);
+		_animation.CrossFade("DeathFallInLava", _fadeLength);
 	}
 
 	private void DieByFire()
 	{
-		_animation.CrossFade(dieByFireClip, fadeLength);
+		_animation.CrossFade("DeathByFire", _fadeLength);
 	}
 
 	private void Reset()

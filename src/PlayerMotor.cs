@@ -12,18 +12,8 @@ public class PlayerMotor : MonoBehaviour
 	public int rotDirection = 1;		// +1 runs to +X, -1 to -X
 	public float runSpeed = 7f;
 	public float slideSpeed = 10f;
-	public float acceleration = 30f;	// on the ground, towards the run (or stop) speed
-	public float gravity = -30f;
-	public float maxFallSpeed = -40f;
 	public float jumpSpeed = 12f;
-	public float doubleJumpSpeed = 11f;
 	public float glideTime = 4f;
-	public float glideFallSpeed = -2f;
-	public float swimGravity = -8f;
-	public float swimStrokeSpeed = 6f;	// also the fastest sinking speed
-	public float flySpeed = 6f;
-	public float flyAcceleration = 20f;
-	public float climbSpeed = 5f;
 	public float doWallJumpThreshold = 3f;
 	public float wallSlideSpeed = 3f;
 	public float wallJumpVSpeed = 8f;
@@ -33,6 +23,17 @@ public class PlayerMotor : MonoBehaviour
 
 	[HideInInspector] public float speed;	// speed along the run direction, 0 when standing
 	[HideInInspector] public CharacterController controller;
+
+	private float _acceleration = 30f;	// on the ground, towards the run (or stop) speed
+	private float _gravity = -30f;
+	private float _maxFallSpeed = -40f;
+	private float _doubleJumpSpeed = 11f;
+	private float _glideFallSpeed = -2f;
+	private float _swimGravity = -8f;
+	private float _swimStrokeSpeed = 6f;	// also the fastest sinking speed
+	private float _flySpeed = 6f;
+	private float _flyAcceleration = 20f;
+	private float _climbSpeed = 5f;
 
 	private PlayerState _state;
 	private DetectCollider _detect;
@@ -149,14 +150,14 @@ public class PlayerMotor : MonoBehaviour
 			{
 				target = _sliding ? slideSpeed : runSpeed;
 			}
-			_hSpeed = Mathf.MoveTowards(_hSpeed, target, acceleration * dt);
+			_hSpeed = Mathf.MoveTowards(_hSpeed, target, _acceleration * dt);
 		}
 
 		if (jump && !_flying)
 		{
 			if (_swimming)
 			{
-				_vSpeed = swimStrokeSpeed;
+				_vSpeed = _swimStrokeSpeed;
 				if (_sfx != null) _sfx.JumpSFX();
 			}
 			else if (grounded)
@@ -173,7 +174,7 @@ public class PlayerMotor : MonoBehaviour
 			else if (!_doubleJumped)
 			{
 				_doubleJumped = true;
-				_vSpeed = doubleJumpSpeed;
+				_vSpeed = _doubleJumpSpeed;
 				if (_sfx != null) _sfx.DoubleJumpSFX();
 			}
 		}
@@ -181,12 +182,12 @@ public class PlayerMotor : MonoBehaviour
 		if (_flying && !dead)
 		{
 			// The hold lifts, letting go sinks, the wind adds its own vertical speed.
-			float target = (PlayerInput.jumpButtonHold ? flySpeed : -flySpeed) + _windSpeed;
-			_vSpeed = Mathf.MoveTowards(_vSpeed, target, flyAcceleration * dt);
+			float target = (PlayerInput.jumpButtonHold ? _flySpeed : -_flySpeed) + _windSpeed;
+			_vSpeed = Mathf.MoveTowards(_vSpeed, target, _flyAcceleration * dt);
 		}
 		else
 		{
-			_vSpeed = Mathf.Max(_vSpeed + (_swimming ? swimGravity : gravity) * dt, _swimming ? -swimStrokeSpeed : maxFallSpeed);
+			_vSpeed = Mathf.Max(_vSpeed + (_swimming ? _swimGravity : _gravity) * dt, _swimming ? -_swimStrokeSpeed : _maxFallSpeed);
 		}
 
 		bool wasWallSliding = _wallSliding;
@@ -206,7 +207,7 @@ public class PlayerMotor : MonoBehaviour
 		if (_gliding)
 		{
 			_glideTimer += dt;
-			_vSpeed = Mathf.Max(_vSpeed, glideFallSpeed);
+			_vSpeed = Mathf.Max(_vSpeed, _glideFallSpeed);
 		}
 
 		return new Vector3(_hSpeed * rotDirection, _vSpeed, 0);
@@ -224,7 +225,7 @@ public class PlayerMotor : MonoBehaviour
 
 		_hSpeed = 0;
 		_vSpeed = 0;
-		return Vector3.up * (stop ? 0 : climbSpeed);
+		return Vector3.up * (stop ? 0 : _climbSpeed);
 	}
 
 	private Vector3 ZMove(float dt)
@@ -233,7 +234,7 @@ public class PlayerMotor : MonoBehaviour
 		{
 			_vSpeed = -2f;
 		}
-		_vSpeed = Mathf.Max(_vSpeed + gravity * dt, maxFallSpeed);
+		_vSpeed = Mathf.Max(_vSpeed + _gravity * dt, _maxFallSpeed);
 
 		return _zForward * _hSpeed + Vector3.up * _vSpeed;
 	}
@@ -293,8 +294,7 @@ public class PlayerMotor : MonoBehaviour
 
 	private void ForwardVector(Vector3 forward)
 	{
-		forward.Normalize();
-		_zForward = forward;
+		_zForward = forward.normalized;
 	}
 
 	private void ZPadJumpStart(float vSpeed, float hSpeed, bool reverseDirection)

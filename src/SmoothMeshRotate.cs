@@ -21,7 +21,7 @@ public class SmoothMeshRotate : MonoBehaviour
 		float _t 				= 0f;
 		while(_t < 1f)
 		{
-			_t 					= duration > 0f ? Mathf.Min(1f, _t + Time.deltaTime / duration) : 1f;
+			_t 					= Mathf.Min(1f, _t + Time.deltaTime / duration);
 			_meshTransform.eulerAngles = new Vector3(_startEuler.x, _startEuler.y + Mathf.SmoothStep(0f, angle * direction, _t), _startEuler.z);
 			yield return null;
 		}

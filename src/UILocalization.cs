@@ -22,8 +22,7 @@ public class UILocalization : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
-		if (!Load(PlayerPrefs.GetString("Language", startingLanguage)))
-			Load(startingLanguage);
+		Load(PlayerPrefs.GetString("Language", startingLanguage));
 	}
 
 	// The string for key in the current language, or the key itself when it has none.
@@ -35,26 +34,20 @@ public class UILocalization : MonoBehaviour
 
 	public void ChangeLanguage(string name)
 	{
-		if (name == _language || !Load(name))
-			return;
+		Load(name);
 		PlayerPrefs.SetString("Language", name);
 		CanvasRoot.Broadcast("OnLocalize", this);
 	}
 
-	private bool Load(string name)
+	private void Load(string name)
 	{
-		if (languages != null)
+		foreach (TextAsset asset in languages)
 		{
-			foreach (TextAsset asset in languages)
+			if (asset.name == name)
 			{
-				if (asset != null && asset.name == name)
-				{
-					_strings = new ByteReader(asset).ReadDictionary();
-					_language = name;
-					return true;
-				}
+				_strings = new ByteReader(asset).ReadDictionary();
+				_language = name;
 			}
 		}
-		return false;
 	}
 }

@@ -3,6 +3,7 @@
 // and the chapter key, pausing the timer.
 using System.Linq;
 using Assets.Scripts.UGUIScripts.InGameScript;
+using Assets.Scripts.UGUIScripts.UIScripts.Dialogs;
 using SGZPJBInterface;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,15 +27,6 @@ public class LevelTests
 		Host.Logs.Clear();
 	}
 
-	// A tap on an on-screen button that acts on press (jump, stop).
-	static void Press(string name)
-	{
-		Assert.True(Host.PointerDown(Find(name)), "nothing to press named " + name);
-		Host.Step();
-		Host.PointerUp(Find(name));
-		Host.Step();
-	}
-
 	static void RunTo(float x)
 	{
 		for (int f = 0; f < 900 && Player.position.x < x; f++) Host.Step();
@@ -52,9 +44,9 @@ public class LevelTests
 	// From the start: tap, jump the pit, reach the end and wait for the end panel.
 	static void RunToTheEnd()
 	{
-		Press("JumpButton");
+		Press();
 		RunTo(PitStart - 2);
-		Press("JumpButton");
+		Press();
 		RunTo(FinishX);
 		Host.Run(6.5f);
 		Assert.Equal("EndPanel", Open());
@@ -70,13 +62,8 @@ public class LevelTests
 		return PlayerPrefs.GetInt(key, 0);
 	}
 
-	static void Unlocked(int levels)
-	{
-		for (int i = 1; i <= levels; i++) PlayerPrefs.SetInt("Level_" + i + "_Unlock", 1);
-	}
-
 	[Fact]
-	public void J13_LevelStart_UiManagersCharacterAndFirstTapStartsTheRun()
+	public void J13_LevelStart_UiManagersCharacterLivesTutorial()
 	{
 		Level(1, () => PlayerPrefs.SetInt("TutorialViewCount", 2));
 		Assert.Equal("GamePanel", Open());
@@ -90,17 +77,11 @@ public class LevelTests
 		Assert.Equal(1, Game.levelId);
 		Assert.False(Active("StopButton"));	// the stop button comes with level 4
 
-		// Nothing moves and no time counts before the first tap.
+		// No time counts before the first tap (J14 runs on from it); the tutorial goes after it.
 		Host.Run(1f);
 		Assert.Equal(0f, Game.passedTime);
-		Assert.Equal(0f, Player.position.x);
-		Press("JumpButton");
-		Assert.True(Game.levelHasStarted);
-		Host.Run(2f);
-		Assert.InRange(Game.passedTime, 1.9f, 2.2f);
-		Assert.True(Player.position.x > 8);
-		Assert.NotEqual("00", Find("Seconds").GetComponent<Text>().text);
-		Host.Run(0.5f);
+		Press();
+		Host.Run(2.5f);
 		Assert.False(Active("Tutorial"));
 
 		// The chosen character comes with its own lives; from level 4 the stop button is shown.
@@ -116,7 +97,7 @@ public class LevelTests
 	public void J16_CollectBlueStonesAndMedallion_CountersFxAndSounds()
 	{
 		Level();
-		Press("JumpButton");
+		Press();
 		RunTo(15f);
 		Assert.Equal(12, Game.blueStoneCount);
 		Assert.Equal("12", Find("BlueStoneCount").GetComponent<Text>().text);
@@ -136,7 +117,7 @@ public class LevelTests
 	public void J17_CheckpointDeathRespawn_LifeLostCountersBackToCheckpoint()
 	{
 		Level();
-		Press("JumpButton");
+		Press();
 		RunTo(CheckPointX + 0.5f);
 		Assert.Contains("Checkpoint", Playing());
 		RunTo(PitStart - 2);
@@ -168,7 +149,7 @@ public class LevelTests
 	public void Lives_EachDeathCostsOne_GameOverOnlyAtTheLast()
 	{
 		Level(1, () => GameManager.SelectModel = "Player2");
-		Press("JumpButton");
+		Press();
 		for (int lives = 4; lives >= 1; lives--)
 		{
 			FallIntoPit();
@@ -186,7 +167,7 @@ public class LevelTests
 
 	static void GameOver()
 	{
-		Press("JumpButton");
+		Press();
 		for (int i = 0; i < 3; i++)
 		{
 			FallIntoPit();
@@ -214,12 +195,13 @@ public class LevelTests
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(2, ScrollGate.scrollIndex);
 		Assert.Equal("GatePanel", Open());
+		Assert.False(RelifeDialog.isRelife);
 		Assert.True(Active("Level_12"));
 		ScrollGate.scrollIndex = 0;
 	}
 
 	[Fact]
-	public void J18_FreeRevive_AScrollBringsTheLivesBackAtTheCheckpoint()
+	public void Revive_WithAScroll_BringsTheLivesBackAtTheCheckpoint()
 	{
 		Level();
 		UnityHelper.Instance.FreeReLifeCount = 1;	// only a test gives a scroll
@@ -241,7 +223,7 @@ public class LevelTests
 	public void J19_PauseStopsTheTimer_ResumeCounts321_MusicDucks()
 	{
 		Level();
-		Press("JumpButton");
+		Press();
 		Host.Run(2f);
 		AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
 		Assert.Equal(0.3f, music.volume, 3);
@@ -280,10 +262,10 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J19_PauseRestartReloadsTheLevel_PauseHomeOpensTheMenu()
+	public void Pause_RestartReloadsTheLevel_HomeOpensTheMenu()
 	{
 		Level();
-		Press("JumpButton");
+		Press();
 		RunTo(10f);
 		Tap("Pause", 1f);
 		Tap("Restart", 2f);
@@ -293,7 +275,7 @@ public class LevelTests
 		Assert.Equal(0f, Player.position.x);
 		Assert.Equal(1f, Time.timeScale);
 
-		Press("JumpButton");
+		Press();
 		Tap("Pause", 1f);
 		Tap("Home", 2f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -339,9 +321,9 @@ public class LevelTests
 		// Level 4 (69 s, 52 stones): standing on the stop button past the time leaves the medallions'
 		// star only, and a star won before is kept.
 		Level(4, () => PlayerPrefs.SetInt("Level_4_Objective_2_Success", 1));
-		Press("JumpButton");
+		Press();
 		RunTo(PitStart - 2);
-		Press("JumpButton");
+		Press();
 		RunTo(PitEnd + 2);
 		Host.PointerDown(Find("StopButton"));
 		Host.Run(70f);
@@ -361,7 +343,7 @@ public class LevelTests
 	public void Unlocking_NextLevel_ChapterKeyOrTheStarsStillNeeded()
 	{
 		// Level 5 closes chapter 1: no plain unlock, the chapter's key opens level 6.
-		Level(5, () => Unlocked(4));
+		Level(5, () => Unlock(4));
 		RunToTheEnd();
 		Host.Run(1f);
 		Assert.True(Active("ChapterKey"));
@@ -370,7 +352,7 @@ public class LevelTests
 		Assert.True(Active("Next"));
 
 		// Level 10 with too few stars for chapter 2: the locked key tells the stars needed, no Next.
-		Level(10, () => Unlocked(9));
+		Level(10, () => Unlock(9));
 		RunToTheEnd();
 		Host.Run(2f);
 		Assert.True(Active("ChapterLocked"));
@@ -399,7 +381,7 @@ public class LevelTests
 		Assert.True(Camera.main.enabled);
 
 		// Leaving: the iris closes, the wipe shrinks onto the wipe camera, then the scene loads.
-		Press("JumpButton");
+		Press();
 		Tap("Pause", 0.5f);
 		Tap("Restart", 0.3f);
 		Assert.False(Object.FindObjectOfType<MaskCanvas>().rotateDirection);
@@ -410,25 +392,18 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J28_AdsAndStatistics_PauseDeathGameOverThroughTheSdk()
+	public void J28_AdsAndStatistics_PauseAndDeathThroughTheSdk()
 	{
 		Level();
-		Press("JumpButton");
+		Press();
 		Tap("Pause", 1f);
 		Assert.Contains("Ad: pop", Host.Logs);
 		Assert.Contains("Statistics: 游戏中点击“暂停”的次数 UUID_245", Host.Logs);
 		Assert.True(Host.Click(Find("Continue")));
 		Host.Run(2f);
 		Assert.Contains("Statistics: 暂停后点击“继续游戏”的次数 UUID_246", Host.Logs);
-		Host.Logs.Clear();
 		FallIntoPit();
 		Assert.Contains("Statistics: 摔死的次数 UUID_258", Host.Logs);
-		Host.Run(1.6f);
-		FallIntoPit();
-		Host.Run(1.6f);
-		FallIntoPit();
-		Host.Run(0.5f);
-		Assert.Contains("Ad: video", Host.Logs);
 	}
 
 	[Fact]

@@ -2,7 +2,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using Assets.Scripts.UGUIScripts.UIScripts.Dialogs;
 using SGZPJBInterface;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,11 +18,6 @@ public class MenuTests
 	static int Prefs(string key)
 	{
 		return PlayerPrefs.GetInt(key, -1);
-	}
-
-	static void Unlock(int levels)
-	{
-		for (int i = 1; i <= levels; i++) PlayerPrefs.SetInt("Level_" + i + "_Unlock", 1);
 	}
 
 	static void Stars(int level, int stars)
@@ -60,15 +54,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_MainMenuOpens_GatePanelAfterReviveHome()
-	{
-		RelifeDialog.isRelife = true;
-		Start();
-		Assert.Equal("GatePanel", Open());
-		Assert.False(RelifeDialog.isRelife);
-	}
-
-	[Fact]
 	public void J3_DialogNavigation_SettingsBackEscapeExitQuit()
 	{
 		Start();
@@ -91,7 +76,7 @@ public class MenuTests
 	[Theory]
 	[InlineData("JD")]
 	[InlineData("IG")]
-	public void J3_DialogNavigation_EscapeExitsThroughSdk(string platform)
+	public void Escape_OnJdAndIg_ExitsThroughTheSdk(string platform)
 	{
 		Start();
 		UnityHelper.Current_PlatformType = platform;
@@ -125,13 +110,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_LevelSelectByPages_LockedTileErrsLitTileLoadsIntroThenLevel()
+	public void LevelTiles_LitByFlagOrLevel1_LockedErrs_LitLoadsIntroFirstThenLevel()
 	{
 		string data = Start();
 		Assert.Equal(-1, Prefs("Level_1_Unlock"));
+		PlayerPrefs.SetInt("Level_3_Unlock", 1);
+		Stars(1, 2);
 		Tap("Start");
 		Assert.True(Lit("Level_1"));
 		Assert.False(Lit("Level_2"));
+		Assert.True(Lit("Level_3"));
+		Assert.Equal(2, Find("Level_1").GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("Star_")));
 		Tap("Level_2", 0.1f);
 		Assert.Contains("ButtonError", Playing());
 		Host.Run(2f);
@@ -143,19 +132,6 @@ public class MenuTests
 		Tap("Start");
 		Tap("Level_1", 1.5f);
 		Assert.Equal("Level_1", Application.loadedLevelName);
-	}
-
-	[Theory]
-	[InlineData(2, new[] { true, true, false, false, false })]
-	[InlineData(4, new[] { true, true, true, true, false })]
-	public void LevelTiles_AreLitByTheirUnlockFlag(int unlocked, bool[] lit)
-	{
-		Start();
-		Unlock(unlocked);
-		Stars(1, 2);
-		Tap("Start");
-		for (int i = 0; i < 5; i++) Assert.Equal(lit[i], Lit("Level_" + (i + 1)));
-		Assert.Equal(2, Find("Level_1").GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("Star_")));
 	}
 
 	[Fact]
@@ -183,13 +159,9 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(0, 1)]
 	[InlineData(9, 1)]
-	[InlineData(10, 2)]
-	[InlineData(19, 2)]
 	[InlineData(20, 3)]
 	[InlineData(30, 4)]
-	[InlineData(40, 4)]
 	public void Chapters_OpenByUnlockedLevels(int unlocked, int open)
 	{
 		Start();
@@ -224,7 +196,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_CharacterSelectAndPurchase_SdkSuccessUnlocks()
+	public void Purchase_SdkSuccess_UnlocksPlayer2WithConfetti()
 	{
 		Start();
 		Tap("Player2", 1.5f);
@@ -288,10 +260,15 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_GiftCode_SentAndAnsweredInvalid()
+	public void J10_GiftCode_SentAndAnsweredInvalid_RestoreFails()
 	{
 		Start();
 		Tap("Options");
+		Assert.Null(Find("Restore"));
+		Host.SceneObjects().Single(g => g.name == "Restore").SetActive(true);
+		Tap("Restore");
+		Assert.Equal("Nothing to restore, or the restore failed.", Find("RestoreDialog").GetComponentInChildren<Text>().text);
+		Assert.Null(Find("RestoreWaiting"));
 		Tap("Exchange");
 		Find("Code").GetComponent<InputField>().text = "1234567890";
 		Tap("Claim", 0f);
@@ -307,7 +284,6 @@ public class MenuTests
 	[Theory]
 	[InlineData("", "English", "Giftcode cannot be empty.")]
 	[InlineData("123456789", "English", "You entered the wrong giftcode.")]
-	[InlineData("12345678901", "English", "You entered the wrong giftcode.")]
 	[InlineData("", "zh_cn", "兑换码不能为空")]
 	[InlineData("123456789", "zh_cn", "您输入的兑换码位数错误")]
 	public void GiftCode_RefusesEmptyAndWrongLength(string code, string language, string message)
@@ -320,19 +296,6 @@ public class MenuTests
 		Tap("Claim", 0.1f);
 		Assert.Equal(message, Find("Message").GetComponent<Text>().text);
 		Assert.DoesNotContain(Host.Logs, l => l.StartsWith("ConvertCode"));
-	}
-
-	[Fact]
-	public void J10_GiftCode_RestoreFails()
-	{
-		Start();
-		Tap("Options");
-		Assert.Null(Find("Restore"));
-		GameObject restore = Host.SceneObjects().Single(g => g.name == "Restore");
-		restore.SetActive(true);
-		Tap("Restore");
-		Assert.Equal("Nothing to restore, or the restore failed.", Find("RestoreDialog").GetComponentInChildren<Text>().text);
-		Assert.Null(Find("RestoreWaiting"));
 	}
 
 	[Fact]

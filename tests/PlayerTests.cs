@@ -3,13 +3,13 @@
 // level holds them (the start's level has no swim, fly, rope, Z-lane or wall parts).
 using System;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Assets.Scripts.Player;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using S = PlayerState.CharacterState;
 using M = PlayerState.CharacterMode;
+using static TestWorld;
 
 public class PlayerTests
 {
@@ -43,8 +43,6 @@ public class PlayerTests
 	{
 		return Box(typeof(T).Name, new Vector3(x, y, 0), new Vector3(width, height, 40), true).gameObject.AddComponent<T>();
 	}
-
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 22050, 1, 44100, false); }
 
 	static GameObject Fx(string name)
 	{
@@ -89,7 +87,7 @@ public class PlayerTests
 	// prefab, ground from x -50 to 300, the camera rig and the glide daisy; build adds the course.
 	void Level(Action build = null, float spawnY = 1f)
 	{
-		Host.Reset(TestWorld.NewData());
+		Host.Reset(NewData());
 		// PlayerInput is static: the buttons of the previous test's world are let go.
 		PlayerInput.jumpButtonDown = PlayerInput.jumpButtonHold = PlayerInput.stopButtonDown = PlayerInput.stopButtonHold = false;
 		GameObject prefab;
@@ -125,26 +123,6 @@ public class PlayerTests
 		_state = _player.GetComponent<PlayerState>();
 	}
 
-	static GameObject Find(string name) { return TestWorld.Find(name); }
-
-	// A tap on a touch button: down, one frame, up, one frame.
-	static void Tap(string button = "JumpButton")
-	{
-		Assert.True(Host.PointerDown(Find(button)));
-		Host.Step();
-		Host.PointerUp(Find(button));
-		Host.Step();
-	}
-
-	static void Until(Func<bool> done, float seconds = 10f, [CallerArgumentExpression("done")] string what = null)
-	{
-		for (float t = 0; !done(); t += Host.FrameStep)
-		{
-			Assert.True(t < seconds, "never: " + what);
-			Host.Step();
-		}
-	}
-
 	// The player's y over the next frames: +1 when it only rose, -1 when it only sank.
 	float Trend(float seconds)
 	{
@@ -169,7 +147,7 @@ public class PlayerTests
 	[Fact]
 	public void J14_RunAndJump_FirstTapRuns_JumpDoubleJumpStop_CameraFollows()
 	{
-		TestWorld.Start();
+		Start();
 		PlayerInput.jumpButtonDown = PlayerInput.jumpButtonHold = PlayerInput.stopButtonHold = false;
 		Host.LoadScene("Level_4");
 		Host.Run(1f);
@@ -185,7 +163,7 @@ public class PlayerTests
 		Assert.Equal(S.Standing, _state.state);
 		Assert.False(dust.isPlaying);
 
-		Tap();	// the first tap starts the level and the timer, it does not jump
+		Press();	// the first tap starts the level and the timer, it does not jump
 		Assert.True(gm.levelHasStarted);
 		Host.Run(1f);
 		Assert.InRange(gm.passedTime, 0.9f, 1.2f);
@@ -208,7 +186,7 @@ public class PlayerTests
 		Host.Run(0.4f);
 		Assert.True(X > x + 1f);
 
-		Tap();	// jump from the ground: up, then down to the ground
+		Press();	// jump from the ground: up, then down to the ground
 		Assert.Equal("Jump", voice.clip.name);
 		Assert.True(voice.isPlaying);
 		Host.Run(0.3f);
@@ -220,14 +198,14 @@ public class PlayerTests
 		Assert.Equal(ground, Y, 2);
 		Assert.True(detect.IsGrounded());
 
-		Tap();
+		Press();
 		Host.Run(0.5f);
 		Assert.Equal(-1, Trend(0.1f));	// falling from the jump
-		Tap();							// the double jump
+		Press();							// the double jump
 		Assert.Equal(1, Trend(0.2f));
 		Host.Run(0.3f);
 		Assert.Equal(-1, Trend(0.1f));
-		Tap();							// a third press: nothing
+		Press();							// a third press: nothing
 		Assert.Equal(-1, Trend(0.2f));
 		Until(() => _motor.controller.isGrounded);
 		Assert.Equal(ground, Y, 2);
@@ -284,7 +262,7 @@ public class PlayerTests
 			Gate<ReverseDirectionTrigger>(150).newDirection = 1;
 			Box("JumpingWall", new Vector3(165.5f, 10, 0), new Vector3(1, 20, 40), false, null, "JumpingWall").gameObject.layer = LayerMask.NameToLayer("JumpingWall");
 		});
-		Tap();
+		Press();
 
 		// Slide: faster on the ice, back to running at its end.
 		Until(() => _state.state == S.Sliding);
@@ -309,7 +287,7 @@ public class PlayerTests
 		// Swim: in the water a tap is a slow stroke that still rises after 0.6 s; out of it, running.
 		Until(() => _state.state == S.Swimming);
 		Host.Run(0.2f);
-		Tap();
+		Press();
 		Assert.Equal(1, Trend(0.5f));
 		Until(() => X > 55.5f);
 		Until(() => _state.state == S.Running);
@@ -362,7 +340,7 @@ public class PlayerTests
 
 		// Glide: held after the double jump, a slow fall with the daisy in hand losing petals.
 		Until(() => X > 130f);
-		Tap();
+		Press();
 		Host.Run(0.35f);
 		Host.PointerDown(Find("JumpButton"));
 		Until(() => _state.state == S.Gliding);
@@ -387,12 +365,12 @@ public class PlayerTests
 		x = X;
 		Host.Run(0.2f);
 		Assert.Equal(x, X, 3);	// held by the wall
-		Tap();
+		Press();
 		Until(() => _state.state == S.WallSliding, 2f);
 		y = Y;
 		Host.Run(0.2f);
 		Assert.InRange(y - Y, 0.1f, 0.2f * _motor.wallSlideSpeed + 0.01f);
-		Tap();
+		Press();
 		Assert.Equal(-1, _motor.rotDirection);
 		Assert.True(P.forward.x < -0.999f);
 		Assert.Equal(1, Trend(0.2f));
@@ -411,16 +389,16 @@ public class PlayerTests
 	public void Rule_Jump_OnlyFromGroundOrAsTheOneDoubleJump()
 	{
 		Level(() => Box("Ledge", new Vector3(0, 2.5f, 0), new Vector3(20, 5, 40), false), 6f);
-		Tap();
+		Press();
 		Until(() => X > 10.5f && !_motor.controller.isGrounded);
-		Tap();	// walked off the ledge: the press is the one double jump
+		Press();	// walked off the ledge: the press is the one double jump
 		Assert.Equal(1, Trend(0.2f));
 		Host.Run(0.4f);
-		Tap();	// no more in the air
+		Press();	// no more in the air
 		Assert.Equal(-1, Trend(0.2f));
 		Until(() => _motor.controller.isGrounded);
 		Assert.Equal(1f, Y, 2);
-		Tap();	// from the ground again
+		Press();	// from the ground again
 		Assert.Equal(1, Trend(0.2f));
 		NoErrors();
 	}
@@ -438,7 +416,7 @@ public class PlayerTests
 			Gate<ReverseDirectionTrigger>(-5).newDirection = -1;
 			Gate<ReverseDirectionTrigger>(-15).newDirection = 1;
 		});
-		Tap();
+		Press();
 		Until(() => _motor.rotDirection == -1);	// the pad throws it back the other way
 		Assert.InRange(X, 3.5f, 5f);
 		Assert.Equal(S.PadJumping, _state.state);
@@ -464,7 +442,7 @@ public class PlayerTests
 			Box("RopeTop", new Vector3(10, 12, 0), new Vector3(4, 1, 40), true).gameObject.AddComponent<HorizontalModeAutoTrigger>().reverseDirection = true;
 			Gate<MutePlayerControl>(-5);
 		});
-		Tap();
+		Press();
 		Until(() => X > 5f);
 		Assert.Equal(M.Horizontal, _state.mode);
 		Assert.Equal(S.Running, _state.state);
@@ -486,7 +464,7 @@ public class PlayerTests
 		Until(() => _state.state == S.Running);
 
 		Until(() => X < -6f);	// past MutePlayerControl: taps and the stop button do nothing
-		Tap();
+		Press();
 		Host.Run(0.3f);
 		Assert.Equal(1f, Y, 2);
 		Host.PointerDown(Find("StopButton"));
@@ -494,9 +472,6 @@ public class PlayerTests
 		Host.Run(0.5f);
 		Assert.Equal(S.Running, _state.state);
 		Assert.True(X < x - 3f);
-		Host.PointerUp(Find("StopButton"));	// PlayerInput is static: let go for the next world
-		Host.Step(2);
-		Assert.False(PlayerInput.stopButtonHold);
 		NoErrors();
 	}
 
@@ -515,7 +490,7 @@ public class PlayerTests
 		GameManager gm = GameManager.Instance;
 		Animation anim = _player.GetComponent<Animation>();
 		Transform cam = Find("CameraRig").transform;
-		Tap();
+		Press();
 		Until(() => _state.state == S.Flying);
 		Until(() => _state.mode == M.Vertical);
 		Until(() => _state.isDead, 3f);

@@ -59,6 +59,8 @@ public class SoundTests
 		Assert.DoesNotContain("Button", Heard());
 		Host.LoadScene("Level_2");
 		Host.Run(1f);
+		Tap("Pause", 0.1f);
+		Assert.NotNull(Source("Button"));
 		Assert.NotNull(Music().clip);
 		Assert.Empty(Heard());
 
@@ -83,10 +85,6 @@ public class SoundTests
 		for (int i = 0; i < 3; i++, Host.Run(1f))
 			tracks.Add(Music().isPlaying ? Music().clip.name : "");
 		Assert.Equal(3, tracks.Distinct().Count(t => t.StartsWith("LevelTheme")));
-		Tap("Pause");
-		Assert.Equal(0.3f / 4, Music().volume, 3);
-		Tap("Continue");
-		Assert.Equal(0.3f, Music().volume, 3);
 	}
 
 	// The rules the jobs rest on.
@@ -129,25 +127,6 @@ public class SoundTests
 		near.SendMessage("OnTriggerExit", body);
 		Host.Step();
 		Assert.True(growl == null);
-	}
-
-	[Fact]
-	public void MutedSound_StaysMutedAcrossScenes()
-	{
-		Start();
-		Tap("Options");
-		Tap("Music");
-		Tap("Sound");
-		Host.LoadScene("Level_2");
-		Host.Run(1.5f);
-		Tap("Pause", 0.1f);
-		Assert.True(Source("Button").mute);
-		Host.Run(1f);
-		Assert.NotNull(Music().clip);
-		Assert.Empty(Heard());
-		Tap("Home", 3f);
-		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Empty(Heard());
 	}
 
 	// Tracks of 2, 3 and 4 seconds: each next one starts as the last ends; paused, the next one

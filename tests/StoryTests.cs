@@ -51,7 +51,7 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void J25_Intro_StoryEndLoadsLevel1()
+	public void Intro_PlaysItsStoryToTheEnd_ThenLoadsLevel1()
 	{
 		Start();
 		Host.LoadScene("Intro");

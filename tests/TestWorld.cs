@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,35 @@ public static class TestWorld
 	{
 		Assert.True(Host.Click(Find(name)), "nothing to tap named " + name);
 		Host.Run(seconds);
+	}
+
+	// A press on an on-screen button that acts on press (jump, stop): down, a frame, up, a frame.
+	public static void Press(string name = "JumpButton")
+	{
+		Assert.True(Host.PointerDown(Find(name)), "nothing to press named " + name);
+		Host.Step();
+		Host.PointerUp(Find(name));
+		Host.Step();
+	}
+
+	// Frames until done, failing past that many seconds.
+	public static void Until(Func<bool> done, float seconds = 10f, [CallerArgumentExpression("done")] string what = null)
+	{
+		for (float t = 0; !done(); t += Host.FrameStep)
+		{
+			Assert.True(t < seconds, "never: " + what);
+			Host.Step();
+		}
+	}
+
+	public static void Unlock(int levels)
+	{
+		for (int i = 1; i <= levels; i++) PlayerPrefs.SetInt("Level_" + i + "_Unlock", 1);
+	}
+
+	public static AudioClip Clip(string name)
+	{
+		return AudioClip.Create(name, 88200, 1, 44100, false);
 	}
 
 	public static void Key(KeyCode key, float seconds = 0.5f)

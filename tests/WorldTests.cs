@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestWorld;
 
 public class WorldTests : IDisposable
 {
@@ -48,19 +49,6 @@ public class WorldTests : IDisposable
 		Assert.True(Vector3.Distance(expected, actual) < tolerance, expected + " expected, was " + actual);
 	}
 
-	static AudioClip Clip(string name)
-	{
-		return AudioClip.Create(name, 88200, 1, 44100, false);
-	}
-
-	// Steps until done (at most seconds), then says whether it came.
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds / Host.FrameStep && !done(); i++)
-			Host.Step();
-		return done();
-	}
-
 	static bool Shown(Transform t)
 	{
 		return t.GetComponentsInChildren<MeshRenderer>().All(r => r.enabled);
@@ -81,7 +69,7 @@ public class WorldTests : IDisposable
 	void Level(float spawnX, Action build)
 	{
 		Close();
-		Host.Reset(TestWorld.NewData());
+		Host.Reset(NewData());
 		Host.RegisterScene("Level_1", 3, () =>
 		{
 			new GameObject("GameManager").AddComponent<GameManager>().lifeCount = 9;
@@ -346,7 +334,7 @@ public class WorldTests : IDisposable
 
 		Walk(enemy.position.x);	// a touch kills
 		Assert.True(_state.isDead);
-		Assert.True(RunUntil(() => !_state.isDead, 2f));	// respawn: the enemy and the target lock back at their starts
+		Until(() => !_state.isDead, 2f);	// respawn: the enemy and the target lock back at their starts
 		Same(V(30f, 0.5f), enemy.position);
 		Assert.Equal(1, motor.rotDirection);
 		Same(V(60f, 10f), bird.position);
@@ -363,14 +351,14 @@ public class WorldTests : IDisposable
 		motor.OnEnemyReverseDirection += () => turns++;
 
 		Walk(22f);
-		Assert.True(RunUntil(() => turns == 1, 2f));	// the right marker
+		Until(() => turns == 1, 2f);	// the right marker
 		Assert.Equal(-1, motor.rotDirection);
 		Host.Step(2);
 		Assert.InRange(mesh.forward.x, -0.9f, 0.9f);	// halfway round
 		Host.Run(0.3f);
 		Same(Vector3.left, mesh.forward);
 		Assert.Equal(1, turns);
-		Assert.True(RunUntil(() => turns == 2, 4f));	// the left marker turns it back
+		Until(() => turns == 2, 4f);	// the left marker turns it back
 		Assert.Equal(1, motor.rotDirection);
 		Host.Run(0.3f);
 		Same(Vector3.right, mesh.forward);
@@ -453,11 +441,11 @@ public class WorldTests : IDisposable
 		Assert.Equal(17f, boss.GetComponent<MoveAlongPath>().speed, 1);
 		Assert.True(animation.IsPlaying("Boss_1_Jaw_OpenCycle"));
 		Assert.Contains("Ad: pop", Host.Logs);
-		Assert.True(RunUntil(() => _state.isDead, 15f));	// it keeps behind the player, who runs into the pit ...
+		Until(() => _state.isDead, 15f);	// it keeps behind the player, who runs into the pit ...
 		Same(V(80f, 1f), boss.position);				// ... past the end of its path, where it is hidden
 		Assert.True(Hidden(boss));
 		Assert.True(animation.IsPlaying("Boss_1_Laugh"));
-		Assert.True(RunUntil(() => !_state.isDead, 2f));	// respawn: back at its start and shown
+		Until(() => !_state.isDead, 2f);	// respawn: back at its start and shown
 		Same(V(0f, 1f), boss.position);
 		Assert.True(Shown(boss));
 
@@ -469,8 +457,8 @@ public class WorldTests : IDisposable
 		Assert.True(shot2.gameObject.activeSelf && T("Boss_2_Projectile").GetComponentInChildren<ParticleSystem>().isPlaying);
 		Assert.True(T("Boss_2").Find("_Jaw").localEulerAngles.z > 5f);
 		Assert.True(T("Boss_4").Find("_Jaw").localEulerAngles.x > 5f);
-		Assert.Contains("Boss_2_Shooting", TestWorld.Playing());
-		Assert.Contains("Boss_4_Shooting", TestWorld.Playing());
+		Assert.Contains("Boss_2_Shooting", Playing());
+		Assert.Contains("Boss_4_Shooting", Playing());
 		Host.Run(1.5f);		// bosses 3 and 4 passed theirs: boss 3's projectile rose, boss 4's shows
 		Same(V(20f, 3f, 20f), shot3.position);
 		Same(Vector3.one, shot2.localScale, 0.1f);
@@ -509,7 +497,7 @@ public class WorldTests : IDisposable
 			Walk(0f);
 			Walk(-8f);
 			Assert.Equal(lives - life, GameManager.Instance.lifeCount);
-			Assert.True(RunUntil(() => !_state.isDead, 2f));
+			Until(() => !_state.isDead, 2f);
 		}
 	}
 
@@ -575,7 +563,7 @@ public class WorldTests : IDisposable
 			}
 			Assert.Equal(new[] { life, life, life, life, life }, new[] { shots2, shots3, jaws4, actions, opens4 });
 			Walk(-8f);
-			Assert.True(RunUntil(() => !_state.isDead, 2f));
+			Until(() => !_state.isDead, 2f);
 			Assert.False(T("Boss_2_Projectile").Find("_Mesh").gameObject.activeSelf || T("Boss_3_Projectile").Find("_Mesh").gameObject.activeSelf);
 			Assert.False(T("Mesh").renderer.enabled);
 			Host.Run(3f);	// boss 4's projectile opens again once its three seconds are over

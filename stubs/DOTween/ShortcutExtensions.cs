@@ -34,11 +34,10 @@ namespace DG.Tweening {
 			return To(target, target.localScale, new Vector3(endValue, endValue, endValue), duration, v => target.localScale = v);
 		}
 
-		// Fast: each euler axis takes the short way round; the Add modes rotate by endValue.
-		public static TweenerCore<Vector3, Vector3, VectorOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) {
+		// Each euler axis takes the short way round (DOTween's RotateMode.Fast).
+		public static TweenerCore<Vector3, Vector3, VectorOptions> DORotate(this Transform target, Vector3 endValue, float duration) {
 			Vector3 from = target.eulerAngles;
-			if (mode == RotateMode.Fast) endValue = from + new Vector3(Wrap(endValue.x - from.x), Wrap(endValue.y - from.y), Wrap(endValue.z - from.z));
-			else if (mode != RotateMode.FastBeyond360) endValue = from + endValue;
+			endValue = from + new Vector3(Wrap(endValue.x - from.x), Wrap(endValue.y - from.y), Wrap(endValue.z - from.z));
 			return To(target, from, endValue, duration, v => target.eulerAngles = v);
 		}
 

@@ -7,9 +7,8 @@ using DG.Tweening.Core;
 namespace DG.Tweening {
 	public delegate void TweenCallback();
 
-	public enum Ease { Unset, Linear, InQuad, OutQuad, InCubic, OutCubic, InQuart, OutQuart, OutQuint, InCirc, OutCirc, InOutSine, OutBack, OutElastic }
-	public enum LoopType { Restart, Yoyo, Incremental }
-	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+	public enum Ease { Linear, InQuad, OutQuad, InCubic, OutCubic, InQuart, OutQuart, OutQuint, InCirc, OutCirc, InOutSine, OutBack, OutElastic }
+	public enum LoopType { Restart, Yoyo }
 
 	public abstract class Tween {
 		internal UnityEngine.Object _target;
@@ -21,7 +20,7 @@ namespace DG.Tweening {
 		internal bool _unscaled, _autoKill = true, _paused, _complete;
 		internal TweenCallback _onComplete;
 
-		// Sets the target to the eased position e (0 = start, 1 = end; beyond 1 for Incremental loops).
+		// Sets the target to the eased position e (0 = start, 1 = end).
 		internal abstract void Goto(float e);
 		internal abstract void Swap();
 
@@ -33,7 +32,7 @@ namespace DG.Tweening {
 			if (done) loop = n - 1;
 			float t = done || _duration <= 0 ? 1 : _time / _duration - loop;
 			float e = Evaluate(_loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - t : t);
-			Goto(_loopType == LoopType.Incremental ? e + loop : e);
+			Goto(e);
 			if (done) {
 				_complete = true;
 				_onComplete?.Invoke();
@@ -57,7 +56,7 @@ namespace DG.Tweening {
 				case Ease.OutBack: return 1 - 2.70158f * u * u * u + 1.70158f * u * u;
 				case Ease.OutElastic:
 					return t <= 0 ? 0 : t >= 1 ? 1 : MathF.Pow(2, -10 * t) * MathF.Sin((10 * t - 0.75f) * 2 * MathF.PI / 3) + 1;
-				default: return 1 - u * u; // OutQuad, Unset
+				default: return 1 - u * u; // OutQuad
 			}
 		}
 	}

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum QueueMode { PlayNow = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -16,16 +14,14 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public AnimationClip clip;
-		public float speed = 1f, weight;
+		public float speed = 1f;
 		public WrapMode wrapMode;
 		bool _enabled;
-		float _t0, _from;	// local time _t0 at scaled time _from (a queued state starts later)
+		float _t0, _from;	// local time _t0 at scaled time _from
 
-		internal AnimationState(string name, AnimationClip clip, WrapMode wrapMode)
+		internal AnimationState(AnimationClip clip, WrapMode wrapMode)
 		{
-			this.name = name;
 			this.clip = clip;
 			this.wrapMode = wrapMode;
 		}
@@ -33,7 +29,6 @@ namespace UnityEngine
 		static float Now { get { return Time.time; } }
 		bool Endless { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever; } }
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 
 		public float time
 		{
@@ -66,20 +61,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool Playing { get { return enabled && Now >= _from; } }
-
-		// Scaled time at which the state ends, infinity when it never does.
-		internal float EndTime
-		{
-			get { return !enabled ? Now : Endless || speed <= 0f ? float.PositiveInfinity : _from + (length - _t0) / speed; }
-		}
+		internal bool Playing { get { return enabled; } }
 
 		internal void Start(float at)
 		{
 			_enabled = true;
 			_t0 = 0f;
 			_from = at;
-			weight = 1f;
 		}
 	}
 
@@ -98,7 +86,7 @@ namespace UnityEngine
 				{
 					_states = new Dictionary<string, AnimationState>();
 					for (int i = 0; i < _clips.Count; i++)
-						_states[_names[i]] = new AnimationState(_names[i], _clips[i], _clips[i].wrapMode != WrapMode.Default ? _clips[i].wrapMode : wrapMode);
+						_states[_names[i]] = new AnimationState(_clips[i], _clips[i].wrapMode != WrapMode.Default ? _clips[i].wrapMode : wrapMode);
 				}
 				return _states;
 			}
@@ -114,7 +102,7 @@ namespace UnityEngine
 			_clips.Add(clip);
 			_names.Add(newName);
 			if (_states != null)
-				_states[newName] = new AnimationState(newName, clip, clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode);
+				_states[newName] = new AnimationState(clip, clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode);
 		}
 
 		public bool isPlaying
@@ -130,7 +118,7 @@ namespace UnityEngine
 
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.Playing; }
 
-		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+		public bool Play(string animation)
 		{
 			AnimationState target = this[animation];
 			if (target == null)
@@ -148,45 +136,25 @@ namespace UnityEngine
 		}
 
 		// No blending here: the fade ends at once.
-		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
+		public void CrossFade(string animation, float fadeLength = 0.3f)
 		{
-			Play(animation, mode);
+			Play(animation);
 		}
 
-		// PlayNow starts at once; CompleteOthers starts when everything else has finished.
-		public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
+		// PlayNow: the others stop and the state starts at once.
+		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
 		{
 			AnimationState target = this[animation];
 			if (target == null)
 				return null;
-			float at = Time.time;
-			if (queue == QueueMode.CompleteOthers)
-				foreach (AnimationState s in States.Values)
-					if (s != target)
-						at = Math.Max(at, s.EndTime);
-			if (float.IsPositiveInfinity(at))
-				return target;
-			if (at > Time.time)
-				target.enabled = false;
-			else
-				Stop();
-			target.Start(at);
+			Stop();
+			target.Start(Time.time);
 			return target;
 		}
 
 		public void Stop()
 		{
 			foreach (AnimationState s in States.Values)
-			{
-				s.enabled = false;
-				s.time = 0f;
-			}
-		}
-
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null)
 			{
 				s.enabled = false;
 				s.time = 0f;

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Clamp = 1,
 		Loop = 2,
 		PingPong = 4,
 		ClampForever = 8
@@ -33,7 +32,6 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		Keyframe[] _keys;
-		public WrapMode preWrapMode = WrapMode.ClampForever;
 		public WrapMode postWrapMode = WrapMode.ClampForever;
 
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
@@ -49,31 +47,10 @@ namespace UnityEngine
 			}
 		}
 
-		public int length { get { return _keys.Length; } }
-		public Keyframe this[int index] { get { return _keys[index]; } }
-
-		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-		public int AddKey(Keyframe key)
-		{
-			if (Array.Exists(_keys, k => k.time == key.time))
-				return -1;
-			Keyframe[] all = new Keyframe[_keys.Length + 1];
-			_keys.CopyTo(all, 0);
-			all[_keys.Length] = key;
-			keys = all;
-			return Array.FindIndex(_keys, k => k.time == key.time);
-		}
-
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{
 			float slope = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
-		}
-
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
 		}
 
 		public float Evaluate(float time)
@@ -85,15 +62,16 @@ namespace UnityEngine
 			if (n == 1)
 				return first.value;
 			float start = first.time, span = last.time - start;
-			if (time < start || time > last.time)
+			if (time < start)
+				return first.value;
+			if (time > last.time)
 			{
-				WrapMode mode = time < start ? preWrapMode : postWrapMode;
-				if (mode == WrapMode.Loop && span > 0f)
+				if (postWrapMode == WrapMode.Loop && span > 0f)
 					time = start + Mathf.Repeat(time - start, span);
-				else if (mode == WrapMode.PingPong && span > 0f)
+				else if (postWrapMode == WrapMode.PingPong && span > 0f)
 					time = start + Mathf.PingPong(time - start, span);
 				else
-					return time < start ? first.value : last.value;
+					return last.value;
 			}
 			int i = 1;
 			while (i < n - 1 && _keys[i].time < time)

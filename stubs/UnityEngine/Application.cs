@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application, SystemInfo and QualitySettings (plain C#, no engine): scenes by name/index, recorded quit/URL/quality.
+// Stand-in for UnityEngine's Application, SystemInfo and QualitySettings (plain C#, no engine): scenes by name/index, recorded quit/URL.
 using System;
 
 namespace UnityEngine
@@ -6,7 +6,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get { return Loop.LoadedLevelName; } }
-		public static int loadedLevel { get { return Loop.LoadedLevel; } }
 		public static RuntimePlatform platform { get { return Host.Platform; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static string persistentDataPath { get; internal set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "PersistentData");
@@ -36,12 +35,8 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
 		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		Android = 11
 	}
 
 	public static class SystemInfo
@@ -51,9 +46,9 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
+		// Nothing to change without a renderer.
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
 		{
-			Host.QualityLevel = index;
 		}
 	}
 }

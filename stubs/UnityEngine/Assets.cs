@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's asset types (plain C#, no engine): Material, Mesh, Sprite, Texture, Font.
+// Stand-in for UnityEngine's asset types (plain C#, no engine): Material, Mesh, Sprite.
 namespace UnityEngine
 {
 	public class Material : Object
@@ -15,11 +15,5 @@ namespace UnityEngine
 
 	public class Mesh : Object { }
 
-	public class Texture : Object { }
-
-	public class Texture2D : Texture { }
-
 	public class Sprite : Object { }
-
-	public class Font : Object { }
 }

@@ -3,8 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
-
 	public sealed class AudioClip : Object
 	{
 		float _length = 1f;
@@ -30,11 +28,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop, mute;
-		public bool playOnAwake = true;
 		public float pitch = 1f;
 		public float minDistance = 1f, maxDistance = 500f;
-		public float spatialBlend;
-		public AudioRolloffMode rolloffMode = AudioRolloffMode.Logarithmic;
 		float _volume = 1f;
 		[NonSerialized] bool _playing, _paused;
 		[NonSerialized] float _start, _pausedAt;
@@ -108,21 +103,5 @@ namespace UnityEngine
 			float from = _paused ? _pausedAt : Now;
 			_oneShotEnd = Math.Max(_oneShotEnd, from + Duration(clip));
 		}
-
-		// For the core, when the source's object turns active or inactive: Unity starts a
-		// play-on-awake source with a clip then, and silences it when disabled.
-		internal void Activated(bool on)
-		{
-			if (!on)
-				Stop();
-			else if (playOnAwake && clip != null)
-				Play();
-		}
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float depth;
 		public int cullingMask = -1;
 
 		// First enabled live camera tagged MainCamera.

@@ -11,8 +11,6 @@ namespace UnityEngine
 	public class CanvasGroup : Component
 	{
 		float _alpha = 1f;
-		public bool interactable = true;
-		public bool blocksRaycasts = true;
 
 		public float alpha { get { return _alpha; } set { _alpha = Mathf.Clamp01(value); } }
 	}

@@ -10,15 +10,13 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero;
 		[NonSerialized] bool _isGrounded;
 		[NonSerialized] CollisionFlags _collisionFlags;
-		[NonSerialized] Vector3 _velocity;
 
 		public bool isGrounded { get { return _isGrounded; } }
 		public CollisionFlags collisionFlags { get { return _collisionFlags; } }
-		public Vector3 velocity { get { return _velocity; } }
 
 		internal override Physics.Box WorldBox()
 		{
-			return MakeBox(center, CapsuleHalf(radius, height, 1, transform.lossyScale));
+			return MakeBox(center, CapsuleHalf(radius, height, transform.lossyScale));
 		}
 
 		// Moves until contact with solid colliders; slopes and steps are not climbed.
@@ -36,8 +34,6 @@ namespace UnityEngine
 				flags |= CollisionFlags.Sides;
 			_collisionFlags = flags;
 			_isGrounded = (flags & CollisionFlags.Below) != 0;
-			float dt = Time.deltaTime;
-			_velocity = dt > 0f ? moved * (1f / dt) : Vector3.zero;
 			return flags;
 		}
 	}

@@ -57,13 +57,11 @@ namespace UnityEngine
 			return new Vector3(Math.Abs(v.x * s.x), Math.Abs(v.y * s.y), Math.Abs(v.z * s.z));
 		}
 
-		// Capsule extents: radius scaled by the larger cross-axis scale, height along direction (0 x, 1 y, 2 z).
-		internal static Vector3 CapsuleHalf(float radius, float height, int direction, Vector3 s)
+		// Upright capsule extents: radius scaled by the larger of the x and z scales, height along y.
+		internal static Vector3 CapsuleHalf(float radius, float height, Vector3 s)
 		{
-			float sx = Math.Abs(s.x), sy = Math.Abs(s.y), sz = Math.Abs(s.z);
-			float r = radius * (direction == 0 ? Math.Max(sy, sz) : direction == 1 ? Math.Max(sx, sz) : Math.Max(sx, sy));
-			float along = Math.Max(height * 0.5f * (direction == 0 ? sx : direction == 1 ? sy : sz), r);
-			return new Vector3(direction == 0 ? along : r, direction == 1 ? along : r, direction == 2 ? along : r);
+			float r = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.z));
+			return new Vector3(r, Math.Max(height * 0.5f * Math.Abs(s.y), r), r);
 		}
 	}
 }

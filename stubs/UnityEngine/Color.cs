@@ -19,9 +19,6 @@ namespace UnityEngine
 		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return gray; } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -33,7 +30,6 @@ namespace UnityEngine
 		public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
 		public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
 		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
-		public static Color operator *(float d, Color x) { return x * d; }
 		public static Color operator /(Color x, float d) { return new Color(x.r / d, x.g / d, x.b / d, x.a / d); }
 		public static bool operator ==(Color x, Color y) { return (x - y).SqrLength() < 9.99999944E-11f; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -53,13 +49,6 @@ namespace UnityEngine
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-		}
-
-		static byte ToByte(float v) { return (byte)Math.Round(Mathf.Clamp01(v) * 255f); }
 
 		public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
 	}

@@ -27,7 +27,6 @@ namespace UnityEngine
 			return _gameObject.CompareTag(tag);
 		}
 
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
@@ -38,7 +37,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
@@ -46,11 +44,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			_gameObject.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			_gameObject.SendMessage(methodName, null, options);
 		}
 
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

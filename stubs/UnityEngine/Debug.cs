@@ -8,16 +8,12 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return Host.DebugBuild; } }
 
 		public static void Log(object message) { Write(null, message); }
-		public static void Log(object message, Object context) { Write(null, message); }
-		public static void LogWarning(object message) { Write("Warning", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning", message); }
 		public static void LogError(object message) { Write("Error", message); }
-		public static void LogError(object message, Object context) { Write("Error", message); }
 
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
-		// Host.Logs gets "text" for Log, "Warning: text" and "Error: text" for the others.
+		// Host.Logs gets "text" for Log, "Error: text" for LogError.
 		internal static void Write(string level, object message)
 		{
 			string text = (level == null ? "" : level + ": ") + (message == null ? "Null" : message.ToString());

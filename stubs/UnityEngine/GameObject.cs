@@ -12,10 +12,6 @@ namespace UnityEngine
 		[NonSerialized] string _tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, typeof(Transform), true)
 		{
 		}
@@ -157,8 +153,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -166,20 +160,10 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			if (!Broadcast(_transform, methodName, parameter) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
 		}
 
 		static bool Broadcast(Transform t, string methodName, object parameter)

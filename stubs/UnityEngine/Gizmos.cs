@@ -23,7 +23,6 @@ namespace UnityEngine
 		}
 
 		public static void DrawLine(Vector3 from, Vector3 to) { Add("Line", from, to, 0f); }
-		public static void DrawRay(Vector3 from, Vector3 direction) { Add("Line", from, from + direction, 0f); }
 		public static void DrawSphere(Vector3 center, float radius) { Add("Sphere", center, Vector3.one * (radius * 2f), radius); }
 		public static void DrawWireSphere(Vector3 center, float radius) { Add("WireSphere", center, Vector3.one * (radius * 2f), radius); }
 		public static void DrawCube(Vector3 center, Vector3 size) { Add("Cube", center, size, 0f); }

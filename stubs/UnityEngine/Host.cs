@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static bool DebugBuild;
 		public static bool QuitCalled;
 		public static readonly List<string> OpenedUrls = new List<string>();
-		public static int QualityLevel;
 		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		public static int ProcessorCount = 4;
 		public static readonly List<string> JoystickNames = new List<string>();
@@ -28,7 +27,6 @@ namespace UnityEngine
 			OpenedUrls.Clear();
 			JoystickNames.Clear();
 			QuitCalled = DebugBuild = false;
-			QualityLevel = 0;
 			Platform = RuntimePlatform.Android;
 			ProcessorCount = 4;
 			FrameStep = 1f / 30f;
@@ -99,10 +97,8 @@ namespace UnityEngine
 		}
 
 		// Input for the next frame.
-		public static void PressKey(KeyCode key) { Input.Press(key, true, true); }
-		public static void HoldKey(KeyCode key, bool held) { Input.Press(key, held, false); }
-		public static void PressButton(string name) { Input.Press(name, true, true); }
-		public static void HoldButton(string name, bool held) { Input.Press(name, held, false); }
+		public static void PressKey(KeyCode key) { Input.Press(key); }
+		public static void PressButton(string name) { Input.Press(name); }
 		public static void SetTouches(params Touch[] touches) { Input.NextTouches = touches ?? new Touch[0]; }
 		public static void PressGui(string label) { Input.NextGuiPressed.Add(label); }
 
@@ -130,7 +126,7 @@ namespace UnityEngine
 					any = true;
 					try
 					{
-						send(handler, new PointerEventData { position = Input.mousePosition, pointerPress = go });
+						send(handler, new PointerEventData());
 					}
 					catch (Exception e)
 					{

@@ -41,53 +41,35 @@ namespace UnityEngine
 		internal static Vector3 Mouse;
 		internal static readonly List<string> GuiPressed = new List<string>(), NextGuiPressed = new List<string>();
 
-		public static bool GetKey(KeyCode key) { return _keys.now.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return _keys.down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return _keys.up.Contains(key); }
-		public static bool GetButton(string buttonName) { return _buttons.now.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return _buttons.down.Contains(buttonName); }
-		public static bool GetButtonUp(string buttonName) { return _buttons.up.Contains(buttonName); }
-		public static bool GetMouseButton(int button) { return _mouse.now.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return _mouse.down.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return _mouse.up.Contains(button); }
-		public static bool anyKeyDown { get { return _keys.down.Count + _buttons.down.Count + _mouse.down.Count > 0; } }
 		public static Vector3 mousePosition { get { return Mouse; } }
 		public static int touchCount { get { return _touches.Length; } }
 		public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
-
-		public static Touch GetTouch(int index)
-		{
-			return _touches[index];
-		}
 
 		public static string[] GetJoystickNames()
 		{
 			return Host.JoystickNames.ToArray();
 		}
 
-		internal static void Press(KeyCode key, bool hold, bool once)
+		internal static void Press(KeyCode key)
 		{
-			Set(_keys, key, hold, once);
+			_keys.pressed.Add(key);
 		}
 
-		internal static void Press(string button, bool hold, bool once)
+		internal static void Press(string button)
 		{
-			Set(_buttons, button, hold, once);
+			_buttons.pressed.Add(button);
 		}
 
 		internal static void Press(int mouseButton, bool hold)
 		{
-			Set(_mouse, mouseButton, hold, false);
-		}
-
-		static void Set<T>(Latched<T> latch, T what, bool hold, bool once)
-		{
-			if (once)
-				latch.pressed.Add(what);
-			else if (hold)
-				latch.held.Add(what);
+			if (hold)
+				_mouse.held.Add(mouseButton);
 			else
-				latch.held.Remove(what);
+				_mouse.held.Remove(mouseButton);
 		}
 
 		internal static void Latch()
@@ -121,11 +103,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -133,33 +112,17 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
 		Ended,
 		Canceled
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
 		Return = 13,
-		Pause = 19,
 		Escape = 27,
 		Space = 32,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Delete = 127,
-		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-		KeypadEnter = 271,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-		Menu = 319,
-		Mouse0 = 323, Mouse1, Mouse2,
-		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
-		JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9,
-		JoystickButton10, JoystickButton11, JoystickButton12, JoystickButton13, JoystickButton14,
-		JoystickButton15, JoystickButton16, JoystickButton17, JoystickButton18, JoystickButton19
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 }

@@ -14,10 +14,7 @@ namespace UnityEngine
 
 		int _mask;
 
-		public int value { get { return _mask; } set { _mask = value; } }
-
 		public static implicit operator int(LayerMask m) { return m._mask; }
-		public static implicit operator LayerMask(int i) { return new LayerMask { _mask = i }; }
 
 		public static int NameToLayer(string layerName)
 		{
@@ -37,20 +34,5 @@ namespace UnityEngine
 					_names[free] = layerName;
 				return free;
 			}
-		}
-
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? _names[layer] ?? "" : ""; }
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0)
-					m |= 1 << l;
-			}
-			return m;
-		}
-	}
+		}	}
 }

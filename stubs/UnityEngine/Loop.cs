@@ -29,7 +29,6 @@ namespace UnityEngine
 		internal static int PrefabDepth, DeferDepth, FrameCount;
 		internal static double Now, RealNow;
 		internal static string LoadedLevelName = "";
-		internal static int LoadedLevel = -1;
 		static string _pendingLevel;
 
 		static partial void PhysicsStep();
@@ -165,14 +164,6 @@ namespace UnityEngine
 			Debug.Write("Error", "Exception: " + e.GetType().Name + ": " + e.Message + "\n" + (cut < 0 ? stack : stack.Substring(0, cut)).TrimEnd());
 		}
 
-		internal static void CancelInvokes(MonoBehaviour mb, string method)
-		{
-			foreach (Invoke i in Invokes)
-				if (i.owner == (object)mb && (method == null || i.method == method))
-					i.dead = true;
-			Invokes.RemoveAll(i => i.dead);
-		}
-
 		// One frame, in Unity's order.
 		internal static void Frame()
 		{
@@ -225,7 +216,7 @@ namespace UnityEngine
 		{
 			foreach (Invoke i in Invokes.ToArray())
 			{
-				if (i.dead || i.owner._destroyed)
+				if (i.owner._destroyed)
 				{
 					i.dead = true;
 					continue;
@@ -358,7 +349,6 @@ namespace UnityEngine
 					DestroyNow(go, true);
 			Objects.RemoveAll(go => go._destroyed);
 			LoadedLevelName = scene.name;
-			LoadedLevel = scene.index;
 			BeginDefer();
 			try
 			{
@@ -392,7 +382,6 @@ namespace UnityEngine
 			PrefabDepth = DeferDepth = FrameCount = 0;
 			Now = RealNow = 0;
 			LoadedLevelName = "";
-			LoadedLevel = -1;
 		}
 	}
 

@@ -6,45 +6,23 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = 3.14159274f;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static float Asin(float f) { return (float)Math.Asin(f); }
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Exp(float p) { return (float)Math.Exp(p); }
-		public static float Log(float f) { return (float)Math.Log(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-		public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
-		public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp01(t); }
 
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
@@ -71,36 +49,6 @@ namespace UnityEngine
 		{
 			float d = Repeat(target - current, 360f);
 			return d > 180f ? d - 360f : d;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
-
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		}
-
-		// Critically damped spring, as Vector3.SmoothDamp.
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			smoothTime = Math.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime, k = omega * deltaTime;
-			float exp = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-			float to = target, maxChange = maxSpeed * smoothTime;
-			float change = Clamp(current - target, -maxChange, maxChange);
-			target = current - change;
-			float temp = (currentVelocity + omega * change) * deltaTime;
-			currentVelocity = (currentVelocity - omega * temp) * exp;
-			float output = target + (change + temp) * exp;
-			if (to - current > 0f == output > to)
-			{
-				output = to;
-				currentVelocity = 0f;
-			}
-			return output;
 		}
 	}
 }

@@ -82,12 +82,6 @@ namespace UnityEngine
 					c.Stop();
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine._owner == this)
-				routine.Stop();
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in _coroutines.ToArray())
@@ -102,28 +96,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Loop.Invokes.Add(new Loop.Invoke { owner = this, method = methodName, time = Loop.Now + time, repeat = repeatRate });
-		}
-
-		public void CancelInvoke()
-		{
-			Loop.CancelInvokes(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Loop.CancelInvokes(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Loop.Invokes.Exists(i => i.owner == (object)this);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Loop.Invokes.Exists(i => i.owner == (object)this && i.method == methodName);
-		}
-	}
+		}	}
 
 	public class YieldInstruction
 	{

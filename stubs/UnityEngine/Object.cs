@@ -65,26 +65,11 @@ namespace UnityEngine
 				Loop.PendingDestroys.Add((obj, Loop.Now + t));
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			Loop.DestroyNow(obj, true);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go != null)
 				go.transform.root.gameObject._dontDestroy = true;
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Copier.Instantiate(original, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Copier.Instantiate(original, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object

@@ -15,12 +15,11 @@ namespace UnityEngine
 		public float emissionRate = 10f;
 		public int maxParticles = 1000;
 		public float playbackSpeed = 1f;
-		public Color startColor = Color.white;
-		[NonSerialized] bool _started, _paused;
-		[NonSerialized] float _start = Time.time, _pausedAt;
+		[NonSerialized] bool _started;
+		[NonSerialized] float _start = Time.time;
 		[NonSerialized] bool _fresh = true;
 
-		float Elapsed { get { return ((_paused ? _pausedAt : Time.time) - _start) * playbackSpeed; } }
+		float Elapsed { get { return (Time.time - _start) * playbackSpeed; } }
 
 		// The first look at a new system starts it when playOnAwake.
 		void Wake()
@@ -31,22 +30,16 @@ namespace UnityEngine
 			_started = playOnAwake;
 		}
 
-		public bool isPlaying { get { Wake(); return _started && !_paused && (loop || Elapsed < duration); } }
-		public bool isPaused { get { Wake(); return _started && _paused; } }
-		public bool isStopped { get { return !isPlaying && !isPaused; } }
-		public float time { get { Wake(); return !_started ? 0f : loop ? Elapsed % duration : Math.Min(Elapsed, duration); } }
+		public bool isPlaying { get { Wake(); return _started && (loop || Elapsed < duration); } }
 
 		public void Play(bool withChildren = true)
 		{
 			foreach (ParticleSystem p in Family(withChildren))
 			{
 				p.Wake();
-				if (p._started && p._paused)
-					p._start += Time.time - p._pausedAt;
-				else if (!p.isPlaying)
+				if (!p.isPlaying)
 					p._start = Time.time;
 				p._started = true;
-				p._paused = false;
 			}
 		}
 
@@ -55,18 +48,8 @@ namespace UnityEngine
 			foreach (ParticleSystem p in Family(withChildren))
 			{
 				p._fresh = false;
-				p._started = p._paused = false;
+				p._started = false;
 			}
-		}
-
-		public void Pause(bool withChildren = true)
-		{
-			foreach (ParticleSystem p in Family(withChildren))
-				if (p.isPlaying)
-				{
-					p._paused = true;
-					p._pausedAt = Time.time;
-				}
 		}
 
 		// No particles are kept, so there is nothing to clear.

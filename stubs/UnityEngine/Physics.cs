@@ -157,7 +157,7 @@ namespace UnityEngine
 					continue;
 				best = near;
 				Vector3 n = Add(Vector3.zero, axis, Get(dir, axis) > 0f ? -1f : 1f);
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * near, normal = n, distance = near };
+				hitInfo = new RaycastHit { collider = c, normal = n };
 			}
 			return hitInfo.collider != null;
 		}

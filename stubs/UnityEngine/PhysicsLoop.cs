@@ -31,10 +31,8 @@ namespace UnityEngine
 			_contacts = contacts;
 			foreach (Pair p in fresh)
 			{
-				Rigidbody ra = p.a.attachedRigidbody, rb = p.b.attachedRigidbody;
-				Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
-				Message(p.a.gameObject, "OnCollisionEnter", new Collision { collider = p.b, rigidbody = rb, relativeVelocity = rel });
-				Message(p.b.gameObject, "OnCollisionEnter", new Collision { collider = p.a, rigidbody = ra, relativeVelocity = rel });
+				Message(p.a.gameObject, "OnCollisionEnter", new Collision());
+				Message(p.b.gameObject, "OnCollisionEnter", new Collision());
 			}
 
 			// Unity reports trigger pairs only when one side has a Rigidbody or is a CharacterController.
@@ -83,15 +81,11 @@ namespace UnityEngine
 			foreach (Renderer r in Live<Renderer>())
 			{
 				bool seen = r.enabled && cam != null && cam.Sees(r.transform.position);
-				r.isVisible = seen;
 				if (seen)
 					now.Add(r);
 				if (seen != _visible.Contains(r))
 					Message(r.gameObject, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
 			}
-			foreach (Renderer r in _visible)
-				if (!now.Contains(r))
-					r.isVisible = false;
 			_visible = now;
 		}
 	}

@@ -22,18 +22,12 @@ namespace UnityEngine
 			return _values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return _values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return _values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
 		public static bool HasKey(string key)
@@ -60,7 +54,7 @@ namespace UnityEngine
 			keys.Sort(System.StringComparer.Ordinal);
 			StringBuilder sb = new StringBuilder();
 			foreach (string key in keys)
-				sb.Append(key).Append(" = ").Append(_values[key] is float f ? f.ToString(CultureInfo.InvariantCulture) : _values[key].ToString()).Append('\n');
+				sb.Append(key).Append(" = ").Append(_values[key].ToString()).Append('\n');
 			return sb.ToString();
 		}
 
@@ -76,9 +70,8 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in _values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string text = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : kv.Value.ToString();
-				sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(text)).Append('\n');
+				string type = kv.Value is int ? "i" : "s";
+				sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.ToString())).Append('\n');
 			}
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, sb.ToString());
@@ -95,8 +88,7 @@ namespace UnityEngine
 				if (parts.Length != 3)
 					continue;
 				string key = Unescape(parts[1]), text = Unescape(parts[2]);
-				_values[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture)
-					: parts[0] == "f" ? float.Parse(text, CultureInfo.InvariantCulture) : (object)text;
+				_values[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture) : (object)text;
 			}
 		}
 

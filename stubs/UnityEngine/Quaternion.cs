@@ -122,8 +122,6 @@ namespace UnityEngine
 			return new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
 		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			float d = Dot(a, b);
@@ -140,13 +138,6 @@ namespace UnityEngine
 				wb = (float)Math.Sin(wb * th) / s;
 			}
 			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float s = Dot(a, b) < 0f ? -1f : 1f;
-			return Normalize(new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t));
 		}
 
 		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)

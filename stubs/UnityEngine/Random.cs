@@ -3,20 +3,12 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int _seed;
 		static System.Random _random = new System.Random(0);
 
 		public static int seed
 		{
-			get { return _seed; }
-			set
-			{
-				_seed = value;
-				_random = new System.Random(value);
-			}
+			set { _random = new System.Random(value); }
 		}
-
-		public static float value { get { return (float)_random.NextDouble(); } }
 
 		// Both ends included, as Unity's float Range.
 		public static float Range(float min, float max)

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public bool useLightProbes;
 		public Transform lightProbeAnchor;
 		[NonSerialized] Material _instance;
-		[field: NonSerialized] public bool isVisible { get; internal set; }	// set by the camera pass
 
 		// As Unity: the first read clones the shared material for this renderer alone.
 		public Material material
@@ -28,22 +27,6 @@ namespace UnityEngine
 			}
 			set { sharedMaterial = _instance = value; }
 		}
-
-		public Material[] materials
-		{
-			get { return new[] { material }; }
-			set { material = value.Length > 0 ? value[0] : null; }
-		}
-
-		// Box of unit size at the transform, scaled by its world scale.
-		public Bounds bounds
-		{
-			get
-			{
-				Vector3 s = transform.lossyScale;
-				return new Bounds(transform.position, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
-			}
-		}
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -58,12 +41,10 @@ namespace UnityEngine
 
 		public void SetVertexCount(int count) { Array.Resize(ref _positions, count); }
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-		public Vector3 GetPosition(int index) { return _positions[index]; }
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 }

@@ -23,21 +23,11 @@ namespace UnityEngine
 					return AudioClip.Placeholder(name);
 			return null;
 		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path) as T;
-		}
 	}
 
 	public class TextAsset : Object
 	{
 		readonly byte[] _bytes;
-
-		public TextAsset(string text)
-		{
-			_bytes = Encoding.UTF8.GetBytes(text ?? "");
-		}
 
 		internal TextAsset(byte[] bytes)
 		{

@@ -7,25 +7,17 @@ namespace UnityEngine
 	{
 		public float mass = 1f;
 		public float drag;
-		public bool useGravity = true;
 		public bool isKinematic;
 		[NonSerialized] public Vector3 velocity;
 		[NonSerialized] bool _sleeping;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic)
 				return;
 			_sleeping = false;
-			float m = mass > 0f ? mass : 1f, dt = Time.deltaTime;
-			if (mode == ForceMode.Impulse)
-				velocity += force * (1f / m);
-			else if (mode == ForceMode.VelocityChange)
-				velocity += force;
-			else if (mode == ForceMode.Force)
-				velocity += force * (dt / m);
-			else
-				velocity += force * dt;
+			float m = mass > 0f ? mass : 1f;
+			velocity += force * (1f / m);
 		}
 
 		public void Sleep()
@@ -39,18 +31,12 @@ namespace UnityEngine
 			_sleeping = false;
 		}
 
-		public bool IsSleeping()
-		{
-			return _sleeping;
-		}
-
 		// One step: integrate, then move the body's own solid collider against the others, stopping on contact.
 		internal void Step(float dt, Action<Collider, Collider> touched)
 		{
 			if (isKinematic || _sleeping || dt <= 0f)
 				return;
-			if (useGravity)
-				velocity += Physics.gravity * dt;
+			velocity += Physics.gravity * dt;
 			if (drag > 0f)
 				velocity *= Math.Max(0f, 1f - drag * dt);
 			Collider own = null;

@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return Host.FrameStep * _timeScale; } }
 		public static float unscaledDeltaTime { get { return Host.FrameStep; } }
-		// One FixedUpdate runs per frame, so the fixed step is the frame's step.
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float time { get { return (float)Loop.Now; } }
 		public static float realtimeSinceStartup { get { return (float)Loop.RealNow; } }
 		public static int frameCount { get { return Loop.FrameCount; } }

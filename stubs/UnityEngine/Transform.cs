@@ -5,12 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World,
-		Self
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		[NonSerialized] internal Transform _parent;
@@ -164,28 +158,14 @@ namespace UnityEngine
 			return _children.ToArray().GetEnumerator();
 		}
 
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+		public void Translate(Vector3 translation)
 		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
+			position += rotation * translation;
 		}
 
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
+		public void Rotate(Vector3 eulerAngles)
 		{
-			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self)
-				_localRotation = _localRotation * q;
-			else
-				rotation = q * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+			_localRotation = _localRotation * Quaternion.Euler(eulerAngles);
 		}
 
 		public void LookAt(Transform target)
@@ -221,11 +201,6 @@ namespace UnityEngine
 			Vector3 p = (_parent == null ? position : _parent.InverseTransformPoint(position)) - _localPosition;
 			p = Quaternion.Inverse(_localRotation) * p;
 			return new Vector3(Div(p.x, _localScale.x), Div(p.y, _localScale.y), Div(p.z, _localScale.z));
-		}
-
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
 		}
 
 		static float Div(float a, float b)

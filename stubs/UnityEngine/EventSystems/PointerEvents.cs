@@ -32,7 +32,5 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData
 	{
-		public Vector2 position { get; set; }
-		public GameObject pointerPress { get; set; }
 	}
 }

@@ -22,7 +22,6 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 		public int fontSize = 14;
-		public Font font;
 	}
 
 	public class Image : MaskableGraphic
