@@ -4,13 +4,15 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening.Core;
 
-namespace DG.Tweening {
+namespace DG.Tweening
+{
 	public delegate void TweenCallback();
 
 	public enum Ease { Linear, InQuad, OutQuad, InCubic, OutCubic, InQuart, OutQuart, OutQuint, InCirc, OutCirc, InOutSine, OutBack, OutElastic }
 	public enum LoopType { Restart, Yoyo }
 
-	public abstract class Tween {
+	public abstract class Tween
+	{
 		internal UnityEngine.Object _target;
 		internal float _duration, _time;
 		internal int _loops = 1;
@@ -24,7 +26,8 @@ namespace DG.Tweening {
 		internal abstract void Goto(float e);
 		internal abstract void Swap();
 
-		internal void Step(float dt) {
+		internal void Step(float dt)
+		{
 			_time += dt;
 			int n = Math.Max(_loops, 1);
 			int loop = _duration > 0 ? (int)(_time / _duration) : n;
@@ -33,16 +36,19 @@ namespace DG.Tweening {
 			float t = done || _duration <= 0 ? 1 : _time / _duration - loop;
 			float e = Evaluate(_loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - t : t);
 			Goto(e);
-			if (done) {
+			if (done)
+			{
 				_complete = true;
 				_onComplete?.Invoke();
 			}
 		}
 
-		float Evaluate(float t) {
+		float Evaluate(float t)
+		{
 			if (_curve != null) return _curve.Evaluate(t);
 			float u = 1 - t;
-			switch (_ease) {
+			switch (_ease)
+			{
 				case Ease.Linear: return t;
 				case Ease.InQuad: return t * t;
 				case Ease.InCubic: return t * t * t;
@@ -64,12 +70,15 @@ namespace DG.Tweening {
 	public abstract class Tweener : Tween {}
 
 	// The hidden "[DOTween]" object whose Update advances every live tween.
-	internal class DOTweenComponent : MonoBehaviour {
+	internal class DOTweenComponent : MonoBehaviour
+	{
 		static DOTweenComponent _instance;
 		static readonly List<Tween> _tweens = new List<Tween>();
 
-		internal static void Add(Tween tween) {
-			if (_instance == null) {
+		internal static void Add(Tween tween)
+		{
+			if (_instance == null)
+			{
 				_tweens.Clear();
 				var go = new GameObject("[DOTween]");
 				DontDestroyOnLoad(go);
@@ -78,10 +87,13 @@ namespace DG.Tweening {
 			_tweens.Add(tween);
 		}
 
-		internal static int SetPaused(Component target, bool paused) {
+		internal static int SetPaused(Component target, bool paused)
+		{
 			int count = 0;
-			foreach (var t in _tweens) {
-				if (t._target == target || t._target == target.transform || t._target == target.gameObject) {
+			foreach (var t in _tweens)
+			{
+				if (t._target == target || t._target == target.transform || t._target == target.gameObject)
+				{
 					t._paused = paused;
 					count++;
 				}
@@ -89,8 +101,10 @@ namespace DG.Tweening {
 			return count;
 		}
 
-		void Update() {
-			foreach (var t in _tweens.ToArray()) {
+		void Update()
+		{
+			foreach (var t in _tweens.ToArray())
+			{
 				if (t._target != null && !t._paused && !t._complete) t.Step(t._unscaled ? Time.unscaledDeltaTime : Time.deltaTime);
 			}
 			_tweens.RemoveAll(t => t._target == null || t._complete && t._autoKill);
@@ -98,13 +112,16 @@ namespace DG.Tweening {
 	}
 }
 
-namespace DG.Tweening.Core {
-	public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct {
+namespace DG.Tweening.Core
+{
+	public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
+	{
 		T1 _from, _to;
 		readonly Func<T1, T1, float, T1> _lerp;
 		readonly Action<T1> _set;
 
-		internal TweenerCore(UnityEngine.Object target, T1 from, T1 to, float duration, Func<T1, T1, float, T1> lerp, Action<T1> set) {
+		internal TweenerCore(UnityEngine.Object target, T1 from, T1 to, float duration, Func<T1, T1, float, T1> lerp, Action<T1> set)
+		{
 			_target = target;
 			_from = from;
 			_to = to;
@@ -117,14 +134,16 @@ namespace DG.Tweening.Core {
 		internal override void Goto(float e) { _set(_lerp(_from, _to, e)); }
 
 		// From(): jump to the end value now and tween back to the start value.
-		internal override void Swap() {
+		internal override void Swap()
+		{
 			(_from, _to) = (_to, _from);
 			_set(_from);
 		}
 	}
 }
 
-namespace DG.Tweening.Plugins.Options {
+namespace DG.Tweening.Plugins.Options
+{
 	public struct VectorOptions {}
 	public struct FloatOptions {}
 	public struct ColorOptions {}

@@ -6,8 +6,10 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-namespace SGZPJBInterface {
-	public class UnityHelper {
+namespace SGZPJBInterface
+{
+	public class UnityHelper
+	{
 		public static UnityHelper Instance { get; } = new UnityHelper();
 
 		public static string Current_PlatformType = ""; // none of "IG", "JD", "WO"
@@ -32,15 +34,18 @@ namespace SGZPJBInterface {
 		public void AddFreeRelife(int count) { FreeReLifeCount += count; }
 
 		// Never pays: the answer is always Failure.
-		public static void Unity_Billing(string code) {
+		public static void Unity_Billing(string code)
+		{
 			Debug.Log("Billing: " + code + " unpaid");
 			SdkAnswers.Later(() => Failure?.Invoke());
 		}
 
 		// Nothing to restore: Failure, then the waiting mask is released.
-		public static void Unity_Restore() {
+		public static void Unity_Restore()
+		{
 			Debug.Log("Restore: nothing bought");
-			SdkAnswers.Later(() => {
+			SdkAnswers.Later(() =>
+			{
 				Failure?.Invoke();
 				ShowMash?.Invoke();
 			});
@@ -49,7 +54,8 @@ namespace SGZPJBInterface {
 		public static void Unity_RestoreCancel() { Debug.Log("Restore cancelled"); }
 
 		// Answers "type|count"; count "0" = invalid code.
-		public static void Unity_ConvertCode(string code) {
+		public static void Unity_ConvertCode(string code)
+		{
 			Debug.Log("ConvertCode: " + code);
 			SdkAnswers.Later(() => ConvertCodeEvent?.Invoke("0|0"));
 		}
@@ -68,10 +74,13 @@ namespace SGZPJBInterface {
 		public static void NewRole() { PlayerPrefs.SetInt("com.alvara.manuganu2.item2", 1); }
 
 		// Logs the event with its id from the game's EventDict (found at run time: this assembly cannot reference the game).
-		public static void Unity_EventStatistics(string name) {
-			if (_eventIds == null) {
+		public static void Unity_EventStatistics(string name)
+		{
+			if (_eventIds == null)
+			{
 				Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("EventDict")).FirstOrDefault(t => t != null);
-				if (type != null) {
+				if (type != null)
+				{
 					Activator.CreateInstance(type); // its constructor fills the table
 					_eventIds = (IDictionary)type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 						.First(f => f.FieldType == typeof(Dictionary<string, string>)).GetValue(null);
@@ -83,12 +92,15 @@ namespace SGZPJBInterface {
 
 	// Delivers the SDK's answers on the next frame, as the native side calls back later
 	// (UIExchange shows its spinner only after Unity_ConvertCode returns).
-	internal class SdkAnswers : MonoBehaviour {
+	internal class SdkAnswers : MonoBehaviour
+	{
 		static SdkAnswers _instance;
 		static readonly List<Action> _pending = new List<Action>();
 
-		internal static void Later(Action answer) {
-			if (_instance == null) {
+		internal static void Later(Action answer)
+		{
+			if (_instance == null)
+			{
 				_pending.Clear();
 				var go = new GameObject("[SDK]");
 				DontDestroyOnLoad(go);
@@ -97,7 +109,8 @@ namespace SGZPJBInterface {
 			_pending.Add(answer);
 		}
 
-		void Update() {
+		void Update()
+		{
 			Action[] answers = _pending.ToArray();
 			_pending.Clear();
 			foreach (Action answer in answers) answer();
