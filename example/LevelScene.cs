@@ -112,26 +112,20 @@ namespace Example
 			pit.AddComponent<DeathTrigger>().deathType = DeathTrigger.DeathType.FallDown;
 			pit.AddComponent<DrawCube>().color = GizmoColor.DrawColor.red;
 
-			GameObject mushroom = Box("Mushroom", null, new Vector3(MushroomX, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
-			mushroom.AddComponent<MushroomAnimation>();
-			JumpingPadSpeedChanger pad = mushroom.AddComponent<JumpingPadSpeedChanger>();
+			JumpingPadSpeedChanger pad = Pad("Mushroom", MushroomX).AddComponent<JumpingPadSpeedChanger>();
 			pad.jumpingPadVSpeed = 14;
 			pad.jumpingPadHSpeed = 9;
 			pad.sfx = Clip("Mushroom");
 			// The detour: the mushroom throws the player over the reverse pad, the trigger sends it back onto
 			// the pad, and the pad turns it round again and throws it over the trigger.
-			GameObject reversePad = Box("ReversePad", null, new Vector3(ReversePadX, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
-			reversePad.AddComponent<MushroomAnimation>();
-			JumpingPadSpeedChanger back = reversePad.AddComponent<JumpingPadSpeedChanger>();
+			JumpingPadSpeedChanger back = Pad("ReversePad", ReversePadX).AddComponent<JumpingPadSpeedChanger>();
 			back.reverseDirection = true;
 			back.jumpingPadVSpeed = 14;
 			back.jumpingPadHSpeed = 9;
 			back.sfx = Clip("Mushroom");
 			Box("ReverseDirection", null, new Vector3(ReverseX, 1, 0), new Vector3(1, 2, 6), true).AddComponent<ReverseDirectionTrigger>().newDirection = -1;
 
-			GameObject endPad = Box("EndPad", null, new Vector3(EndPadX, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
-			endPad.AddComponent<MushroomAnimation>();
-			EndOfLevelJumpingPad finalJump = endPad.AddComponent<EndOfLevelJumpingPad>();
+			EndOfLevelJumpingPad finalJump = Pad("EndPad", EndPadX).AddComponent<EndOfLevelJumpingPad>();
 			finalJump.jumpingPadVSpeed = 12;
 			finalJump.jumpingPadHSpeed = 8;
 			finalJump.sfx = Clip("Mushroom");
@@ -183,6 +177,14 @@ namespace Example
 		}
 
 		// A box collider of that size centred at the position: solid ground, or a trigger.
+		// A mushroom pad's trigger on the ground, squashing when it throws the player.
+		static GameObject Pad(string name, float x)
+		{
+			GameObject go = Box(name, null, new Vector3(x, 0.25f, 0), new Vector3(1, 1.5f, 4), true);
+			go.AddComponent<MushroomAnimation>();
+			return go;
+		}
+
 		static GameObject Box(string name, Transform parent, Vector3 center, Vector3 size, bool trigger)
 		{
 			GameObject go = Go(name, parent);
