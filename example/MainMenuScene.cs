@@ -141,7 +141,7 @@ namespace Example
 			Ui("Spot_1", fx.transform);
 			Ui("Spot_2", fx.transform);
 			fx._confetti = Go("ConfettiFX");
-			fx._confetti.AddComponent<ParticleSystem>();
+			fx._confetti.AddComponent<ParticleSystem>().playOnAwake = false;
 			Image("UnlockAll", go.transform).gameObject.AddComponent<OpenLevel>();
 			return go;
 		}

@@ -17,7 +17,7 @@ namespace Example
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "platformer");
 			Directory.CreateDirectory(data);
 			Scenes.Start(data);
-			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, key KEYCODE, type NAME TEXT, wait SECONDS, show, gizmos, prefs, quit");
+			Console.WriteLine("Commands: tap NAME, down NAME, up NAME, swipe left|right, key KEYCODE, type NAME TEXT, wait SECONDS, show, gizmos, prefs, quit");
 			string line;
 			while (!Host.QuitCalled && (line = Console.ReadLine()) != null)
 			{
@@ -28,6 +28,16 @@ namespace Example
 					case "tap": Pointer(arg, Host.Click); break;
 					case "down": Pointer(arg, Host.PointerDown); break;
 					case "up": Pointer(arg, Host.PointerUp); break;
+					case "swipe":
+						// Pressed on one side of the screen, dragged across and released: left = on to the next page.
+						if (arg != "left" && arg != "right") { Console.WriteLine("swipe left or swipe right"); break; }
+						float from = arg == "left" ? 0.7f : 0.3f;
+						Host.SetMouse(new Vector3(Screen.width * from, Screen.height / 2f, 0), true);
+						Host.Step();
+						Host.SetMouse(new Vector3(Screen.width * (1 - from), Screen.height / 2f, 0), false);
+						Host.Step();
+						Host.Run(0.5f);
+						break;
 					case "key":
 						KeyCode key;
 						if (Enum.TryParse(arg, true, out key)) { Host.PressKey(key); Host.Run(0.5f); }
@@ -87,9 +97,8 @@ namespace Example
 				s.AppendLine(string.Format("blue stones: {0}, medallions: {1}, lives: {2}, time: {3:0.0}", gm.blueStoneCount, gm.medallionCount, gm.lifeCount, gm.passedTime)
 					+ (player != null ? string.Format(", player at ({0:0.0}, {1:0.0})", player.transform.position.x, player.transform.position.y) : ""));
 			}
-			AudioManager audio = UnityEngine.Object.FindObjectOfType<AudioManager>();
-			if (audio != null)
-				s.AppendLine("playing: " + string.Join(", ", audio.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying && !a.mute && a.clip != null).Select(a => a.clip.name + (a.name == "Music" ? string.Format(" (music, volume {0:0.00})", a.volume) : ""))));
+			s.AppendLine("playing: " + string.Join(", ", objects.SelectMany(g => g.GetComponents<AudioSource>()).Where(a => a.enabled && a.isPlaying && !a.mute && a.clip != null)
+				.Select(a => a.clip.name + string.Format(a.name == "Music" ? " (music, volume {0:0.00})" : " (volume {0:0.00})", a.volume))));
 			return s.ToString();
 		}
 	}

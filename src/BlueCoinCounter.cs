@@ -16,11 +16,18 @@ public class BlueCoinCounter : MonoBehaviour
 	void OnEnable()
 	{
 		BlueStoneCollect.OnCollectedBlueStone += CollectBlueStone;
+		GameManager.OnResetCharacter += ShowCount;
 	}
 	
 	void OnDisable()
 	{
 		BlueStoneCollect.OnCollectedBlueStone -= CollectBlueStone;
+		GameManager.OnResetCharacter -= ShowCount;
+	}
+	
+	void ShowCount()
+	{
+		_text.text = GameManager.Instance.blueStoneCount.ToString();
 	}
 	
 	void Start()

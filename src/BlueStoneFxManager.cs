@@ -2,7 +2,8 @@ using UnityEngine;
 
 /*
  * Twin of MedallionFxManager for blue stones: one trail and one burst, parked out of sight, moved to
- * a collected stone; the trail flies to the stone counter's corner of the screen (trailTarget).
+ * a collected stone; the trail flies to MedallionFxManager's fixed screen point, the left edge at
+ * four fifths of the height (trailTarget).
  */
 public class BlueStoneFxManager : UnitySingleton<BlueStoneFxManager>
 {

@@ -92,7 +92,7 @@ public class MainTheme : MonoBehaviour
 
 	private void LoopTrack()
 	{
-		_currentClipId = _currentClipId == _trackList.Length - 1 ? 0 : _currentClipId;
+		_currentClipId = _currentClipId == _trackList.Length - 1 ? -1 : _currentClipId;
 	}
 
 	private int RandomMember(System.Random rng, params int[] chances)

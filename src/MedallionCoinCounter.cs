@@ -16,11 +16,18 @@ public class MedallionCoinCounter : MonoBehaviour
 	void OnEnable()
 	{
 		MedallionCollect.OnCollectedMedallion += CollectMedallion;
+		GameManager.OnResetCharacter += ShowCount;
 	}
 	
 	void OnDisable()
 	{
 		MedallionCollect.OnCollectedMedallion -= CollectMedallion;
+		GameManager.OnResetCharacter -= ShowCount;
+	}
+	
+	void ShowCount()
+	{
+		_text.text = GameManager.Instance.medallionCount.ToString();
 	}
 	
 	void Start()

@@ -17,6 +17,7 @@ public class ScreenWipe
 	{
 		GameObject shape = new GameObject("WipeShape");
 		shape.AddComponent<MeshFilter>().sharedMesh = mesh;
+		shape.AddComponent<MeshRenderer>();
 		Transform shapeTransform = shape.transform;
 		shapeTransform.parent = cam1.transform;
 		shapeTransform.localPosition = Vector3.forward;

@@ -139,6 +139,8 @@ public class LevelTests
 		Assert.Equal(1f, Player.position.y);
 		Assert.Equal(12, Game.blueStoneCount);
 		Assert.Equal(1, Game.medallionCount);
+		Assert.Equal("12", Find("BlueStoneCount").GetComponent<Text>().text);
+		Assert.Equal("1", Find("MedallionCount").GetComponent<Text>().text);
 		Assert.True(GameObject.Find("BlueStone_13").GetComponent<BlueStoneCollect>().mesh.renderer.enabled);
 		RunTo(PitStart - 2);
 		Assert.Equal(20, Game.blueStoneCount);

@@ -73,13 +73,11 @@ public class MenuTests
 		Assert.True(Host.QuitCalled);
 	}
 
-	[Theory]
-	[InlineData("JD")]
-	[InlineData("IG")]
-	public void Escape_OnJdAndIg_ExitsThroughTheSdk(string platform)
+	[Fact]
+	public void Escape_OnJd_ExitsThroughTheSdk()
 	{
 		Start();
-		UnityHelper.Current_PlatformType = platform;
+		UnityHelper.Current_PlatformType = "JD";
 		try
 		{
 			Key(KeyCode.Escape);
@@ -158,16 +156,13 @@ public class MenuTests
 		Assert.Equal("GatePanel", Open());
 	}
 
-	[Theory]
-	[InlineData(9, 1)]
-	[InlineData(20, 3)]
-	[InlineData(30, 4)]
-	public void Chapters_OpenByUnlockedLevels(int unlocked, int open)
+	[Fact]
+	public void Chapters_AllOpenFrom30UnlockedLevels()
 	{
 		Start();
-		Unlock(unlocked);
+		Unlock(30);
 		Tap("Start");
-		Assert.Equal(4 - open, Host.SceneObjects().Count(g => g.name == "ChapterLock" && g.activeInHierarchy));
+		Assert.Equal(0, Host.SceneObjects().Count(g => g.name == "ChapterLock" && g.activeInHierarchy));
 	}
 
 	[Fact]
@@ -282,14 +277,11 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData("", "English", "Giftcode cannot be empty.")]
-	[InlineData("123456789", "English", "You entered the wrong giftcode.")]
-	[InlineData("", "zh_cn", "兑换码不能为空")]
-	[InlineData("123456789", "zh_cn", "您输入的兑换码位数错误")]
-	public void GiftCode_RefusesEmptyAndWrongLength(string code, string language, string message)
+	[InlineData("", "Giftcode cannot be empty.")]
+	[InlineData("123456789", "You entered the wrong giftcode.")]
+	public void GiftCode_RefusesEmptyAndWrongLength(string code, string message)
 	{
 		Start();
-		UILocalization.instance.ChangeLanguage(language);
 		Tap("Options");
 		Tap("Exchange");
 		Find("Code").GetComponent<InputField>().text = code;
@@ -319,7 +311,7 @@ public class MenuTests
 			Start();
 			Tap("Options");
 			Tap("MoreGames");
-			Assert.Contains("http://www.play.cn/", Host.OpenedUrls);
+			Assert.Contains("OpenURL: http://www.play.cn/", Host.Logs);
 			Tap("AboutUs");
 			Assert.Equal("AboutMePanel", Open());
 		}

@@ -82,9 +82,10 @@ public class SoundTests
 		Host.LoadScene("Level_2");
 		Host.Run(0.5f);
 		var tracks = new List<string>();
-		for (int i = 0; i < 3; i++, Host.Run(1f))
+		for (int i = 0; i < 4; i++, Host.Run(1f))
 			tracks.Add(Music().isPlaying ? Music().clip.name : "");
 		Assert.Equal(3, tracks.Distinct().Count(t => t.StartsWith("LevelTheme")));
+		Assert.Equal(tracks[0], tracks[3]);	// after the last, the playlist starts over
 	}
 
 	// The rules the jobs rest on.

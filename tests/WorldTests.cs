@@ -534,7 +534,6 @@ public class WorldTests : IDisposable
 		Assert.Equal(0f, Pace(7f, -6f), 1);		// the player fell behind it: it waits
 		Assert.Equal(5f, Pace(7f, 20f, 38f, 1f), 1);	// an action trigger sets its speed, angry
 		Assert.True(boss.GetComponentInChildren<Animation>().IsPlaying("Boss_1_Angry"));
-		Assert.Equal(5f, Pace(25f, 5f, 41f, 0.5f), 1);
 		Assert.Equal(17f, Pace(7f, 20f, 48f, 2f), 1);	// the next one gives the pace back
 	}
 

@@ -12,7 +12,8 @@ namespace SGZPJBInterface
 	{
 		public static UnityHelper Instance { get; } = new UnityHelper();
 
-		public static string Current_PlatformType = ""; // none of "IG", "JD", "WO"
+		// The setting SDK_PLATFORM ("IG", "JD", "WO"); unset, "": none of them.
+		public static string Current_PlatformType = Environment.GetEnvironmentVariable("SDK_PLATFORM") ?? "";
 		public static bool Switch;
 		public static bool bBuyClick;
 		public static string m_PhoneStatic;

@@ -38,7 +38,7 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { _params[name] = value ? 1f : 0f; }
 
-		// Enters a state of layer 0 ("Idle" or "Base Layer.Idle"); each state lasts one second.
+		// Enters a state of layer 0 ("Idle" or "Base Layer.Idle").
 		public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
 		{
 			_state = stateName.Contains(".") ? stateName : "Base Layer." + stateName;

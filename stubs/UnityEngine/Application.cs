@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application, SystemInfo and QualitySettings (plain C#, no engine): scenes by name/index, recorded quit/URL.
+// Stand-in for UnityEngine's Application, SystemInfo and QualitySettings (plain C#, no engine): an Android phone, scenes by name/index, recorded quit, logged URLs.
 using System;
 
 namespace UnityEngine
@@ -6,7 +6,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get { return Loop.LoadedLevelName; } }
-		public static RuntimePlatform platform { get { return Host.Platform; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static string persistentDataPath { get; internal set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "PersistentData");
 
@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		public static void OpenURL(string url)
 		{
-			Host.OpenedUrls.Add(url);
+			Debug.Log("OpenURL: " + url);
 		}
 	}
 
@@ -41,7 +41,7 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static int processorCount { get { return Host.ProcessorCount; } }
+		public static int processorCount { get { return Environment.ProcessorCount; } }
 	}
 
 	public static class QualitySettings

@@ -8,14 +8,10 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		public static float FrameStep = 1f / 30f;
+		public const float FrameStep = 1f / 30f;
 		public static readonly List<string> Logs = new List<string>();
 		public static bool DebugBuild;
 		public static bool QuitCalled;
-		public static readonly List<string> OpenedUrls = new List<string>();
-		public static RuntimePlatform Platform = RuntimePlatform.Android;
-		public static int ProcessorCount = 4;
-		public static readonly List<string> JoystickNames = new List<string>();
 
 		// Forgets the world without callbacks; PlayerPrefs are read back from dataPath (a new temp folder when null).
 		public static void Reset(string dataPath = null)
@@ -24,12 +20,7 @@ namespace UnityEngine
 			Input.Reset();
 			Logs.Clear();
 			Gizmos.Drawn.Clear();
-			OpenedUrls.Clear();
-			JoystickNames.Clear();
 			QuitCalled = DebugBuild = false;
-			Platform = RuntimePlatform.Android;
-			ProcessorCount = 4;
-			FrameStep = 1f / 30f;
 			Time.timeScale = 1f;
 			Random.seed = 0;
 			if (dataPath == null)
@@ -99,7 +90,6 @@ namespace UnityEngine
 		// Input for the next frame.
 		public static void PressKey(KeyCode key) { Input.Press(key); }
 		public static void PressButton(string name) { Input.Press(name); }
-		public static void SetTouches(params Touch[] touches) { Input.NextTouches = touches ?? new Touch[0]; }
 		public static void PressGui(string label) { Input.NextGuiPressed.Add(label); }
 
 		public static void SetMouse(Vector3 position, bool held)
@@ -112,8 +102,6 @@ namespace UnityEngine
 		public static bool Click(GameObject go) { return Pointer<IPointerClickHandler>(go, (h, e) => h.OnPointerClick(e)); }
 		public static bool PointerDown(GameObject go) { return Pointer<IPointerDownHandler>(go, (h, e) => h.OnPointerDown(e)); }
 		public static bool PointerUp(GameObject go) { return Pointer<IPointerUpHandler>(go, (h, e) => h.OnPointerUp(e)); }
-		public static bool PointerEnter(GameObject go) { return Pointer<IPointerEnterHandler>(go, (h, e) => h.OnPointerEnter(e)); }
-		public static bool PointerExit(GameObject go) { return Pointer<IPointerExitHandler>(go, (h, e) => h.OnPointerExit(e)); }
 
 		static bool Pointer<T>(GameObject go, Action<T, PointerEventData> send) where T : class
 		{

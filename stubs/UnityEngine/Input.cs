@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input (plain C#, no engine): keys, buttons, mouse and touches fed by the host, latched per frame.
+// Stand-in for UnityEngine's Input (plain C#, no engine): keys, buttons and the mouse fed by the host, latched per frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,8 +36,6 @@ namespace UnityEngine
 		static readonly Latched<KeyCode> _keys = new Latched<KeyCode>();
 		static readonly Latched<string> _buttons = new Latched<string>();
 		static readonly Latched<int> _mouse = new Latched<int>();
-		static Touch[] _touches = new Touch[0];
-		internal static Touch[] NextTouches = new Touch[0];
 		internal static Vector3 Mouse;
 		internal static readonly List<string> GuiPressed = new List<string>(), NextGuiPressed = new List<string>();
 
@@ -46,13 +44,10 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return _mouse.down.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return _mouse.up.Contains(button); }
 		public static Vector3 mousePosition { get { return Mouse; } }
-		public static int touchCount { get { return _touches.Length; } }
-		public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
-
-		public static string[] GetJoystickNames()
-		{
-			return Host.JoystickNames.ToArray();
-		}
+		// No touch screen and no controllers.
+		public static int touchCount { get { return 0; } }
+		public static Touch[] touches { get { return new Touch[0]; } }
+		public static string[] GetJoystickNames() { return new string[0]; }
 
 		internal static void Press(KeyCode key)
 		{
@@ -77,8 +72,6 @@ namespace UnityEngine
 			_keys.Step();
 			_buttons.Step();
 			_mouse.Step();
-			_touches = NextTouches;
-			NextTouches = new Touch[0];
 			GuiPressed.Clear();
 			GuiPressed.AddRange(NextGuiPressed);
 			NextGuiPressed.Clear();
@@ -94,7 +87,6 @@ namespace UnityEngine
 			_keys.Clear();
 			_buttons.Clear();
 			_mouse.Clear();
-			_touches = NextTouches = new Touch[0];
 			Mouse = Vector3.zero;
 			GuiPressed.Clear();
 			NextGuiPressed.Clear();

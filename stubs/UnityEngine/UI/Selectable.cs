@@ -12,7 +12,6 @@ namespace UnityEngine.UI
 {
 	public class Selectable : MonoBehaviour
 	{
-		public bool interactable = true;
 	}
 
 	public class Button : Selectable, IPointerClickHandler
@@ -21,8 +20,7 @@ namespace UnityEngine.UI
 
 		public void OnPointerClick(PointerEventData eventData)
 		{
-			if (interactable)
-				onClick.Invoke();
+			onClick.Invoke();
 		}
 
 		// Each call is kept as target and method, as the editor's persistent calls are, so that
