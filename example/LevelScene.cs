@@ -176,7 +176,6 @@ namespace Example
 			return group;
 		}
 
-		// A box collider of that size centred at the position: solid ground, or a trigger.
 		// A mushroom pad's trigger on the ground, squashing when it throws the player.
 		static GameObject Pad(string name, float x)
 		{
@@ -185,6 +184,7 @@ namespace Example
 			return go;
 		}
 
+		// A box collider of that size centred at the position: solid ground, or a trigger.
 		static GameObject Box(string name, Transform parent, Vector3 center, Vector3 size, bool trigger)
 		{
 			GameObject go = Go(name, parent);

@@ -48,7 +48,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map)
 		{
-			GameObject go = new GameObject(source._name, source._transform.GetType(), true);
+			GameObject go = new GameObject(source._name, source._transform.GetType());
 			go.tag = source.tag;
 			go.layer = source.layer;
 			go._activeSelf = source._activeSelf;

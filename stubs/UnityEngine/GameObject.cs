@@ -12,7 +12,7 @@ namespace UnityEngine
 		[NonSerialized] string _tag = "Untagged";
 		public int layer;
 
-		public GameObject(string name) : this(name, typeof(Transform), true)
+		public GameObject(string name) : this(name, typeof(Transform))
 		{
 		}
 
@@ -22,7 +22,7 @@ namespace UnityEngine
 				AddComponent(t);
 		}
 
-		internal GameObject(string name, Type transformType, bool register)
+		internal GameObject(string name, Type transformType)
 		{
 			_name = name;
 			Loop.Register(this);

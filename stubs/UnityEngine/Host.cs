@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static bool DebugBuild;
 		public static bool QuitCalled;
 
-		// Forgets the world without callbacks; PlayerPrefs are read back from dataPath (a new temp folder when null).
+		// Ends the world as a quit does (OnDisable/OnDestroy); PlayerPrefs are read back from dataPath (a new temp folder when null).
 		public static void Reset(string dataPath = null)
 		{
 			Loop.Reset();

@@ -20,19 +20,17 @@ namespace UnityEngine
 		{
 			if (string.IsNullOrEmpty(layerName))
 				return -1;
-			lock (_names)
+			int free = -1;
+			for (int i = 0; i < 32; i++)
 			{
-				int free = -1;
-				for (int i = 0; i < 32; i++)
-				{
-					if (_names[i] == layerName)
-						return i;
-					if (free < 0 && i >= 8 && _names[i] == null)
-						free = i;
-				}
-				if (free >= 0)
-					_names[free] = layerName;
-				return free;
+				if (_names[i] == layerName)
+					return i;
+				if (free < 0 && i >= 8 && _names[i] == null)
+					free = i;
 			}
-		}	}
+			if (free >= 0)
+				_names[free] = layerName;
+			return free;
+		}
+	}
 }

@@ -112,7 +112,7 @@ namespace UnityEngine
 				RefreshTree(child.gameObject);
 		}
 
-		internal static List<T> Live<T>() where T : Component
+		internal static List<T> Live<T>() where T : class
 		{
 			List<T> found = new List<T>();
 			foreach (GameObject go in Objects)

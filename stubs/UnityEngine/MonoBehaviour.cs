@@ -96,7 +96,8 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Loop.Invokes.Add(new Loop.Invoke { owner = this, method = methodName, time = Loop.Now + time, repeat = repeatRate });
-		}	}
+		}
+	}
 
 	public class YieldInstruction
 	{

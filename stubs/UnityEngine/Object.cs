@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Object (plain C#, no engine): identity, destroyed == null, Destroy, Instantiate, Find.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -99,13 +98,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			List<T> found = new List<T>();
-			foreach (GameObject go in Loop.Objects)
-				if (!go._destroyed && go.activeInHierarchy)
-					foreach (Component c in go._components)
-						if (c is T t)
-							found.Add(t);
-			return found.ToArray();
+			return Loop.Live<T>().ToArray();
 		}
 	}
 }

@@ -7,9 +7,8 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
-		static readonly string[] _textTypes = { ".txt", ".xml", ".bytes", ".json", ".csv" };
-		static readonly string[] _soundTypes = { ".wav", ".ogg", ".mp3" };
-
+		static readonly string[] _textTypes = { ".txt", ".xml" };
+		
 		// A TextAsset for a text file, a silent placeholder AudioClip for a sound file, null when none exists.
 		public static Object Load(string path)
 		{
@@ -18,9 +17,8 @@ namespace UnityEngine
 			foreach (string ext in _textTypes)
 				if (File.Exists(basePath + ext))
 					return new TextAsset(File.ReadAllBytes(basePath + ext)) { name = name };
-			foreach (string ext in _soundTypes)
-				if (File.Exists(basePath + ext))
-					return AudioClip.Placeholder(name);
+			if (File.Exists(basePath + ".wav"))
+				return AudioClip.Placeholder(name);
 			return null;
 		}
 	}

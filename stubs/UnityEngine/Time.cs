@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Time (plain C#, no engine): a fixed frame step set by the host, scaled by timeScale.
+// Stand-in for UnityEngine's Time (plain C#, no engine): a fixed frame step (Host.FrameStep), scaled by timeScale.
 namespace UnityEngine
 {
 	public static class Time
