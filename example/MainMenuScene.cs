@@ -181,7 +181,9 @@ namespace Example
 			exchange.tipsLable = Label(window, "Message/GiftcodeHint");
 			exchange.tipsLable.name = "Message";
 			OnClick(Button("Claim", window, "Button/Claim"), exchange.CloseExchangeWindow);
-			OnClick(Button("Close", window, "Button/Back"), exchange.ButtonClose);
+			GameObject close = Button("Close", window, "Button/Back");
+			OnClick(close, exchange.ButtonClose);
+			close.AddComponent<UIScale>();
 			exchange.Z_CircleBackground = Image("Waiting", window).gameObject;
 			exchange.Z_CircleBackground.SetActive(false);
 			exchange.exchangeWindow.SetActive(false);

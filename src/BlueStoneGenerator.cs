@@ -186,6 +186,7 @@ public class BlueStoneGenerator : MonoBehaviour {
 			// Points are set from width and height only with editWithNumber; point 1 bends the row
 			// upward by height, or is averaged from points 0 and 2 when flatLine is set.
 			_sortedTransform[0].position = transform.position + transform.right * -width;
+			_sortedTransform[2].position = transform.position + transform.right * width;
 			if( flatLine == false )
 			{
 				_sortedTransform[1].position = transform.position + transform.up * height;;
@@ -194,7 +195,6 @@ public class BlueStoneGenerator : MonoBehaviour {
 			{
 				_sortedTransform[1].position = (_sortedTransform[0].position + _sortedTransform[2].position) / 2;
 			}
-			_sortedTransform[2].position = transform.position + transform.right * width;
 		}
 
 		SetSecondaryPositions();

@@ -18,7 +18,7 @@ public class Boss_4_JawAnimation : MonoBehaviour {
 	
 	private float _targetAngle = 15f;
 	
-	private float _jawAnimateThreshold = 15f;
+	private float _jawAnimateThreshold = 14f;
 
 	private void Awake () {
 
@@ -50,8 +50,9 @@ public class Boss_4_JawAnimation : MonoBehaviour {
 	
 	private IEnumerator OpenJaw() {
 		
-		// Here the threshold equals the 15-degree target, so the loop ends only once the X angle
-		// read back reaches 15. At 100 degrees per second the swing takes about 0.15 s.
+		// The threshold sits a degree under the 15-degree target, so the loop ends even when the X
+		// angle read back stays a rounding short of 15. At 100 degrees per second the swing takes
+		// about 0.15 s.
 		while (jawMain.localEulerAngles.x < _jawAnimateThreshold && !_isClosing) {
 			
 			jawMain.localRotation = Quaternion.RotateTowards (Quaternion.Euler(jawMain.localEulerAngles.x, 0, 0), Quaternion.Euler (_targetAngle, 0, 0), Time.deltaTime * 100f);

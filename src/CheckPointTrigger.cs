@@ -181,7 +181,7 @@ public class CheckPointTrigger : MonoBehaviour
 
         Vector3 _pos = headTransform.localPosition;
         Vector3 _currentPos = Vector3.zero;
-        Vector3 _targetPos = Vector3.zero;
+        Vector3 _targetPos = _pos;
 
         while (_t < 1.0f)
         {
@@ -200,7 +200,7 @@ public class CheckPointTrigger : MonoBehaviour
 
         Vector3 _rot = leftWing.localEulerAngles;
         Vector3 _currentAngle = Vector3.zero;
-        Vector3 _targetRot = Vector3.zero;
+        Vector3 _targetRot = _rot;
 
         while (_t < 1.0f)
         {
@@ -221,7 +221,7 @@ public class CheckPointTrigger : MonoBehaviour
 
         Vector3 _rot = rightWing.localEulerAngles;
         Vector3 _currentAngle = Vector3.zero;
-        Vector3 _targetRot = Vector3.zero;
+        Vector3 _targetRot = _rot;
 
         while (_t < 1.0f)
         {

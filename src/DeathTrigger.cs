@@ -181,7 +181,7 @@ public class DeathTrigger : MonoBehaviour
 
         // The following code is quite annoying. We just use the parent name(the GameObject this trigger attached to) to decide which event should be called.
         // That is, when the player dies by the parent GameObject trigger, we record the death in the statistics with the parent GameObject name.
-        if (gameObject.transform.parent != null && gameObject.transform.parent.transform.parent != null && gameObject.transform.parent.transform.parent.transform.parent != null) // Some of parent objects don't have the transform parent.
+        if (col.gameObject.CompareTag("Player") && gameObject.transform.parent != null && gameObject.transform.parent.transform.parent != null && gameObject.transform.parent.transform.parent.transform.parent != null) // Some of parent objects don't have the transform parent.
         {
             ParentEventFilter(gameObject.transform.parent.name);
             GrandpaEventFilter(gameObject.transform.parent.transform.parent.name);

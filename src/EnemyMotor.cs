@@ -81,6 +81,10 @@ public class EnemyMotor : MonoBehaviour
 	void ProcessGravity ()
 	{
 		// Apply gravity
+		if(_enemyController.isGrounded)
+		{
+			_vSpeed = 0;
+		}
 		_vSpeed -= Time.deltaTime * _gravity;
 	}
 	
@@ -121,6 +125,7 @@ public class EnemyMotor : MonoBehaviour
 		rotDirection			= _startRotDirection;
 		_hasTouched 			= false;
 		speed					= _startSpeed;
+		_vSpeed					= 0;
 		if(_walkSoundSource)
 		{
 			UnitySingleton<AudioManager>.Instance.StopSFX(_walkSoundSource);

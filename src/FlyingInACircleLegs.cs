@@ -78,8 +78,11 @@ public class FlyingInACircleLegs : MonoBehaviour
 
 	void Reset ()
 	{
-		_isVisible 						= false;
 		StopCoroutine("TurnMasterRoot");
 		StopCoroutine("AnimateTails");
+		if(_isVisible)
+		{
+			OnBecameVisible();
+		}
 	}
 }

@@ -10,6 +10,7 @@ public class IntroManager : MonoBehaviour
 	private bool _joystickConnected;
 	private bool _yButtonPressed;
 	private bool _backButtonPressed;
+	private bool _levelLoading;
 	//
 	public static IntroManager instances;
 	private float _searchPeriod			= 1f;
@@ -74,6 +75,12 @@ public class IntroManager : MonoBehaviour
 	//======= Custom Methods ============
 	public void LoadFirstLevel()
 	{	
+		if (_levelLoading)
+		{
+			return;
+		}
+		_levelLoading = true;
+
 		if (OnLoadFirstLevel != null)
 		{
 			OnLoadFirstLevel();

@@ -151,9 +151,7 @@ public class ItemManager : MonoBehaviour
             m_State.IsCloseStateTagger(ItemKey)();
         }
 
-        // The shield open branch also reads ItemSwitchTag1, while SetItemSwitchTagJudge closes the
-        // shield from ItemSwitchTag2.
-        if (mShieldType == ShieldType.Shield && ItemKey == "ShieldKay" && ItemSwitchTag1 == true)
+        if (mShieldType == ShieldType.Shield && ItemKey == "ShieldKay" && ItemSwitchTag2 == true)
         {
             m_State.IsStateTagger(ItemKey)(GoldCoinMultiple);
         }

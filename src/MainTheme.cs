@@ -143,7 +143,7 @@ public class MainTheme : MonoBehaviour
 	{
 		for (int i = trackList.Length-1; i > 0; i--)
 		{
-			int random = rnd.Next(i);
+			int random = rnd.Next(i + 1);
 			int numberHold = trackList[i];
 			trackList[i] = trackList[random];
 			trackList[random] = numberHold;

@@ -89,27 +89,27 @@ public class ObjectiveManager : UnitySingleton<ObjectiveManager>
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在1分钟之内过关");
 		}
-		else if(LevelTime >= 60.3 && LevelTime <= 120f)
+		else if(LevelTime > 60.2f && LevelTime <= 120f)
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在1-2分钟之间过关");
 		}
-		else if(LevelTime >= 120.2 && LevelTime <= 180f)
+		else if(LevelTime > 120f && LevelTime <= 180f)
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在2-3分钟过关");
 		}
-		else if(LevelTime >= 180.2f && LevelTime <= 240f)
+		else if(LevelTime > 180f && LevelTime <= 240f)
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在3-4分钟过关");
 		}
-		else if(LevelTime >= 240.2f && LevelTime <= 300f)
+		else if(LevelTime > 240f && LevelTime <= 300f)
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在4-5分钟过关");
 		}
-		else if(LevelTime >= 300.2f && LevelTime <= 360f)
+		else if(LevelTime > 300f && LevelTime <= 360f)
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在5-6分钟过关");
 		}
-		else if(LevelTime >= 360.2f && LevelTime <= 600f)
+		else if(LevelTime > 360f && LevelTime <= 600f)
 		{
 			UnityHelper.Unity_EventStatistics("单局游戏时长在6-10分钟过关");
 		}

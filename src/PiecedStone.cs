@@ -194,6 +194,7 @@ public class PiecedStone : MonoBehaviour {
     }
 
     void Reset() {
+        StopAllCoroutines();
         Physics.IgnoreCollision(stoneCollider, _player, false);
 
         piecedStoneTransform.localEulerAngles = _piecedStoneTransformStartRotation;

@@ -202,6 +202,7 @@ public class RollingBall : MonoBehaviour
         collider.material.dynamicFriction = 0.0f;
 
         rigidbody.drag = 0.0f;
+        rigidbody.isKinematic = true;
         rigidbody.Sleep();
 
         if (_fx.isPlaying)

@@ -131,11 +131,13 @@ public class ScrollGate : MonoBehaviour {
         PointSelcetGate(index);
         GameObject obj = Instantiate(gateGroupObj) as GameObject;
         RectTransform rect = obj.GetComponent<RectTransform>();
-        Transform transformParent = GameObject.FindWithTag("SelectGate").transform;
-        if (transformParent == null)
+        GameObject selectGate = GameObject.FindWithTag("SelectGate");
+        if (selectGate == null)
         {
             UGUIManager.Instance.OpenDialog(UGUIManager.DialogType.GatePanel, false);
+            selectGate = GameObject.FindWithTag("SelectGate");
         }
+        Transform transformParent = selectGate.transform;
         rect.SetParent(transformParent);
 
         rect.sizeDelta = new Vector2(0, 0);

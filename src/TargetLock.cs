@@ -84,7 +84,7 @@ public class TargetLock : MonoBehaviour
 	IEnumerator BoingEffect ()
 	{
 		float _t 							= 0.0f;
-		while(_t < _boingDuration)
+		while(_t < 1f)
 		{
 			_t 								+= Time.deltaTime / _boingDuration;
 			_meshTransform.localScale		= _startScale * _animationCurve.Evaluate(_t);

@@ -107,6 +107,8 @@ public class TrapSpikesAnimator : MonoBehaviour
 	// </summary>
 	private void Reset()
 	{
+		StopAllCoroutines();
+
 		for(int i = 0; i < _meshTransform.Length; i++)
 		{
 			_meshTransform[i].localPosition = _meshStartPosition[i];

@@ -33,7 +33,7 @@ public class TutorialsManager : MonoBehaviour
 			Logger.LogError("No Father");
 		}
 
-		StartCoroutine(DestorySelf());
+		StartCoroutine("DestorySelf");
 	}
 
 	IEnumerator DestorySelf()
@@ -44,7 +44,7 @@ public class TutorialsManager : MonoBehaviour
 
 	void RunToStartDestory(){
 		group.DOFade(0.0f,0.3f)
-			.SetAutoKill(false)
+			.SetAutoKill(true)
 				.OnComplete(DestoryObject);
 	}
 
@@ -56,7 +56,7 @@ public class TutorialsManager : MonoBehaviour
 	void StartToDestory()
 	{
 		RunToStartDestory();
-		StopCoroutine(DestorySelf());
+		StopCoroutine("DestorySelf");
 	}
 	
 	void OnEnable()
@@ -83,19 +83,19 @@ public class TutorialsManager : MonoBehaviour
 		{
 			group.DOFade(0.0f, 0.3f)
 				.SetEase(Ease.InQuart)
-					.SetAutoKill(false);
+					.SetAutoKill(true);
 			transform.DOLocalMoveY(-1000f, 0.5f)
 				.SetEase(Ease.InQuad)
-					.SetAutoKill(false);
+					.SetAutoKill(true);
 		}
 		else
 		{
 			group.DOFade(1f, 0.3f)
 				.SetEase(Ease.InQuad)
-					.SetAutoKill(false);
+					.SetAutoKill(true);
 			transform.DOLocalMoveY(Vector3.zero.y, 0.5f)
 				.SetEase(Ease.OutQuart)
-					.SetAutoKill(false);
+					.SetAutoKill(true);
 		}
 	}
 

@@ -40,6 +40,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
     public void CloseExchangeWindow()
     {     
         TimeDelaySwitch = true;
+        CancelInvoke("m_TheDelayCounter");
         Invoke("m_TheDelayCounter", 7.0f);
 
         string str = inputText.text;

@@ -1,6 +1,6 @@
 /*
  * Enlarges this element by scaleMultiply when it is clicked, and restores it 0.5 seconds after the
- * last click.
+ * last click, or at once when it is disabled.
  */
 using UnityEngine;
 using System.Collections;
@@ -40,6 +40,8 @@ public class UIScale : MonoBehaviour, IPointerClickHandler {
     }
     void OnDisable()
     {
-        StopCoroutine(DalyTime());
+        StopAllCoroutines();
+        addNum = 0;
+        transform.localScale = Vector3.one;
     }
 }

@@ -34,7 +34,7 @@ public class UIScoreMove : MonoBehaviour {
 
 	public void BlueConiShake() {
 		blueParticle.Play();
-		blueCoinTrans.DOPunchRotation (new Vector3(0,0,4.3f),.5F, 10,.5f).SetAutoKill(false)
+		blueCoinTrans.DOPunchRotation (new Vector3(0,0,4.3f),.5F, 10,.5f).SetAutoKill(true)
 			.OnComplete(()=>RotateToZero(blueCoinTrans));
 	}
 	
@@ -52,7 +52,7 @@ public class UIScoreMove : MonoBehaviour {
 	
 	public void RedConiShake() {
 		StartCoroutine (ParticlePlay ());
-		redCoinTrans.DOPunchRotation (new Vector3(0,0,5),.5F, 10,.3f).SetAutoKill(false)
+		redCoinTrans.DOPunchRotation (new Vector3(0,0,5),.5F, 10,.3f).SetAutoKill(true)
 			.OnComplete(()=>RotateToZero(redCoinTrans));
 	}
 	IEnumerator ParticlePlay () {
@@ -61,7 +61,7 @@ public class UIScoreMove : MonoBehaviour {
 	}
 
 	public void CoinMove(Transform coinTrans,int index,float duration) {
-		coinTrans.DOMoveX(blueCoinPos[index].position.x, duration).SetEase(Ease.OutQuad).SetAutoKill(false);
+		coinTrans.DOMoveX(blueCoinPos[index].position.x, duration).SetEase(Ease.OutQuad).SetAutoKill(true);
 	}
 	
 	void OnEnable() {

@@ -1,7 +1,7 @@
 /*
  * Scrolls this object with DOTween. From Start it moves linearly to x 0 at targetTrans's local
- * height over 20 seconds, forever. Play resumes paused tweens and adds a new endless 20-second
- * scroll to height 2500.
+ * height over 20 seconds, forever. Play kills the running tweens and starts a new endless 20-second
+ * scroll to height 2500 from where it stands.
  */
 using UnityEngine;
 using DG.Tweening;
@@ -22,7 +22,7 @@ public class UITextMove : MonoBehaviour {
     }
     public void Play()
     {
-        transform.DOPlay();
+        transform.DOKill();
         tempPostion = transform.position;
         transform.position = tempPostion;
         transform.DOLocalMove(new Vector3(0, 2500, 0), 20).SetEase(Ease.Linear).SetLoops(-1);

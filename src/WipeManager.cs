@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class WipeManager : MonoBehaviour 
 {
@@ -95,7 +96,12 @@ public class WipeManager : MonoBehaviour
 		}
 		_inProgress	= true;
 		_swap		= !_swap;
-		StartCoroutine(ScreenWipe.use.ShapeWipe(_swap ? _camera1 : _camera2 ,_swap ? _camera2 : _camera1, _wipeTime, zoom, shapeMesh, _rotateAmount, curve));
+		StartCoroutine(Wipe(zoom));
+	}
+
+	IEnumerator Wipe(ScreenWipe.ZoomType zoom)
+	{
+		yield return StartCoroutine(ScreenWipe.use.ShapeWipe(_swap ? _camera1 : _camera2 ,_swap ? _camera2 : _camera1, _wipeTime, zoom, shapeMesh, _rotateAmount, curve));
 		_inProgress	= false;
 	}
 	

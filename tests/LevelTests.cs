@@ -182,7 +182,10 @@ public class LevelTests
 	public void J18_GameOver_PaidReviveStaysUnpaid_HomeOpensTheLevelsPage()
 	{
 		Level(12);
+		Host.LoadScene("Level_12");	// played a second time: one revive dialog still
+		Host.Run(1f);
 		GameOver();
+		Assert.Single(Host.Logs, "111");
 		Assert.Contains("Revive now and go on from the last checkpoint?", Texts());
 		Assert.Contains("Ad: video", Host.Logs);
 
@@ -435,5 +438,12 @@ public class LevelTests
 		items.ItemStaticJudge("ShieldKay");
 		Assert.Equal(1, Game.blueStoneCount);
 		Assert.Equal(ItemManager.ShieldType.CloseShield, items.mShieldType);
+
+		// The shield follows its own flag alone.
+		Level(1, () => { PlayerPrefs.SetString("ItemSwitchTag1", "0"); PlayerPrefs.SetString("ItemSwitchTag2", "1"); });
+		Host.PressGui("开启Shield");
+		Host.Step();
+		ItemManager.instance.ItemStaticJudge("ShieldKay");
+		Assert.Equal(ItemManager.ShieldType.CloseShield, ItemManager.instance.mShieldType);
 	}
 }

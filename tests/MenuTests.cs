@@ -2,6 +2,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using DG.Tweening;
 using SGZPJBInterface;
 using UnityEngine;
 using UnityEngine.UI;
@@ -274,6 +275,9 @@ public class MenuTests
 		Assert.Equal("Your giftcode is invalid.", Find("Message").GetComponent<Text>().text);
 		Host.Run(8f);
 		Assert.StartsWith("Please enter Giftcode", Find("Message").GetComponent<Text>().text);
+		Tap("Close");		// the window closes while its close button is enlarged: it opens at its size
+		Tap("Exchange");
+		Assert.Equal(Vector3.one, Find("Close").transform.localScale);
 	}
 
 	[Theory]
@@ -302,6 +306,11 @@ public class MenuTests
 		float y = Find("Credits").transform.localPosition.y;
 		Host.Run(2f);
 		Assert.True(Find("Credits").transform.localPosition.y > y);
+		UITextMove credits = Find("Credits").GetComponent<UITextMove>();
+		credits.Pause();	// held and let go twice: one scroll goes on
+		credits.Play();
+		credits.Play();
+		Assert.Equal(1, credits.transform.DOPause());
 		Key(KeyCode.Escape);
 		Assert.Equal("SettingPanel", Open());
 
@@ -333,5 +342,9 @@ public class MenuTests
 		Tap("FullStar");
 		Assert.Equal(30, GetSaveData.world_1_TotalStar);
 		Assert.Equal(0, GetSaveData.world_2_TotalStar);
+		Stars(11, 1);		// the next chapter's ten levels
+		Tap("FullStar");
+		Assert.Equal(30, GetSaveData.world_2_TotalStar);
+		Assert.Equal(30, GetSaveData.world_1_TotalStar);
 	}
 }

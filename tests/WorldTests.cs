@@ -274,6 +274,13 @@ public class WorldTests : IDisposable
 		Same(V(0f, 0f), plate.localPosition);
 		Same(moveAt, move.localPosition);
 		Assert.True(Quaternion.Angle(sawAt, saw.localRotation) < 0.1f);
+
+		T("_SpikeTrigger").GetComponent<TrapSpikesAnimator>().timeOffset = 2f;	// spikes still waiting when the player dies stay down
+		Walk(100f);
+		Walk(-8f);
+		Until(() => !_state.isDead, 2f);
+		Host.Run(1.5f);
+		Same(spikeAt, spike.localPosition);
 	}
 
 	// A walking mine between two ReverseDirectionEnemy markers (x 26 and 34), walking while the player is within its
@@ -320,6 +327,8 @@ public class WorldTests : IDisposable
 		Host.Run(1f);		// at the end of its path it shows, a DeathTrigger now
 		Same(V(75f, 1.5f), bird.position);
 		Assert.True(Shown(bird) && bird.collider.enabled);
+		Host.Run(0.3f);		// its boing plays the whole curve, back to full size
+		Same(Vector3.one, bird.Find("_Transform").localScale);
 
 		Walk(22f);			// the player near: the enemy walks to its marker (x 34) and turns back
 		Host.Run(1.5f);
@@ -459,7 +468,8 @@ public class WorldTests : IDisposable
 		Assert.True(T("Boss_4").Find("_Jaw").localEulerAngles.x > 5f);
 		Assert.Contains("Boss_2_Shooting", Playing());
 		Assert.Contains("Boss_4_Shooting", Playing());
-		Host.Run(1.5f);		// bosses 3 and 4 passed theirs: boss 3's projectile rose, boss 4's shows
+		Host.Run(1.5f);		// bosses 3 and 4 passed theirs: boss 3's projectile rose, boss 4's shows; its jaw closed again
+		Assert.Equal(0f, T("Boss_4").Find("_Jaw").localEulerAngles.x, 1);
 		Same(V(20f, 3f, 20f), shot3.position);
 		Same(Vector3.one, shot2.localScale, 0.1f);
 		Assert.True(shot4.renderer.enabled);

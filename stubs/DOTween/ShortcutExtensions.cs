@@ -82,6 +82,8 @@ namespace DG.Tweening
 
 		public static int DOPlay(this Component target) { return DOTweenComponent.SetPaused(target, false); }
 
+		public static int DOKill(this Component target) { return DOTweenComponent.Kill(target); }
+
 		static TweenerCore<Vector3, Vector3, VectorOptions> To(UnityEngine.Object target, Vector3 from, Vector3 to, float duration, Action<Vector3> set)
 		{
 			return new TweenerCore<Vector3, Vector3, VectorOptions>(target, from, to, duration, (a, b, e) => a + (b - a) * e, set);

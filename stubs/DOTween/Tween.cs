@@ -92,13 +92,24 @@ namespace DG.Tweening
 			int count = 0;
 			foreach (var t in _tweens)
 			{
-				if (t._target == target || t._target == target.transform || t._target == target.gameObject)
+				if (On(t, target))
 				{
 					t._paused = paused;
 					count++;
 				}
 			}
 			return count;
+		}
+
+		internal static int Kill(Component target)
+		{
+			return _tweens.RemoveAll(t => On(t, target));
+		}
+
+		// A tween of the component, its transform or its object.
+		static bool On(Tween t, Component target)
+		{
+			return t._target == target || t._target == target.transform || t._target == target.gameObject;
 		}
 
 		void Update()

@@ -97,6 +97,11 @@ namespace UnityEngine
 		{
 			Loop.Invokes.Add(new Loop.Invoke { owner = this, method = methodName, time = Loop.Now + time, repeat = repeatRate });
 		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Loop.Invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+		}
 	}
 
 	public class YieldInstruction
