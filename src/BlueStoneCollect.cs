@@ -12,13 +12,13 @@ public class BlueStoneCollect : Collectibles
 
 	public override void Collected()
 	{
-        UnitySingleton<GameManager>.Instance.blueStoneCount++;
+        GameManager.Instance.blueStoneCount++;
 
         if (OnCollectedBlueStone != null)
 			OnCollectedBlueStone(trippleCollect);
 
 		mesh.renderer.enabled = false;
 
-        UnitySingleton<BlueStoneFxManager>.Instance.GetBluestoneFX(transform.position);
+        BlueStoneFxManager.Instance.GetBluestoneFX(transform.position);
 	}
 }

@@ -33,7 +33,7 @@ public class BlueStoneTrailFX : MonoBehaviour
 		{
 			_t							+= Time.deltaTime;
 			float _step					= Time.deltaTime * 15f;
-			Vector3 _targetDir			= UnitySingleton<BlueStoneFxManager>.Instance.trailTarget - _transform.position;
+			Vector3 _targetDir			= BlueStoneFxManager.Instance.trailTarget - _transform.position;
 			Vector3 _newDir				= Vector3.RotateTowards(_transform.forward, _targetDir, _step, 0.0f);
 			_transform.rotation			= Quaternion.LookRotation(_newDir);
 			_transform.Translate(Vector3.forward * Time.deltaTime * _speed);

@@ -99,13 +99,13 @@ public class Boss_2_Follow : MonoBehaviour {
 	}
 	
 	private void AnimationChange() {
-		UnitySingleton<AudioManager>.Instance.PlaySFX( _bossFlee, SoundType.SFX, 1f, 1f, true );
+		AudioManager.Instance.PlaySFX( _bossFlee, SoundType.SFX, 1f, 1f, true );
 	}
 	
 	private void InstantiateProjectile() {
 		_targetLookVector = _transform.position - new Vector3( 5f, 0, 0 );
 		float _pitch = Random.Range( 0.9f, 1.25f );
-		UnitySingleton<AudioManager>.Instance.PlaySFX( _bossShooting, SoundType.SFX, 1f, _pitch, true );
+		AudioManager.Instance.PlaySFX( _bossShooting, SoundType.SFX, 1f, _pitch, true );
 	}
 	
 	private void Reset () {

@@ -14,8 +14,8 @@ public class CharacterSpawner : MonoBehaviour
         {
             var model = character[0].GetComponent<PlayerModel>();
             Instantiate(character[0], transform.position, Quaternion.identity);
-            UnitySingleton<GameManager>.Instance.lifeCount = model.LifeCount;
-            UnitySingleton<GameManager>.Instance.MaxLifeCount = model.LifeCount;
+            GameManager.Instance.lifeCount = model.LifeCount;
+            GameManager.Instance.MaxLifeCount = model.LifeCount;
             GameManager.SelectModel = model.ModelName;
         }
         else
@@ -26,8 +26,8 @@ public class CharacterSpawner : MonoBehaviour
                 if (model.ModelName == GameManager.SelectModel)
                 {
                     Instantiate(character[index], transform.position, Quaternion.identity);
-                    UnitySingleton<GameManager>.Instance.lifeCount = model.LifeCount;
-                    UnitySingleton<GameManager>.Instance.MaxLifeCount = model.LifeCount;
+                    GameManager.Instance.lifeCount = model.LifeCount;
+                    GameManager.Instance.MaxLifeCount = model.LifeCount;
                     return;
                 }
             }

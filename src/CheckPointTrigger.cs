@@ -88,19 +88,19 @@ public class CheckPointTrigger : MonoBehaviour
             _sortedFeatherChilds[i].localPosition = featherStartPosition[i];
         }
 
-        if (UnitySingleton<GameManager>.Instance.levelId > 0 && UnitySingleton<GameManager>.Instance.levelId < 11)
+        if (GameManager.Instance.levelId > 0 && GameManager.Instance.levelId < 11)
         {
             _heartDesiredColor = heartDesiredColor[0];
         }
-        else if (UnitySingleton<GameManager>.Instance.levelId > 10 && UnitySingleton<GameManager>.Instance.levelId < 21)
+        else if (GameManager.Instance.levelId > 10 && GameManager.Instance.levelId < 21)
         {
             _heartDesiredColor = heartDesiredColor[1];
         }
-        else if (UnitySingleton<GameManager>.Instance.levelId > 20 && UnitySingleton<GameManager>.Instance.levelId < 31)
+        else if (GameManager.Instance.levelId > 20 && GameManager.Instance.levelId < 31)
         {
             _heartDesiredColor = heartDesiredColor[2];
         }
-        else if (UnitySingleton<GameManager>.Instance.levelId > 30 && UnitySingleton<GameManager>.Instance.levelId < 41)
+        else if (GameManager.Instance.levelId > 30 && GameManager.Instance.levelId < 41)
         {
             _heartDesiredColor = heartDesiredColor[3];
         }
@@ -151,7 +151,7 @@ public class CheckPointTrigger : MonoBehaviour
 
             AnimateTotem();
 
-            UnitySingleton<AudioManager>.Instance.PlaySFX(sfx, SoundType.SFX, 1.0f, 1.0f, true);
+            AudioManager.Instance.PlaySFX(sfx, SoundType.SFX, 1.0f, 1.0f, true);
         }
     }
 

@@ -226,7 +226,7 @@ public class DeathTrigger : MonoBehaviour
 
             _deathTypeDelegate();
 
-            UnitySingleton<AudioManager>.Instance.PlaySFX(_deathSFX, SoundType.SFX, 1.0f, 1.0f, true);
+            AudioManager.Instance.PlaySFX(_deathSFX, SoundType.SFX, 1.0f, 1.0f, true);
         }
     }
 

@@ -84,7 +84,7 @@ public class EndPanel : BaseDialog
     {
         isBack = false;
         animCurve = animPos;
-        isEnd = UnitySingleton<GameManager>.Instance.reachFinish;
+        isEnd = GameManager.Instance.reachFinish;
 
         timeAtLastFrame = Time.realtimeSinceStartup;
         _objective_1_Point = _objective_1_Root.transform.localPosition;
@@ -100,12 +100,12 @@ public class EndPanel : BaseDialog
 
         if (isEnd)
         {
-            levelNum = UnitySingleton<GameManager>.Instance.levelId;
+            levelNum = GameManager.Instance.levelId;
 
             if (levelNum % 5 == 0)
             {
                 int _bLevel = Mathf.FloorToInt((levelNum - 1) / 5) + 1;
-                canLoadNextLevel = UnitySingleton<GameManager>.Instance.OpenCurGate(_bLevel);
+                canLoadNextLevel = GameManager.Instance.OpenCurGate(_bLevel);
                 if (levelNum == 40) canLoadNextLevel = true;
             }
             else
@@ -224,7 +224,7 @@ public class EndPanel : BaseDialog
             PlayerPrefs.SetInt("Level5Multiply_" + indexSelf, 1);
         }
 
-        bool isTotalStars = UnitySingleton<GameManager>.Instance.OpenCurGate(curSelectLevel);
+        bool isTotalStars = GameManager.Instance.OpenCurGate(curSelectLevel);
         bool islevel5Multiply = PlayerPrefs.GetInt("Level5Multiply_" + curSelectLevel) == 1 ? true : false;
 
         if (levelNum < 40)
@@ -244,7 +244,7 @@ public class EndPanel : BaseDialog
         }
 
         if (levelNum % 5 != 0)
-            UnitySingleton<GameManager>.Instance.SetNextLevelUnLock();
+            GameManager.Instance.SetNextLevelUnLock();
     }
 
     private IEnumerator StarsFXCurrent(int startNum, int endNum)
@@ -256,7 +256,7 @@ public class EndPanel : BaseDialog
 
             stars[s].gameObject.SetActive(true);
             stars[s].DOScale(2.5f, 0.3f).From().SetEase(Ease.OutQuint).SetUpdate(true);
-            UnitySingleton<AudioManager>.Instance.PlaySFX(sfx, SoundType.SFX, 1f, pitch, true);
+            AudioManager.Instance.PlaySFX(sfx, SoundType.SFX, 1f, pitch, true);
 
             yield return new WaitForSeconds(0.1f);
 
@@ -281,19 +281,19 @@ public class EndPanel : BaseDialog
 
     private void CallPanel()
     {
-        if (UnitySingleton<ObjectiveManager>.Instance.objective_1_Success)
+        if (ObjectiveManager.Instance.objective_1_Success)
         {
             _objective_1_Weight = _objective_1_Weight + 3;
             starsLength++;
         }
 
-        if (UnitySingleton<ObjectiveManager>.Instance.objective_2_Success)
+        if (ObjectiveManager.Instance.objective_2_Success)
         {
             _objective_2_Weight = _objective_2_Weight + 3;
             starsLength++;
         }
 
-        if (UnitySingleton<ObjectiveManager>.Instance.objective_3_Success)
+        if (ObjectiveManager.Instance.objective_3_Success)
         {
             _objective_3_Weight = _objective_3_Weight + 3;
             starsLength++;
@@ -388,7 +388,7 @@ public class EndPanel : BaseDialog
         UnityHelper.Unity_EventStatistics("暂停后点击“重玩”的次数");
         UGUIManager.Instance.OpenMask(UGUIManager.DialogType.MaskCanvas, false);
         yield return new WaitForSeconds(0f);
-        UnitySingleton<GameManager>.Instance.RestartLevel();
+        GameManager.Instance.RestartLevel();
     }
 
     public void LoadMainMenu()
@@ -402,7 +402,7 @@ public class EndPanel : BaseDialog
     {
         UGUIManager.Instance.OpenMask(UGUIManager.DialogType.MaskCanvas, false);
         yield return new WaitForSeconds(0f);
-        UnitySingleton<GameManager>.Instance.LoadMainMenu();
+        GameManager.Instance.LoadMainMenu();
     }
 
     public void LoadNextLevel()
@@ -416,12 +416,12 @@ public class EndPanel : BaseDialog
     {
         UGUIManager.Instance.OpenMask(UGUIManager.DialogType.MaskCanvas, false);
         yield return new WaitForSeconds(0f);
-        UnitySingleton<GameManager>.Instance.LoadNextLevel();
+        GameManager.Instance.LoadNextLevel();
     }
 
     private void PlayFX()
     {
-        UnitySingleton<AudioManager>.Instance.PlaySFX(_buttonClick, SoundType.SFX, 1f, 1f, true);
+        AudioManager.Instance.PlaySFX(_buttonClick, SoundType.SFX, 1f, 1f, true);
     }
 
     private void LevelEventFilter(int StarCount)

@@ -128,7 +128,7 @@ public class EnemyMotor : MonoBehaviour
 		_vSpeed					= 0;
 		if(_walkSoundSource)
 		{
-			UnitySingleton<AudioManager>.Instance.StopSFX(_walkSoundSource);
+			AudioManager.Instance.StopSFX(_walkSoundSource);
 		}
 	}
 
@@ -138,7 +138,7 @@ public class EnemyMotor : MonoBehaviour
 		StopCoroutine("UpdateEnemy");
 		if(_walkSoundSource)
 		{
-			UnitySingleton<AudioManager>.Instance.StopSFX(_walkSoundSource);
+			AudioManager.Instance.StopSFX(_walkSoundSource);
 		}
 	}
 
@@ -148,11 +148,11 @@ public class EnemyMotor : MonoBehaviour
 		if(_canMove)
 		{
 			StartCoroutine("UpdateEnemy");
-			_walkSoundSource	= UnitySingleton<AudioManager>.Instance.PlaySFX3d(walkSound, transform, 1f, false);
+			_walkSoundSource	= AudioManager.Instance.PlaySFX3d(walkSound, transform, 1f, false);
 		}
 		else if (!_canMove && _walkSoundSource)
 		{
-			UnitySingleton<AudioManager>.Instance.StopSFX(_walkSoundSource); 	
+			AudioManager.Instance.StopSFX(_walkSoundSource); 	
 		}
 	}
 }

@@ -33,7 +33,7 @@ public class GamePanel : BaseDialog
         isCountDownFinish = false;
         StateTransition(upPos.position, 0.6f, 1f, 0.5f, Ease.OutElastic, Ease.OutQuad);
 
-        if (UnitySingleton<GameManager>.Instance.gameHasPaused)
+        if (GameManager.Instance.gameHasPaused)
         {
             numText.gameObject.SetActive(true);
             StartCoroutine(CountDownText());
@@ -68,7 +68,7 @@ public class GamePanel : BaseDialog
         bool _printed_2 = false;
         bool _printed_1 = false;
 
-        if (UnitySingleton<GameManager>.Instance.levelHasStarted)
+        if (GameManager.Instance.levelHasStarted)
         {
             numText.text = "3";
 

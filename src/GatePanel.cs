@@ -79,11 +79,11 @@ public class GatePanel : BaseDialog
         {
             UGUIManager.Instance.OpenDialog(type, false);
             clickNum = num;
-            UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+            MainMenuSFX.Instance.PlaySFX();
         }
         else
         {
-            UnitySingleton<MainMenuSFX>.Instance.PlayErrorSfx();
+            MainMenuSFX.Instance.PlayErrorSfx();
         }
     }
 

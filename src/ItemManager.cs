@@ -190,12 +190,12 @@ public class ItemManager : MonoBehaviour
         {
             return;
         }
-        UnitySingleton<GameManager>.Instance.blueStoneCount += multiple;
+        GameManager.Instance.blueStoneCount += multiple;
     }
 
     void CloseDoubleGoldCoin()
     {
-        UnitySingleton<GameManager>.Instance.blueStoneCount += 1;
+        GameManager.Instance.blueStoneCount += 1;
     }
     /// <summary>
     /// 保护

@@ -29,7 +29,7 @@ public class KeyLocked : MonoBehaviour,IPointerClickHandler {
 	void Start () {
 		StartCoroutine (BigGateKeyOn ());
 		if (failFX != null) {
-			UnitySingleton<AudioManager>.Instance.PlaySFX(failFX,SoundType.SFX,1f,1,true);
+			AudioManager.Instance.PlaySFX(failFX,SoundType.SFX,1f,1,true);
 		}
 	}
 	IEnumerator BigGateKeyOn () {

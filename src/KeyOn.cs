@@ -36,7 +36,7 @@ public class KeyOn : MonoBehaviour,IPointerClickHandler {
 	void Start () {
 		StartCoroutine (BigGateKeyOn ());
 		if (winFX != null) {
-			UnitySingleton<AudioManager>.Instance.PlaySFX(winFX,SoundType.SFX,1f,1,true);
+			AudioManager.Instance.PlaySFX(winFX,SoundType.SFX,1f,1,true);
 		}
 		string NextBigLevel = EndPanel.nextBigLevelText.ToString ();
 		if (UILocalization.instance.currentLanguage == "zh_cn") {

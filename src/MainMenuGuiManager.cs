@@ -22,27 +22,27 @@ public class MainMenuGuiManager : UnitySingleton<MainMenuGuiManager> {
 	
 	private void Update () {
 		if( Input.GetButtonDown( "Escape" ) ) {
-			if( UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.Default ) {
+			if( MainMenuGuiManager.Instance.menuState == MenuState.Default ) {
 				menuState = MenuState.QuitGame;
 				QuitGame();
-			} else if( UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.QuitGame || 
-					   UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.Purchasing ) {
+			} else if( MainMenuGuiManager.Instance.menuState == MenuState.QuitGame || 
+					   MainMenuGuiManager.Instance.menuState == MenuState.Purchasing ) {
 				menuState = MenuState.Default;
 				BackToDefault();
-			} else if( UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.LevelSelection ) {
+			} else if( MainMenuGuiManager.Instance.menuState == MenuState.LevelSelection ) {
 				menuState = MenuState.WorldSelection;
 				BackToWorldSelection();
-			} else if( UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.ResetGame ||
-					   UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.Credits ) {
+			} else if( MainMenuGuiManager.Instance.menuState == MenuState.ResetGame ||
+					   MainMenuGuiManager.Instance.menuState == MenuState.Credits ) {
 				menuState = MenuState.Options;
 				BackToOptions();
-			} else if( UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.WorldSelection ||
-					   UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.Options ||
-					   UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.GallerySelection ) {
+			} else if( MainMenuGuiManager.Instance.menuState == MenuState.WorldSelection ||
+					   MainMenuGuiManager.Instance.menuState == MenuState.Options ||
+					   MainMenuGuiManager.Instance.menuState == MenuState.GallerySelection ) {
 				menuState = MenuState.Default;
 				BackToDefault();
-			} else if( UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.ImageGallery ||
-					   UnitySingleton<MainMenuGuiManager>.Instance.menuState == MenuState.AudioGallery ) {
+			} else if( MainMenuGuiManager.Instance.menuState == MenuState.ImageGallery ||
+					   MainMenuGuiManager.Instance.menuState == MenuState.AudioGallery ) {
 				menuState = MenuState.GallerySelection;
 				BackToGallerySelection();
 			}
@@ -56,25 +56,25 @@ public class MainMenuGuiManager : UnitySingleton<MainMenuGuiManager> {
 	public void BackToWorldSelection() {
 		OnBackToWorldSelection();
 
-		UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+		MainMenuSFX.Instance.PlaySFX();
 	}
 	
 	public void BackToDefault() {
 		OnBackToDefault();
 
-		UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+		MainMenuSFX.Instance.PlaySFX();
 	}
 	
 	public void BackToOptions() { 
 		OnBackToOptions();
 
-		UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+		MainMenuSFX.Instance.PlaySFX();
 	}
 
 	public void BackToGallerySelection() {
 		OnBackToGallerySelection();
 
-		UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+		MainMenuSFX.Instance.PlaySFX();
 	}
 	
 }

@@ -19,13 +19,13 @@ public class MainMenuMusic : MonoBehaviour
 	
 	void Start()
 	{
-		UnitySingleton<AudioManager>.Instance.PlayMusic( mainTheme, SoundType.Music, _musicVolume, false );
+		AudioManager.Instance.PlayMusic( mainTheme, SoundType.Music, _musicVolume, false );
 
 		_audioSource = GetComponentInChildren<AudioSource>();
 		_audioSource.loop = true;
 	}
 
 	private void LoadLevel() {
-		UnitySingleton<AudioManager>.Instance.CrossFade( false, true, 1f, 0f );
+		AudioManager.Instance.CrossFade( false, true, 1f, 0f );
 	}
 }

@@ -10,14 +10,14 @@ public class MainMenuSFX : UnitySingleton<MainMenuSFX> {
 	private bool muteMusic;
 	
 	public void PlaySFX() {
-		UnitySingleton<AudioManager>.Instance.PlaySFX( buttonSFX, SoundType.SFX, 1f, 1f, true );
+		AudioManager.Instance.PlaySFX( buttonSFX, SoundType.SFX, 1f, 1f, true );
 	}
 	
 	public void PlayErrorSfx() {
-		UnitySingleton<AudioManager>.Instance.PlaySFX( buttonErrorSFX, SoundType.SFX, 1f, 1f, true );
+		AudioManager.Instance.PlaySFX( buttonErrorSFX, SoundType.SFX, 1f, 1f, true );
 	}
 
 	public void PlayExtraLevelUnlockSfx() {
-		UnitySingleton<AudioManager>.Instance.PlaySFX( extraLevelUnlock, SoundType.SFX, 1f, 1f, true );
+		AudioManager.Instance.PlaySFX( extraLevelUnlock, SoundType.SFX, 1f, 1f, true );
 	}
 }

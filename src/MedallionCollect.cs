@@ -10,14 +10,14 @@ public class MedallionCollect : Collectibles {
 
 	public override void Collected()
 	{
-        UnitySingleton<GameManager>.Instance.medallionCount++;
+        GameManager.Instance.medallionCount++;
 
 	    if(OnCollectedMedallion != null)
 	        OnCollectedMedallion();
 
 		mesh.renderer.enabled = false;
 
-        UnitySingleton<MedallionFxManager>.Instance.GetMedallionFX(transform.position);
+        MedallionFxManager.Instance.GetMedallionFX(transform.position);
     }
 
 }

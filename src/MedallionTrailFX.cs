@@ -36,7 +36,7 @@ public class MedallionTrailFX : MonoBehaviour
             //rotate the transform forward vector towards the target direction by one step
             float _step = 15 * Time.deltaTime;
 
-            var _targetDir = UnitySingleton<MedallionFxManager>.Instance.trailTarget - _transform.position;
+            var _targetDir = MedallionFxManager.Instance.trailTarget - _transform.position;
             var _newDir = Vector3.RotateTowards(_transform.forward, _targetDir, _step, 0.0f);
             _transform.rotation = Quaternion.LookRotation(_newDir);
 

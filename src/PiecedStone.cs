@@ -190,7 +190,7 @@ public class PiecedStone : MonoBehaviour {
     /// </summary>
     //------------------------------------------------//
     void PlaySFX(AudioClip clip) {
-        UnitySingleton<AudioManager>.Instance.PlaySFX3d(clip, transform, 1, true);
+        AudioManager.Instance.PlaySFX3d(clip, transform, 1, true);
     }
 
     void Reset() {

@@ -9,7 +9,7 @@ public class PlayerAnims : MonoBehaviour {
         music = audio;
 	}
     public void PlayMusic(int index) {
-        if (!music.isPlaying && UnitySingleton<AudioManager>.Instance.enableSFX)
+        if (!music.isPlaying && AudioManager.Instance.enableSFX)
         {
             music.PlayOneShot(_audioclip[index]);
         }

@@ -33,7 +33,7 @@ public class PlayerSFX : MonoBehaviour
 	private void Awake()
 	{
 		_audioSource = gameObject.audio;
-		_enableSFX = UnitySingleton<AudioManager>.Instance.enableSFX;
+		_enableSFX = AudioManager.Instance.enableSFX;
 		_playerState = base.transform.root.gameObject.GetComponentInChildren<PlayerState>();
 	}
 	

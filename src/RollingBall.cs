@@ -141,7 +141,7 @@ public class RollingBall : MonoBehaviour
         yield return new WaitForSeconds(duration);
 
         _rollAudioSource = new AudioSource();
-        _rollAudioSource = UnitySingleton<AudioManager>.Instance.PlaySFX3d(rollSfx, transform, 1.0f, false);
+        _rollAudioSource = AudioManager.Instance.PlaySFX3d(rollSfx, transform, 1.0f, false);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public class RollingBall : MonoBehaviour
         if (_rollAudioSource != null)
         {
             // Once the volume is 0, stop this audio clip from playing.
-            UnitySingleton<AudioManager>.Instance.StopSFX(_rollAudioSource);
+            AudioManager.Instance.StopSFX(_rollAudioSource);
         }
     }
     

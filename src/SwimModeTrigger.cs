@@ -72,9 +72,9 @@ public class SwimModeTrigger : MonoBehaviour
     /// </summary>
     void Start()
     {
-        _enableMusicByDefault = UnitySingleton<AudioManager>.Instance.enableMusic;
+        _enableMusicByDefault = AudioManager.Instance.enableMusic;
 
-        _enableSfxByDefault = UnitySingleton<AudioManager>.Instance.enableSFX;
+        _enableSfxByDefault = AudioManager.Instance.enableSFX;
     }
 
     /// <summary>
@@ -94,7 +94,7 @@ public class SwimModeTrigger : MonoBehaviour
             if (_enableSfxByDefault)
             {
                 // Play SFX
-                UnitySingleton<AudioManager>.Instance.PlaySFX(_sfx, SoundType.SFX, 1.0f, 1.0f, true);
+                AudioManager.Instance.PlaySFX(_sfx, SoundType.SFX, 1.0f, 1.0f, true);
             }
 
             // Chloe is inside the water
@@ -105,13 +105,13 @@ public class SwimModeTrigger : MonoBehaviour
                 // Cut off the background music so we can hear under water sound
                 if (_enableMusicByDefault)
                 {
-                    UnitySingleton<AudioManager>.Instance.PauseMusic();
+                    AudioManager.Instance.PauseMusic();
                 }
                
                 // Get a AudioSource object to control the underwater background sound
                 if (_underWaterSource == null && _enableSfxByDefault)
                 {
-                    _underWaterSource = UnitySingleton<AudioManager>.Instance.PlaySFX(underWaterFX, SoundType.SFX, 1.0f, 1.0f, false);
+                    _underWaterSource = AudioManager.Instance.PlaySFX(underWaterFX, SoundType.SFX, 1.0f, 1.0f, false);
                     _underWaterSource.loop = true;
                 }
 
@@ -128,13 +128,13 @@ public class SwimModeTrigger : MonoBehaviour
                 // Restore the background music so we can hear it when Chloe is outside the water
                 if (_enableMusicByDefault)
                 {
-                    UnitySingleton<AudioManager>.Instance.UnPauseMusic();
+                    AudioManager.Instance.UnPauseMusic();
                 }
 
                 // Destroy AudioSource so we could not hear the underwater sound
                 if (_enableSfxByDefault && _underWaterSource != null)
                 {
-                    UnitySingleton<AudioManager>.Instance.StopSFX(_underWaterSource);
+                    AudioManager.Instance.StopSFX(_underWaterSource);
                 }
             }
         }           
@@ -157,13 +157,13 @@ public class SwimModeTrigger : MonoBehaviour
                 // Restore the background music so we can hear it when Chloe is outside the water
                 if (_enableMusicByDefault)
                 {
-                    UnitySingleton<AudioManager>.Instance.UnPauseMusic();
+                    AudioManager.Instance.UnPauseMusic();
                 }
 
                 // Destroy AudioSource so we could not hear the underwater sound
                 if (_enableSfxByDefault && _underWaterSource != null)
                 {
-                    UnitySingleton<AudioManager>.Instance.StopSFX(_underWaterSource);
+                    AudioManager.Instance.StopSFX(_underWaterSource);
                 }
             }
         }
@@ -188,11 +188,11 @@ public class SwimModeTrigger : MonoBehaviour
         // so just stop the sound during death.
         if (_enableMusicByDefault)
         {
-            UnitySingleton<AudioManager>.Instance.UnPauseMusic();
+            AudioManager.Instance.UnPauseMusic();
         }
         if (_enableSfxByDefault && _underWaterSource != null)
         {
-            UnitySingleton<AudioManager>.Instance.StopSFX(_underWaterSource);
+            AudioManager.Instance.StopSFX(_underWaterSource);
         }      
     }
 

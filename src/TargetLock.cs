@@ -46,7 +46,7 @@ public class TargetLock : MonoBehaviour
 		gameObject.collider.enabled			= true;
 		MeshRendererActivator(true);
 		float _pitch 						= Random.Range(0.85f, 1f);
-		UnitySingleton<AudioManager>.Instance.PlaySFX(sfx, SoundType.SFX, 1f, _pitch, true);
+		AudioManager.Instance.PlaySFX(sfx, SoundType.SFX, 1f, _pitch, true);
 		StartCoroutine("Turn");
 		StartCoroutine("BoingEffect");
 	}

@@ -88,7 +88,7 @@ public class TrapSpikesAnimator : MonoBehaviour
 		
 		if(id == 0)
 		{
-			UnitySingleton<AudioManager>.Instance.PlaySFX(trapSfx, SoundType.SFX, 1, _pitch, true);
+			AudioManager.Instance.PlaySFX(trapSfx, SoundType.SFX, 1, _pitch, true);
 		}
 
 		while(_t < 1/speed)

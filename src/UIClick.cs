@@ -38,6 +38,6 @@ public class UIClick : MonoBehaviour, IPointerClickHandler
             }
             UGUIManager.Instance.OpenDialog(type, false);
         }
-        UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+        MainMenuSFX.Instance.PlaySFX();
     }
 }

@@ -20,6 +20,6 @@ public class UIClickToBuy :MonoBehaviour,IPointerClickHandler
 			//BUY Button Click
 			UnityHelper.Unity_Billing("com.alvara.manuganu2.item2");
 		}
-		UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+		MainMenuSFX.Instance.PlaySFX();
 	}
 }

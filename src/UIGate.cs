@@ -55,11 +55,11 @@ public class UIGate : MonoBehaviour {
         {
             UGUIManager.Instance.OpenDialog(type, false);
             GatePanel.clickNum = num;
-            UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+            MainMenuSFX.Instance.PlaySFX();
         }
         else
         {
-            UnitySingleton<MainMenuSFX>.Instance.PlayErrorSfx();
+            MainMenuSFX.Instance.PlayErrorSfx();
         }
     }
 }

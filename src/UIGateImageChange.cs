@@ -84,12 +84,12 @@ public class UIGateImageChange : MonoBehaviour {
         {
             StartCoroutine(LoadLevel());
 
-            UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+            MainMenuSFX.Instance.PlaySFX();
             PlayerPrefs.SetInt("TutorialViewCount", 2);
         }
         else
         {
-            UnitySingleton<MainMenuSFX>.Instance.PlayErrorSfx();
+            MainMenuSFX.Instance.PlayErrorSfx();
         }
     }
 

@@ -155,12 +155,12 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
             isClick = true;
             ScrollGate.scrollIndex = 0;
             StartCoroutine(LoadLevel());
-            UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+            MainMenuSFX.Instance.PlaySFX();
             PlayerPrefs.SetInt("TutorialViewCount", 2);
         }
         else
         {
-            UnitySingleton<MainMenuSFX>.Instance.PlayErrorSfx();
+            MainMenuSFX.Instance.PlayErrorSfx();
         }
     }
 

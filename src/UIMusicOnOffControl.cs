@@ -26,7 +26,7 @@ public class UIMusicOnOffControl : UIMusicFXLanguageControl {
             MusicOnOff(1);
         }
 
-        UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+        MainMenuSFX.Instance.PlaySFX();
     }
 
     void MusicOnOff(int date)
@@ -36,7 +36,7 @@ public class UIMusicOnOffControl : UIMusicFXLanguageControl {
             isEnabelMusic = true;
             colorSelf.a = 1f;
             imageChange.color = colorSelf;
-            UnitySingleton<AudioManager>.Instance.UnPauseMusic();
+            AudioManager.Instance.UnPauseMusic();
             PlayerPrefs.SetInt("MuteMusic", 0);
             if(OnEnableMusicEvent !=null)
             {
@@ -48,7 +48,7 @@ public class UIMusicOnOffControl : UIMusicFXLanguageControl {
             isEnabelMusic = false;
             colorSelf.a = 0.2f;
             imageChange.color = colorSelf;
-            UnitySingleton<AudioManager>.Instance.PauseMusic();
+            AudioManager.Instance.PauseMusic();
             PlayerPrefs.SetInt("MuteMusic", 1);
             if (OnEnableMusicEvent != null)
             {

@@ -37,7 +37,7 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
 			MusicOnOff(1);
 
 		}
-		UnitySingleton<MainMenuSFX>.Instance.PlaySFX();
+		MainMenuSFX.Instance.PlaySFX();
 	}
 
 	/// <summary>
@@ -52,7 +52,7 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
 			colorSelf.a=1f;
 			imageChange.color = colorSelf;
 			//2.恢复音效播放
-			UnitySingleton<AudioManager>.Instance.UnPauseSFX();
+			AudioManager.Instance.UnPauseSFX();
 			//3.持久化存储 sfx 状态 
 			PlayerPrefs.SetInt("MuteSfx",0);
 
@@ -66,7 +66,7 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
 			colorSelf.a=0.2f;
 			imageChange.color = colorSelf;
 			//2.暂停音效播放
-			UnitySingleton<AudioManager>.Instance.PauseSFX();
+			AudioManager.Instance.PauseSFX();
 			//3.持久化存储 sfx 状态 
 			PlayerPrefs.SetInt("MuteSfx",1);
 			//4.发送事件

@@ -97,7 +97,7 @@ namespace Assets.Scripts.UGUIScripts.UIScripts.Dialogs
             }
             else
             {
-                UnitySingleton<GameManager>.Instance.Free_ReLife();
+                GameManager.Instance.Free_ReLife();
                 UnityHelper.Unity_EventStatistics("使用复活卷轴复活次数");
             }
         }
@@ -177,7 +177,7 @@ namespace Assets.Scripts.UGUIScripts.UIScripts.Dialogs
             UGUIManager.Instance.OpenMask(UGUIManager.DialogType.MaskCanvas, false);
 
             yield return new WaitForSeconds(0);
-            UnitySingleton<GameManager>.Instance.LoadMainMenu();
+            GameManager.Instance.LoadMainMenu();
         }
     }
 }
