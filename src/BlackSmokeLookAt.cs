@@ -1,7 +1,7 @@
 /*
  * Turns this transform to face the player every frame while the child BlackSmokeRightEyeOnVisible
  * reports its renderer visible to a camera, and stops when it reports invisible. OnEnable
- * subscribes through _bs, so _bs must already be set by Awake.
+ * subscribes through _rightEye, so _rightEye must already be set by Awake.
  */
 using UnityEngine;
 using System.Collections;
@@ -11,13 +11,13 @@ public class BlackSmokeLookAt : MonoBehaviour {
 	private Transform _player;
 	private Transform _movingTransform;
 
-	private BlackSmokeRightEyeOnVisible _bs;
+	private BlackSmokeRightEyeOnVisible _rightEye;
 
 	private bool _isVisible;
 
 	private void Awake () {
 
-		_bs = GetComponentInChildren<BlackSmokeRightEyeOnVisible> ();
+		_rightEye = GetComponentInChildren<BlackSmokeRightEyeOnVisible> ();
 
 	}
 
@@ -29,12 +29,12 @@ public class BlackSmokeLookAt : MonoBehaviour {
 
 	private void OnEnable() {
 
-		_bs.EyeIsVisible += LookAt;
+		_rightEye.EyeIsVisible += LookAt;
 	}
 
 	private void OnDisable() {
 
-		_bs.EyeIsVisible -= LookAt;
+		_rightEye.EyeIsVisible -= LookAt;
 	}
 
 	private void LookAt(bool state)

@@ -27,11 +27,11 @@ public class Boss_1_AnimationEvents : MonoBehaviour {
 		
 		// A value from 0.85 to 1 is passed where anger uses a fixed 1f, so attack plays vary from
 		// one to the next.
-		float t = Random.Range (0.85f, 1f);
+		float pitch = Random.Range (0.85f, 1f);
 		
 		if(_attackSfxSource == null)
 		{
-			_attackSfxSource = AudioManager.Instance.PlaySFX(_bossAttack, SoundType.SFX, 1f, t, true);
+			_attackSfxSource = AudioManager.Instance.PlaySFX(_bossAttack, SoundType.SFX, 1f, pitch, true);
 		}
 	}
 	

@@ -16,8 +16,8 @@ public class Boss_1_Follow : MonoBehaviour {
 	private float _lowSpeed = 14f;
 	private float _reverseDistanceThreshold = 5f;
 	private float _speed;
-	private float _tmpSpeed;
-	private float _tmpMult;
+	private float _targetSpeed;
+	private float _speedChangeRate;
 	private Vector3 _finalPlayerPos;
 	private Vector3 _refVel;
 	private bool _playerIsInFront;
@@ -61,33 +61,33 @@ public class Boss_1_Follow : MonoBehaviour {
 		if( !_overrideSpeed ) {
 			if( _playerMotor.speed > 0f ) {
 				if( Vector3.Distance( _transform.position, _player.position ) >= _maxDistanceThreshold ) {
-					_tmpSpeed = _playerMotor.speed + 10f;
-					_tmpMult = 10f;
+					_targetSpeed = _playerMotor.speed + 10f;
+					_speedChangeRate = 10f;
 					PlayAnimation( "Boss_1_Jaw_OpenCycle" );
 				} else if( Vector3.Distance( _transform.position, _player.position ) >= _distanceThreshold ) {
-					_tmpSpeed = _playerMotor.speed + 3f;
-					_tmpMult = 10f;
+					_targetSpeed = _playerMotor.speed + 3f;
+					_speedChangeRate = 10f;
 					PlayAnimation( "Boss_1_Jaw_OpenCycle" );
 				} else {
-					_tmpSpeed = _playerMotor.speed - 4f;
-					_tmpMult = 30f;
+					_targetSpeed = _playerMotor.speed - 4f;
+					_speedChangeRate = 30f;
 					PlayAnimation( "Boss_1_Attack" );
 				}
 			} else if( _playerMotor.speed <= 0f ) {
-				_tmpSpeed = _lowSpeed;
-				_tmpMult = 20f;
+				_targetSpeed = _lowSpeed;
+				_speedChangeRate = 20f;
 			}
 			
 			if( _playerIsInFront == false || _playerState.isDead ) {
-				_tmpSpeed = 0f;
-				_tmpMult = 30f;
+				_targetSpeed = 0f;
+				_speedChangeRate = 30f;
 			}
 			
 			
-			_tmpSpeed = Mathf.Min( _tmpSpeed, _maxSpeed );
+			_targetSpeed = Mathf.Min( _targetSpeed, _maxSpeed );
 		}
 		
-		_speed = Mathf.MoveTowards( _speed, _tmpSpeed, ( Time.deltaTime * _tmpMult ) );
+		_speed = Mathf.MoveTowards( _speed, _targetSpeed, ( Time.deltaTime * _speedChangeRate ) );
 		_moveAlongPath.speed = _speed;
 		
 		_finalPlayerPos = _player.position;
@@ -106,7 +106,7 @@ public class Boss_1_Follow : MonoBehaviour {
 	private void SpeedChange( bool overrideSpeed, float newSpeed ) {
 		if( overrideSpeed ) {
 			_overrideSpeed = true;
-			_tmpSpeed = newSpeed;
+			_targetSpeed = newSpeed;
 		} else {
 			_overrideSpeed = false;
 		}

@@ -31,7 +31,7 @@ public class Boss_3_InstantiateProjectileTrigger : MonoBehaviour {
 		_mesh = transform.FindChild ("_Mesh").gameObject;
 		_particle = GetComponentInChildren<ParticleSystem> ();
 
-		_particle.maxParticles = SetParticleCount (_particle);
+		_particle.maxParticles = GetParticleCount (_particle);
 
 		// This world Y is captured once in Awake and is the height the mesh rises to, so moving
 		// the trigger afterwards does not change the target.
@@ -107,7 +107,7 @@ public class Boss_3_InstantiateProjectileTrigger : MonoBehaviour {
 		_hasTouched = false;
 	}
 
-	private int SetParticleCount (ParticleSystem particle){
+	private int GetParticleCount (ParticleSystem particle){
 
 		int particleCount = 2;
 

@@ -11,7 +11,7 @@ public class CameraMove : MonoBehaviour {
     Transform trans;
 	// Use this for initialization
 	void Start () {
-        trans = transform.GetComponent<Transform>();
+        trans = transform;
 	}
 	
     public void Move(int from,int to)

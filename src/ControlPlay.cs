@@ -29,11 +29,11 @@ public class ControlPlay : MonoBehaviour
 
 
     private string _selectName;
-    private bool _currentSpace;
+    private bool _isOldRoleSelected;
 
 
 
-    private StartPanel spnel;
+    private StartPanel _startPanel;
 
     private Animator Ne;
     private Animator old;
@@ -58,14 +58,14 @@ public class ControlPlay : MonoBehaviour
 
     void Start()
     {
-        spnel = transform.parent.parent.GetComponent<StartPanel>();
-        _btnOldParent = spnel.OldRolebtn.transform.parent.gameObject;
-        _btnNewParent = spnel.NewRolebtn.transform.parent.gameObject;
+        _startPanel = transform.parent.parent.GetComponent<StartPanel>();
+        _btnOldParent = _startPanel.OldRolebtn.transform.parent.gameObject;
+        _btnNewParent = _startPanel.NewRolebtn.transform.parent.gameObject;
         _btnrect = _btnOldParent.GetComponent<RectTransform>();
         _btnrect_new = _btnNewParent.GetComponent<RectTransform>();
 
-        _btnoldImage = _btnOldParent.GetComponent<Image>().GetComponent<Image>();
-        _btnnewImage = _btnNewParent.GetComponent<Image>().GetComponent<Image>();
+        _btnoldImage = _btnOldParent.GetComponent<Image>();
+        _btnnewImage = _btnNewParent.GetComponent<Image>();
 
         // Both highlights pulse forever through DOTween yoyo fades; the images are then disabled
         // so only the selected button's pulse shows.
@@ -123,7 +123,7 @@ public class ControlPlay : MonoBehaviour
         {
             _btnoldImage.enabled = true;
             _btnrect.localScale = Vector3.one * 1.3f;
-            _currentSpace = true;
+            _isOldRoleSelected = true;
             
         }
 
@@ -229,7 +229,7 @@ public class ControlPlay : MonoBehaviour
             _player1.SetBool("Back", false);
      
         }
-        _currentSpace = true;
+        _isOldRoleSelected = true;
         StartCoroutine("Waitsecond");
     }
 
@@ -267,7 +267,7 @@ public class ControlPlay : MonoBehaviour
         {
             if (currentBtnIndex == 1)
             {
-                selectNewRole2();
+                selectNewRole();
             }
             else
             {
@@ -279,24 +279,24 @@ public class ControlPlay : MonoBehaviour
 
     void StartselectNewRole()
     {
-        // Same highlight as selectNewRole2 but without ToggleBtns, for restoring the choice at
+        // Same highlight as selectNewRole but without ToggleBtns, for restoring the choice at
         // start.
         DefaultScale();
         _btnnewImage.enabled = true;
         _btnrect_new.localScale = Vector3.one * 1.3f;
         StartCoroutine("Waitsecond");
-        _currentSpace = false;
+        _isOldRoleSelected = false;
         GameManager.SelectModel = "Player2";
 
     }
 
-    void selectNewRole2()
+    void selectNewRole()
     {
         DefaultScale();
         _btnnewImage.enabled = true;
         _btnrect_new.localScale = Vector3.one * 1.3f;
         StartCoroutine("Waitsecond");
-        _currentSpace = false;
+        _isOldRoleSelected = false;
         GameManager.SelectModel = "Player2";
 
         ToggleBtns();
@@ -311,7 +311,7 @@ public class ControlPlay : MonoBehaviour
         _btnoldImage.enabled = true;
         _btnrect.localScale = Vector3.one * 1.3f;
          
-        _currentSpace = true;
+        _isOldRoleSelected = true;
         // btnSuo is hidden at once when going back to the old character.
         btnSuo.SetActive(false);
         GameManager.SelectModel = "Player1";

@@ -25,13 +25,13 @@ public class DetectCollider : MonoBehaviour
 	// ====================
 	private void Awake()
 	{
-		_controller = base.gameObject.GetComponent<CharacterController>();
-		_playerState = base.gameObject.GetComponent<PlayerState>();
-		_playerMotor = base.gameObject.GetComponent<PlayerMotor>();
-		_transform = base.transform;
+		_controller = gameObject.GetComponent<CharacterController>();
+		_playerState = gameObject.GetComponent<PlayerState>();
+		_playerMotor = gameObject.GetComponent<PlayerMotor>();
+		_transform = transform;
 		_characterHalfSize = new Vector3(0, _controller.height/2, 0);
-		_frontHeel = base.gameObject.transform.FindChild("frontHeel");
-		_backHeel = base.gameObject.transform.FindChild("backHeel");
+		_frontHeel = gameObject.transform.FindChild("frontHeel");
+		_backHeel = gameObject.transform.FindChild("backHeel");
 		_heelYPos = _backHeel.localPosition.y;
 
 		_defaultLayerMask = LayerMask.NameToLayer("Default");
@@ -243,7 +243,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		float returnValue = 0;
 		
-		if(CastRay(base.transform.position, -Vector3.up, 4))
+		if(CastRay(transform.position, -Vector3.up, 4))
 		{
 			float groundDegree = Vector3.Angle(_rayCastHit.normal, Vector3.right);
 			groundDegree = 90 - groundDegree;

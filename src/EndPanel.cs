@@ -207,19 +207,19 @@ public class EndPanel : BaseDialog
             yield return new WaitForSeconds((starsNum - oldStarsLength) * 0.35f);
         }
 
-        int _stateNum = 1;
+        int _unlockedLevels = 1;
         for (int i = 1; i < 41; i++)
         {
-            _stateNum = _stateNum + PlayerPrefs.GetInt("Level_" + i.ToString() + "_Unlock", 0);
+            _unlockedLevels = _unlockedLevels + PlayerPrefs.GetInt("Level_" + i.ToString() + "_Unlock", 0);
         }
 
-        int curSelectLevel = Mathf.FloorToInt((_stateNum - 1) / 5) + 1;
+        int curSelectLevel = Mathf.FloorToInt((_unlockedLevels - 1) / 5) + 1;
 
         int indexSelf = Mathf.FloorToInt((levelNum - 1) / 5) + 1;
 
-        bool isMultiply5 = PlayerPrefs.GetInt("Level5Multiply_" + indexSelf) == 0;
+        bool isLevel5MultiplyUnset = PlayerPrefs.GetInt("Level5Multiply_" + indexSelf) == 0;
 
-        if (levelNum % 5 == 0 && isMultiply5)
+        if (levelNum % 5 == 0 && isLevel5MultiplyUnset)
         {
             PlayerPrefs.SetInt("Level5Multiply_" + indexSelf, 1);
         }
@@ -435,30 +435,29 @@ public class EndPanel : BaseDialog
         if (_bigLevel > 1 && _level % 5 != 0) 
             _bigLevelInt = (int)_bigLevel + 1;
         else if (_level % 5 != 0) 
-            _bigLevelInt = float.MaxValue.CompareTo(_bigLevel);
+            _bigLevelInt = 1;
         else
             _bigLevelInt = (int)_bigLevel;
 
-        int _optimalLevel = _level;
+        int _levelInChapter = _level;
 
-        float _comppplll = _level;
-        if (_comppplll == 6f || _comppplll == 11f || _comppplll == 16f || _comppplll == 21f || _comppplll == 26f || _comppplll == 31f || _comppplll == 36f) { _optimalLevel = 1; }
-        else if (_comppplll == 7f || _comppplll == 12f || _comppplll == 17f || _comppplll == 22f || _comppplll == 27f || _comppplll == 32f || _comppplll == 37f) { _optimalLevel = 2; }
-        else if (_comppplll == 8f || _comppplll == 13f || _comppplll == 18f || _comppplll == 23f || _comppplll == 28f || _comppplll == 33f || _comppplll == 38f) { _optimalLevel = 3; }
-        else if (_comppplll == 9f || _comppplll == 14f || _comppplll == 19f || _comppplll == 24f || _comppplll == 29f || _comppplll == 34f || _comppplll == 39f) { _optimalLevel = 4; }
-        else if (_comppplll == 10f || _comppplll == 15f || _comppplll == 20f || _comppplll == 25f || _comppplll == 30f || _comppplll == 35f || _comppplll == 40f) { _optimalLevel = 5; }
+        if (_level == 6 || _level == 11 || _level == 16 || _level == 21 || _level == 26 || _level == 31 || _level == 36) { _levelInChapter = 1; }
+        else if (_level == 7 || _level == 12 || _level == 17 || _level == 22 || _level == 27 || _level == 32 || _level == 37) { _levelInChapter = 2; }
+        else if (_level == 8 || _level == 13 || _level == 18 || _level == 23 || _level == 28 || _level == 33 || _level == 38) { _levelInChapter = 3; }
+        else if (_level == 9 || _level == 14 || _level == 19 || _level == 24 || _level == 29 || _level == 34 || _level == 39) { _levelInChapter = 4; }
+        else if (_level == 10 || _level == 15 || _level == 20 || _level == 25 || _level == 30 || _level == 35 || _level == 40) { _levelInChapter = 5; }
 
         if (StarCount == 9)
         {
-            UnityHelper.Unity_EventStatistics("“第" + _bigLevelInt + "章第" + _optimalLevel + "关”" + 3 + "星过关");
+            UnityHelper.Unity_EventStatistics("“第" + _bigLevelInt + "章第" + _levelInChapter + "关”" + 3 + "星过关");
         }
         else if (StarCount == 6)
         {
-            UnityHelper.Unity_EventStatistics("“第" + _bigLevelInt + "章第" + _optimalLevel + "关”" + 2 + "星过关");
+            UnityHelper.Unity_EventStatistics("“第" + _bigLevelInt + "章第" + _levelInChapter + "关”" + 2 + "星过关");
         }
         else if (StarCount == 3)
         {
-            UnityHelper.Unity_EventStatistics("“第" + _bigLevelInt + "章第" + _optimalLevel + "关”" + 1 + "星过关");
+            UnityHelper.Unity_EventStatistics("“第" + _bigLevelInt + "章第" + _levelInChapter + "关”" + 1 + "星过关");
         }
     }
 

@@ -25,12 +25,12 @@ public class FiniteStateMachine
         mItemCloseFunction.Add(stateName, ItemDelegate);
     }
 
-    public Action<int> IsStateTagger(string stateName)
+    public Action<int> GetStateFunction(string stateName)
     {
         // Throws KeyNotFoundException for an unregistered name.
         return mItemFunction[stateName];
     }
-    public Action IsCloseStateTagger(string stateName)
+    public Action GetCloseStateFunction(string stateName)
     {
         return mItemCloseFunction[stateName];
     }

@@ -63,7 +63,7 @@ public class FreeMove : MonoBehaviour
 
     public event System.Action OnResetAnimation;
     #endregion
-    Vector3 _tempPosition1 = Vector3.zero;
+    Vector3 _movedAxisPosition = Vector3.zero;
     int _reverseAnimationMult;
   
     delegate float ObjectMoveType();
@@ -118,7 +118,7 @@ public class FreeMove : MonoBehaviour
     /// </summary>
     //--------------------------------------------------------//
     void Awake() {
-        _transform = transform.FindChild("_Transform").transform;
+        _transform = transform.FindChild("_Transform");
 
         _startUpPosition = _transform.localPosition;
 
@@ -156,10 +156,10 @@ public class FreeMove : MonoBehaviour
     //--------------------------------------------------------//
     IEnumerator MoveObject() {
         while ( _isPlayerNear ) {
-            _tempPosition1[( int )moveDirection] = _objectMoveType() + _startUpPosition[( int ) moveDirection];
-            Vector3 _tempPosition2 = _transform.localPosition;
-            _tempPosition2[( int ) moveDirection] = 0;
-            _transform.localPosition = _tempPosition1 + _tempPosition2;
+            _movedAxisPosition[( int )moveDirection] = _objectMoveType() + _startUpPosition[( int ) moveDirection];
+            Vector3 _otherAxesPosition = _transform.localPosition;
+            _otherAxesPosition[( int ) moveDirection] = 0;
+            _transform.localPosition = _movedAxisPosition + _otherAxesPosition;
             yield return null;
         }
     }

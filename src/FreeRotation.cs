@@ -72,7 +72,7 @@ public class FreeRotation : MonoBehaviour
     bool _isPlayerNear;
     bool _eventRised;
     float _startTime;
-    Vector3 _tempRotation1 = Vector3.zero;
+    Vector3 _rotatedAxisAngles = Vector3.zero;
     delegate float ObjectRotationType();
     ObjectRotationType _objectRotationType;
 
@@ -91,7 +91,7 @@ public class FreeRotation : MonoBehaviour
     //----------------------------------------------------------//
     void Awake()
     {
-        _transform = transform.FindChild("_Transform").transform;
+        _transform = transform.FindChild("_Transform");
 
         _startUpRotation = _transform.localEulerAngles;
 
@@ -196,10 +196,10 @@ public class FreeRotation : MonoBehaviour
     //----------------------------------------------------------//
     void RotateObj()
     {
-        _tempRotation1[(int) rotationDirection] = _objectRotationType() + _startUpRotation[(int) rotationDirection];
-        Vector3 _tempRotation2 = _transform.localEulerAngles;
-        _tempRotation2[(int)rotationDirection] = 0;
-        _transform.localEulerAngles = _tempRotation1 + _tempRotation2;
+        _rotatedAxisAngles[(int) rotationDirection] = _objectRotationType() + _startUpRotation[(int) rotationDirection];
+        Vector3 _otherAxesAngles = _transform.localEulerAngles;
+        _otherAxesAngles[(int)rotationDirection] = 0;
+        _transform.localEulerAngles = _rotatedAxisAngles + _otherAxesAngles;
     }
 
     float MathSin()

@@ -144,20 +144,20 @@ public class ItemManager : MonoBehaviour
         // does nothing.
         if (mDoubleGoldCoinType == DoubleGoldCoinType.DoubleGoldCoin && ItemKey == "DoubleCoinKay" && ItemSwitchTag1 == true)
         {
-            m_State.IsStateTagger(ItemKey)(GoldCoinMultiple);
+            m_State.GetStateFunction(ItemKey)(GoldCoinMultiple);
         }
         else if (mDoubleGoldCoinType == DoubleGoldCoinType.CloseDoubleGoldCoin && ItemKey == "DoubleCoinKay")
         {
-            m_State.IsCloseStateTagger(ItemKey)();
+            m_State.GetCloseStateFunction(ItemKey)();
         }
 
         if (mShieldType == ShieldType.Shield && ItemKey == "ShieldKay" && ItemSwitchTag2 == true)
         {
-            m_State.IsStateTagger(ItemKey)(GoldCoinMultiple);
+            m_State.GetStateFunction(ItemKey)(GoldCoinMultiple);
         }
         else if (mShieldType == ShieldType.CloseShield && ItemKey == "ShieldKay")
         {
-            m_State.IsCloseStateTagger(ItemKey)();
+            m_State.GetCloseStateFunction(ItemKey)();
         }
     }
 

@@ -43,8 +43,7 @@ public class MainMenuManager : UnitySingleton<MainMenuManager> {
 
 		const string TutorialViewCount = "TutorialViewCount";
 		
-		int _count = 2;
-		PlayerPrefs.SetInt( TutorialViewCount, _count );
+		PlayerPrefs.SetInt( TutorialViewCount, 2 );
 	}
 
 	private IEnumerator LoadLevelCoroutine( string levelName ) {

@@ -123,15 +123,15 @@ public class Objectives_GUI_Instantiate : MonoBehaviour
 		float tempWaitTime	= waitForPanel;
 		float pitch = 1;
 		float increasePitch = 0.25f;
-		bool counter = true;
+		bool isFirstStar = true;
 		
 		if (ObjectiveManager.Instance.objective_1_Success && !_objective_1_starHasInstantiated)
 		{
 			tempWaitTime += waitForStar;
 			_objective_1_Weight += 3;
-			if(counter == true)
+			if(isFirstStar == true)
 			{
-				counter = false;
+				isFirstStar = false;
 				pitch = 1;
 			}
 			else
@@ -145,9 +145,9 @@ public class Objectives_GUI_Instantiate : MonoBehaviour
 		{
 			tempWaitTime += waitForStar;
 			_objective_2_Weight += 3;
-			if(counter == true)
+			if(isFirstStar == true)
 			{
-				counter = false;
+				isFirstStar = false;
 				pitch = 1;
 			}
 			else
@@ -161,9 +161,9 @@ public class Objectives_GUI_Instantiate : MonoBehaviour
 		{
 			tempWaitTime += waitForStar;
 			_objective_3_Weight += 3;
-			if(counter == true)
+			if(isFirstStar == true)
 			{
-				counter = false;
+				isFirstStar = false;
 				pitch = 1;
 			}
 			else
@@ -222,16 +222,13 @@ public class Objectives_GUI_Instantiate : MonoBehaviour
 		// Accessing the population of the game objects 
 		// Also the pairs game objects and integers
 		// ElementAt<Int> returns the game object
-		GameObject tmpObj = objectiveRootList.ElementAt(0).Key;
-		tmpObj.transform.localPosition = _objective_1_Point;
+		objectiveRootList.ElementAt(0).Key.transform.localPosition = _objective_1_Point;
 		
 		
-		GameObject tmpObj2 =objectiveRootList.ElementAt(1).Key;
-		tmpObj2.transform.localPosition = _objective_2_Point;
+		objectiveRootList.ElementAt(1).Key.transform.localPosition = _objective_2_Point;
 		
 		
-		GameObject tmpObj3 =objectiveRootList.ElementAt(2).Key;
-		tmpObj3.transform.localPosition = _objective_3_Point;
+		objectiveRootList.ElementAt(2).Key.transform.localPosition = _objective_3_Point;
 	}
 	
 }

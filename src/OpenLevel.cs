@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 public class OpenLevel :MonoBehaviour,IPointerClickHandler
 {
-	int StarCount = 1;
+	int starIndex = 1;
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
@@ -14,18 +14,18 @@ public class OpenLevel :MonoBehaviour,IPointerClickHandler
 			
 			PlayerPrefs.SetInt("Level_"+i + "_MedallionCount",100);
 			
-			DeleteStar(i);			
+			SetStar(i);			
 		}
 	}
 	
 	//设置关卡星星全部获得
-	private void DeleteStar(int L){
-		if (StarCount <= 3) {
-			PlayerPrefs.SetInt("Level_"+L+ "_Objective_"+StarCount+ "_Success",1);
-			StarCount++;
-			DeleteStar(L);
+	private void SetStar(int level){
+		if (starIndex <= 3) {
+			PlayerPrefs.SetInt("Level_"+level+ "_Objective_"+starIndex+ "_Success",1);
+			starIndex++;
+			SetStar(level);
 		} else {
-			StarCount = 1;
+			starIndex = 1;
 		}
 		
 		

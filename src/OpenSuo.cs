@@ -37,7 +37,7 @@ public class OpenSuo : MonoBehaviour
 	
    public void btnClick()
 	{
-		buyDialog.gameObject.SetActive (true);
+		buyDialog.SetActive (true);
 	}
 	
 	private void OnBuyCharacterSuccess()

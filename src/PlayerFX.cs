@@ -23,11 +23,11 @@ public class PlayerFX : MonoBehaviour
 	private void Start()
 	{
 		_dustFX = Instantiate(dustFX) as GameObject;
-		_dustFX.transform.parent = base.transform;
+		_dustFX.transform.parent = transform;
 		_dustFX.transform.localPosition = new Vector3(0, -0.9f, 0);
 
 		_padJumpFX = Instantiate(padJumpFX) as GameObject;
-		_padJumpFX.transform.parent = base.transform;
+		_padJumpFX.transform.parent = transform;
 		_padJumpFX.transform.localPosition = Vector3.zero;
 
 		_dustParticle = _dustFX.GetComponent<ParticleSystem>();

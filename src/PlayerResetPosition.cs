@@ -17,7 +17,7 @@ public class PlayerResetPosition : MonoBehaviour
 	{
 		_transform = transform;
 		
-		_playerMotor = base.GetComponent<PlayerMotor>();
+		_playerMotor = GetComponent<PlayerMotor>();
 		
 		_firstSpawnPosition = GameObject.Find("CharacterSpawnPoint").transform.position;
 		_checkPointPosition = _firstSpawnPosition;

@@ -34,7 +34,7 @@ public class PlayerSFX : MonoBehaviour
 	{
 		_audioSource = gameObject.audio;
 		_enableSFX = AudioManager.Instance.enableSFX;
-		_playerState = base.transform.root.gameObject.GetComponentInChildren<PlayerState>();
+		_playerState = transform.root.gameObject.GetComponentInChildren<PlayerState>();
 	}
 	
 	// Unity's onEnable function

@@ -140,7 +140,6 @@ public class RollingBall : MonoBehaviour
     {
         yield return new WaitForSeconds(duration);
 
-        _rollAudioSource = new AudioSource();
         _rollAudioSource = AudioManager.Instance.PlaySFX3d(rollSfx, transform, 1.0f, false);
     }
 

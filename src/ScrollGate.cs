@@ -137,8 +137,7 @@ public class ScrollGate : MonoBehaviour {
             UGUIManager.Instance.OpenDialog(UGUIManager.DialogType.GatePanel, false);
             selectGate = GameObject.FindWithTag("SelectGate");
         }
-        Transform transformParent = selectGate.transform;
-        rect.SetParent(transformParent);
+        rect.SetParent(selectGate.transform);
 
         rect.sizeDelta = new Vector2(0, 0);
         obj.transform.localPosition = new Vector3(startPosition, 0, 0);
@@ -192,8 +191,7 @@ public class ScrollGate : MonoBehaviour {
 
     void TextChange(int num)
     {
-        int savedStarCount = GetSaveData.totalStar;
-        currentStars.text = savedStarCount.ToString();
+        currentStars.text = GetSaveData.totalStar.ToString();
         int totalLevelNum = 0;
         for (int i = 1; i < 41; i++)
         {

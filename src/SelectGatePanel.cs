@@ -80,10 +80,10 @@ public class SelectGatePanel : BaseDialog
         else
             chapter = 4;
 
-        FullStar1(chapter);
+        FullStar(chapter);
     }
 
-    private void FullStar1(int iGate)
+    private void FullStar(int iGate)
     {
         if (iGate == 1)
         {

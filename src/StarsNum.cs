@@ -4,16 +4,16 @@ using UnityEngine.UI;
 public class StarsNum : MonoBehaviour {
 	
 	void Start () {
-		int StarsInCurrentLevel = GetSaveData.totalStar;
+		int TotalStars = GetSaveData.totalStar;
 		int StarsNeedNum = NumberCollect( );
 		Text StarsNumText = GetComponent<Text> ();
 		if (UILocalization.instance.currentLanguage == "zh_cn") {
 			
-			StarsNumText.text = "当前星星数为 <Color=Yellow>"+StarsInCurrentLevel+"/"+StarsNeedNum+"</Color> \n星星数量不足，无法解锁下一章，请继续努力！！";
+			StarsNumText.text = "当前星星数为 <Color=Yellow>"+TotalStars+"/"+StarsNeedNum+"</Color> \n星星数量不足，无法解锁下一章，请继续努力！！";
 			
 		} else {
 			
-			StarsNumText.text = "The current number of stars is <Color=Yellow>"+StarsInCurrentLevel+"/"+StarsNeedNum+"</Color>, \ncan not unlock the next chapter, \nplease continue to work hard!";
+			StarsNumText.text = "The current number of stars is <Color=Yellow>"+TotalStars+"/"+StarsNeedNum+"</Color>, \ncan not unlock the next chapter, \nplease continue to work hard!";
 			
 		}
 	}

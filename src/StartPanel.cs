@@ -10,7 +10,7 @@ public class StartPanel : BaseDialog
     public GameObject NewRolebtn;
     public GameObject OldRolebtn;
   
-    bool display;
+    bool buttonsHidden;
 
     Image ImgNew;
     Image ImgOld;
@@ -34,23 +34,23 @@ public class StartPanel : BaseDialog
 
     public void ToggleBtns()
     {
-        if(display)
+        if(buttonsHidden)
         {
             startBtn.SetActive(true);
             OptionsBtn.SetActive(true);
             TitleText.SetActive(true);
             ImgNew.color = new Color32(255, 255, 255, 255);
             ImgOld.color = new Color32(255, 255, 255, 255);
-            display = false;
+            buttonsHidden = false;
         }
         else
         {
-            startBtn.SetActive(display);
-            OptionsBtn.SetActive(display);
-            TitleText.SetActive(display);
+            startBtn.SetActive(buttonsHidden);
+            OptionsBtn.SetActive(buttonsHidden);
+            TitleText.SetActive(buttonsHidden);
             ImgNew.color = new Color32(255, 255, 255, 0);
             ImgOld.color = new Color32(255, 255, 255, 0);
-            display = true;
+            buttonsHidden = true;
         }
     }
 }

@@ -22,8 +22,7 @@ public class TheEndAudioManager : MonoBehaviour
 	//======= Unity Methods ======
 	void Awake()
 	{
-		int muteMusic = PlayerPrefs.GetInt("MuteMusic", 0);
-		_enableMusic = muteMusic == 0 ? true : false;
+		_enableMusic = PlayerPrefs.GetInt("MuteMusic", 0) == 0;
 
 		_source = gameObject.AddComponent<AudioSource>();
 		_source.clip = _introClip;

@@ -29,10 +29,10 @@ public class TopplePlatform : MonoBehaviour
 	// ====================
 	void Awake()
 	{
-		_platformTransform = base.transform.parent.GetComponentInChildren<GroundColliderState>().transform;
+		_platformTransform = transform.parent.GetComponentInChildren<GroundColliderState>().transform;
 		_meshTransform = _platformTransform.FindChild("_Mesh");
 
-		_topplePlatformTrigger = base.gameObject.GetComponentInChildren<TopplePlatformTrigger>();
+		_topplePlatformTrigger = gameObject.GetComponentInChildren<TopplePlatformTrigger>();
 
 		_startEulerAngles = _platformTransform.localEulerAngles;
 		_startLocalPosition = _platformTransform.localPosition;

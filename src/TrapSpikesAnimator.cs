@@ -20,11 +20,11 @@ public class TrapSpikesAnimator : MonoBehaviour
 	// ====================
 	void Awake()
 	{
-		_trapStarter = base.transform.parent.parent.gameObject.GetComponentInChildren<TrapStarter>();
+		_trapStarter = transform.parent.parent.gameObject.GetComponentInChildren<TrapStarter>();
 		
-		_trapSpikeTrigger = base.GetComponent<BoxCollider>();
+		_trapSpikeTrigger = GetComponent<BoxCollider>();
 		_trapSpikeTrigger.enabled = false;
-		_meshTransform = base.transform.parent.GetChildsByComponent("MeshRenderer");
+		_meshTransform = transform.parent.GetChildsByComponent("MeshRenderer");
 		_meshStartPosition = new Vector3 [_meshTransform.Length];
 
 		for(int i = 0; i < _meshTransform.Length; i++)

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 // 重置游戏
 public class UIResetGameButton : MonoBehaviour , IPointerClickHandler {
 	
-	int StarCount = 1;
+	int starIndex = 1;
 	void Start () {
 
 	}
@@ -34,13 +34,13 @@ public class UIResetGameButton : MonoBehaviour , IPointerClickHandler {
 
 	}
 
-	public void DeleteStar(int L){
-		if (StarCount <= 3) {
-			PlayerPrefs.DeleteKey("Level_"+L+ "_Objective_"+StarCount+ "_Success");
-			StarCount++;
-			DeleteStar(L);
+	public void DeleteStar(int level){
+		if (starIndex <= 3) {
+			PlayerPrefs.DeleteKey("Level_"+level+ "_Objective_"+starIndex+ "_Success");
+			starIndex++;
+			DeleteStar(level);
 		} else {
-			StarCount = 1;
+			starIndex = 1;
 		}
 		
 		

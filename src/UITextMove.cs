@@ -8,7 +8,6 @@ using DG.Tweening;
 
 public class UITextMove : MonoBehaviour {
     public Transform targetTrans;
-    private Vector3 tempPostion;
 	// Use this for initialization
 	void Start () {
         float tempHeight = targetTrans.localPosition.y;
@@ -23,8 +22,6 @@ public class UITextMove : MonoBehaviour {
     public void Play()
     {
         transform.DOKill();
-        tempPostion = transform.position;
-        transform.position = tempPostion;
         transform.DOLocalMove(new Vector3(0, 2500, 0), 20).SetEase(Ease.Linear).SetLoops(-1);
     }
 }

@@ -35,7 +35,7 @@ public class ZJumpingPad : MonoBehaviour {
 
 	void Awake()
 	{
-		_zJumpEnd = transform.parent.FindChild("ZJumpingPad_EndTrigger").transform;
+		_zJumpEnd = transform.parent.FindChild("ZJumpingPad_EndTrigger");
 		_zJumpPadMushroomAnimation = transform.parent.FindChild("_Mushroom").gameObject.GetComponentInChildren<Animation>();
 		_bigLeafAnimation = transform.parent.FindChild ("_Leafs").GetComponentsInChildren<Animation>();
 		
@@ -60,18 +60,18 @@ public class ZJumpingPad : MonoBehaviour {
 		if (state == State.Start)
 		{
 			GameObject newParticlesFX = Instantiate(mushroomFx) as GameObject;
-			var createFXObj = transform.parent.FindChild ("_Mushroom");
-			var calcRoate = createFXObj.gameObject.GetComponentInChildren<Animation>().transform;
-			newParticlesFX.transform.parent = createFXObj;
-			newParticlesFX.transform.rotation = calcRoate.rotation;
-			newParticlesFX.transform.position = calcRoate.position;
+			var fxParent = transform.parent.FindChild ("_Mushroom");
+			var mushroomTransform = fxParent.gameObject.GetComponentInChildren<Animation>().transform;
+			newParticlesFX.transform.parent = fxParent;
+			newParticlesFX.transform.rotation = mushroomTransform.rotation;
+			newParticlesFX.transform.position = mushroomTransform.position;
 			_mushroomParticleFX = newParticlesFX.GetComponentInChildren<ParticleSystem>();
 		}
 		else if(state == State.End)
 		{
 			GameObject newParticlesFX = Instantiate(bigLeafFX) as GameObject;
-			var createFXObj = transform.parent.FindChild("_Leafs");
-			newParticlesFX.transform.parent = createFXObj;
+			var fxParent = transform.parent.FindChild("_Leafs");
+			newParticlesFX.transform.parent = fxParent;
 			newParticlesFX.transform.rotation = transform.parent.FindChild ("ZJumpingPad_EndTrigger").rotation;
 			newParticlesFX.transform.position = transform.parent.FindChild ("ZJumpingPad_EndTrigger").position;
 			_bigLeafParticleFX = newParticlesFX.GetComponentInChildren<ParticleSystem>();

@@ -126,21 +126,21 @@ namespace Assets.Scripts.UGUIScripts.UIScripts.Dialogs
         {
             string Level = Application.loadedLevelName;
             int n = int.Parse(Level.Replace("Level_", string.Empty));
-            float a = n / 5f;
+            float chapterFraction = n / 5f;
             int Chapter = 0;
-            if(a > 1 && (n % 5) != 0)
+            if(chapterFraction > 1 && (n % 5) != 0)
             {
-                Chapter = (int)a + 1;
+                Chapter = (int)chapterFraction + 1;
             }
             else if ((n % 5) != 0)
             {
-                Chapter = float.MaxValue.CompareTo(a);
+                Chapter = 1;
             }
             else
             {
-                Chapter = (int)a;
+                Chapter = (int)chapterFraction;
             }
-            float Order = (float)n;
+            float Order = n;
             if (Order == 6 || Order == 11 || Order == 16 || Order == 21 || Order == 26 || Order == 31 || Order == 36)
             {
                 Order = 1;
@@ -169,8 +169,8 @@ namespace Assets.Scripts.UGUIScripts.UIScripts.Dialogs
         IEnumerator MainMenuMask()
         {
             string sceneName = Application.loadedLevelName;
-            int lowerRange = int.Parse(sceneName.Replace("Level_", string.Empty)) - 1;
-            int index = Mathf.FloorToInt(lowerRange / 5);
+            int levelIndex = int.Parse(sceneName.Replace("Level_", string.Empty)) - 1;
+            int index = Mathf.FloorToInt(levelIndex / 5);
             ScrollGate.scrollIndex = index;
 
             RelifeDialog.isRelife = true;
