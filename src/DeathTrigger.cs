@@ -185,7 +185,7 @@ public class DeathTrigger : MonoBehaviour
         {
             ParentEventFilter(gameObject.transform.parent.name);
             GrandpaEventFilter(gameObject.transform.parent.transform.parent.name);
-            ProgenitorGrandFatherEventFilter(gameObject.transform.parent.transform.parent.transform.parent.name);  
+            GreatGrandpaEventFilter(gameObject.transform.parent.transform.parent.transform.parent.name);  
         }
 
         // The same process as above, we just use the self-name of the GameObject this trigger attached to on deciding what event should be called.
@@ -363,7 +363,7 @@ public class DeathTrigger : MonoBehaviour
     /// The grandpa's root father trigger event filter, similar as above.
     /// </summary>
     /// <param name="name"></param>
-    void ProgenitorGrandFatherEventFilter(string name)
+    void GreatGrandpaEventFilter(string name)
     {
         if (name == "FlyingInACircle_World_2" || name == "FlyingInACircle_World_3" && !_playerState.isDead)
         {

@@ -110,7 +110,7 @@ public class EnemyMotor : MonoBehaviour
 
 	void RotateEnemy ()
 	{
-		Vector3 enemyRotation 	= Vector3.right * (float)rotDirection;
+		Vector3 enemyRotation 	= Vector3.right * rotDirection;
 		_transform.rotation		= Quaternion.LookRotation(enemyRotation);
 	}
 

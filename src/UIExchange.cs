@@ -22,12 +22,12 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
 
     void OnEnable()
     {
-        UnityHelper.ConvertCodeEvent +=m_Forjudgment;
+        UnityHelper.ConvertCodeEvent +=OnConvertCode;
     }
 
     void OnDisable()
     {
-        UnityHelper.ConvertCodeEvent -= m_Forjudgment;
+        UnityHelper.ConvertCodeEvent -= OnConvertCode;
     }
 
     public void OnPointerClick(PointerEventData data)
@@ -40,8 +40,8 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
     public void CloseExchangeWindow()
     {     
         TimeDelaySwitch = true;
-        CancelInvoke("m_TheDelayCounter");
-        Invoke("m_TheDelayCounter", 7.0f);
+        CancelInvoke("OnDelayTimeout");
+        Invoke("OnDelayTimeout", 7.0f);
 
         string str = inputText.text;
         if (str == string.Empty)
@@ -57,7 +57,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
             }
             
             tipsLable.color = new Color(255, 0, 0);
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(RestoreTips());
             return;
         }
         if (str.Length != 10)
@@ -73,7 +73,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
             }
             
             tipsLable.color = new Color(255, 0, 0);
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(RestoreTips());
             return;
         }
 
@@ -96,13 +96,13 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
             }
             
             tipsLable.color = new Color(255, 0, 0);
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(RestoreTips());
         }
 
     }
 
 
-    public void m_TheDelayCounter()
+    public void OnDelayTimeout()
     {
        
         if (TimeDelaySwitch == true)
@@ -118,7 +118,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
             }
             
             tipsLable.color = new Color(255, 0, 0);
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(RestoreTips());
         }
     }
 
@@ -126,28 +126,28 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
     /// 判断玩家兑换的类型与数量
     /// </summary>
     /// <param name="strParam">类型与数量拼接的字符串</param>
-    public void m_Forjudgment(string strParam)
+    public void OnConvertCode(string strParam)
     {
         TimeDelaySwitch = false;
-        string[] mVoltsModeSplit = strParam.Split(new char[] { '|' });
-        string _ForinspectionType = mVoltsModeSplit[0];
-        string _ForinspectionCount = mVoltsModeSplit[1];
+        string[] typeAndCount = strParam.Split(new char[] { '|' });
+        string itemType = typeAndCount[0];
+        string itemCount = typeAndCount[1];
         
         Z_CircleBackground.SetActive(false);
-        ExchangeForinspection(_ForinspectionType, _ForinspectionCount);
+        CheckExchangeResult(itemType, itemCount);
     }
     /// <summary>
     /// 兑换之后的返回结果判断
     /// </summary>
-    /// <param name="_ForinspectionType">兑换物的类型</param>
-    /// <param name="_ForinspectionCount">兑换物的数量</param>
-    public void ExchangeForinspection(string _ForinspectionType, string _ForinspectionCount)
+    /// <param name="itemType">兑换物的类型</param>
+    /// <param name="itemCount">兑换物的数量</param>
+    public void CheckExchangeResult(string itemType, string itemCount)
     {
 
-        if (int.Parse(_ForinspectionCount) > 0)
+        if (int.Parse(itemCount) > 0)
         {
 
-            if (_ForinspectionType == "j")
+            if (itemType == "j")
             {
 
                 if (PlayerPrefs.GetInt("com.alvara.manuganu2.item2") == 1)
@@ -162,7 +162,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
                     }
                     
                     tipsLable.color = new Color(255, 0, 0);
-                    StartCoroutine(WaitForSeconds());
+                    StartCoroutine(RestoreTips());
                     return;
 
                 }
@@ -181,32 +181,32 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
 
 
                 tipsLable.color = new Color(255, 255, 0);
-                StartCoroutine(WaitForSeconds());
+                StartCoroutine(RestoreTips());
 
                 Debug.Log("调用激活人物方法");
 
             }
-            else if (_ForinspectionType == "z")
+            else if (itemType == "z")
             {
-                UnityHelper.Instance.AddFreeRelife(int.Parse(_ForinspectionCount));
+                UnityHelper.Instance.AddFreeRelife(int.Parse(itemCount));
                 if (UILocalization.instance.currentLanguage == "zh_cn")
                 {
-                    tipsLable.text = "您已成功兑换复活卷轴" + _ForinspectionCount + "张，角色死亡时使用可以复活";
+                    tipsLable.text = "您已成功兑换复活卷轴" + itemCount + "张，角色死亡时使用可以复活";
                 }
                 else
                 {
-                    tipsLable.text = "You have exchanged " + _ForinspectionCount + " Revival Scrolls successfully, which can \n be used  to revive the character.";
+                    tipsLable.text = "You have exchanged " + itemCount + " Revival Scrolls successfully, which can \n be used  to revive the character.";
                 }
                 
                 tipsLable.color = new Color(255, 255, 0);
-                StartCoroutine(WaitForSeconds());
+                StartCoroutine(RestoreTips());
 
                 Debug.Log("调用复活卷轴方法");
             }
 
         }
 
-        else if (_ForinspectionCount == "0")
+        else if (itemCount == "0")
         {
             if (UILocalization.instance.currentLanguage == "zh_cn")
             {
@@ -218,10 +218,10 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
             }
             
             tipsLable.color = new Color(255, 0, 0); ;
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(RestoreTips());
 
         }
-        else if (_ForinspectionCount == "-1")
+        else if (itemCount == "-1")
         {
             if (UILocalization.instance.currentLanguage == "zh_cn")
             {
@@ -233,7 +233,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
             }
             
             tipsLable.color = new Color(255, 0, 0);
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(RestoreTips());
         }
 
     }
@@ -247,7 +247,7 @@ public class UIExchange : MonoBehaviour, IPointerClickHandler {
         inputText.text = string.Empty;     
     }
 
-   IEnumerator WaitForSeconds()
+   IEnumerator RestoreTips()
     {
         yield return new WaitForSeconds(3);
         if (UILocalization.instance.currentLanguage == "zh_cn")

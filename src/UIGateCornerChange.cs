@@ -4,13 +4,13 @@ public class UIGateCornerChange : MonoBehaviour {
 
     public Sprite[] corners;
 
-    public static bool isLocked;
+    public static bool isUnlocked;
 	// Use this for initialization
 	void Start () {
        
         int index = ScrollGate.scrollIndex;
 
-        if (!isLocked)
+        if (!isUnlocked)
         {
             CornerChange(0);
         }
@@ -41,6 +41,6 @@ public class UIGateCornerChange : MonoBehaviour {
     }
     void OnDisable()
     {
-        isLocked = false;
+        isUnlocked = false;
     }
 }

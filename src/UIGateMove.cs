@@ -24,8 +24,8 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
     int _savedStarCount;
     int lastLevelStarCount;
     int levelFirstNum;
-    int levelCount;
-    bool isLockedLevel;
+    int levelNumber;
+    bool isUnlockedLevel;
     public static bool isClick;
 
     // Use this for initialization
@@ -71,12 +71,12 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
             }          
 
         }
-        levelCount = int.Parse(levelNum.text);
-        isLockedLevel = PlayerPrefs.GetInt("Level_" + levelCount + "_Unlock", 0) == 1 ? true : false;
-        if (levelCount % 10 ==0 && bossHead !=null && corner != null)
+        levelNumber = int.Parse(levelNum.text);
+        isUnlockedLevel = PlayerPrefs.GetInt("Level_" + levelNumber + "_Unlock", 0) == 1 ? true : false;
+        if (levelNumber % 10 ==0 && bossHead !=null && corner != null)
         {
             corner.SetActive(true);
-            UIGateCornerChange.isLocked = isLockedLevel;
+            UIGateCornerChange.isUnlocked = isUnlockedLevel;
             bossHead.gameObject.SetActive(true);
             bossHead.transform.DOShakeRotation(0.5f, 10, 10, 90).SetLoops(-1,LoopType.Yoyo);
         }
@@ -96,11 +96,11 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
     
     void Mask()
     {
-        if (isLockedLevel)
+        if (isUnlockedLevel)
         {
             MaskLight();
         }
-        else if (levelCount == 1)
+        else if (levelNumber == 1)
         {
             MaskLight();
         }
@@ -136,7 +136,7 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
     void ChangeOutlineColor()
     {
         spriteSelf.sprite = bottomOutlineImage[levelFirstNum];
-        if (levelCount%10 ==0)
+        if (levelNumber%10 ==0)
         {
             grayImage[0].sprite = levelTextBottom[4];
         }
@@ -170,7 +170,7 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
         UGUIManager.Instance.OpenMask(UGUIManager.DialogType.MaskCanvas, false);
         yield return new WaitForSeconds(1f);
         bool isIntroLevelIntoFist = PlayerPrefs.GetInt("introLevelIntoFist") == 1 ? false : true;
-        if (levelCount ==1 && isIntroLevelIntoFist)
+        if (levelNumber ==1 && isIntroLevelIntoFist)
         {
             PlayerPrefs.SetInt("introLevelIntoFist", 1);
             Application.LoadLevel("Intro");

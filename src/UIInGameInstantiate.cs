@@ -33,10 +33,10 @@ public class UIInGameInstantiate : MonoBehaviour
 	void Start () 
 	{
 		UGUIManager.Instance.OpenDialog (UGUIManager.DialogType.GamePanel, true);
-		OldStarsLength();
+		CountOldStars();
 	}
 	
-	void OldStarsLength()
+	void CountOldStars()
 	{
 		if(ObjectiveManager.Instance.objective_1_Success)
 		{

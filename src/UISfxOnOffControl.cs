@@ -19,22 +19,22 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
 
 	void Start() {
 		//读取音效存储状态
-		int MusicMute = PlayerPrefs.GetInt("MuteSfx",0);
+		int SfxMute = PlayerPrefs.GetInt("MuteSfx",0);
 		//音效颜色状态初始化
 		colorSelf = Color.white;
 		//音效状态初始化
-		MusicOnOff(MusicMute);
+		SfxOnOff(SfxMute);
 	}
 
 	//点击切换音效开关
 	public void Click()	{
 		isEnabelSfx=!isEnabelSfx;
 		if (isEnabelSfx) {
-			MusicOnOff(0);
+			SfxOnOff(0);
 
 		}
 		else {
-			MusicOnOff(1);
+			SfxOnOff(1);
 
 		}
 		MainMenuSFX.Instance.PlaySFX();
@@ -44,7 +44,7 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
 	/// 设置音效
 	/// </summary>
 	/// <param name="date">0 是开启 1 是关闭</param>
-	void MusicOnOff(int date) {
+	void SfxOnOff(int date) {
 		//开启音效
 		if (date == 0) {
 			isEnabelSfx=true;

@@ -59,10 +59,10 @@ public class BasicCheckDistanceBasedSfx : MonoBehaviour
 
 	private void CheckComponent()
 	{
-		Transform test = transform.parent.FindChild("_CheckDistance");
+		Transform checkDistanceChild = transform.parent.FindChild("_CheckDistance");
 
-		if (test != null)
-			_checkDistance = test.GetComponent<CheckDistance>();
+		if (checkDistanceChild != null)
+			_checkDistance = checkDistanceChild.GetComponent<CheckDistance>();
 
 		else _checkDistance = gameObject.GetComponentInChildren<CheckDistance>();
 	}
