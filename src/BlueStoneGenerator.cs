@@ -230,8 +230,8 @@ public class BlueStoneGenerator : MonoBehaviour {
 	{
 		Vector3 tempPos;
 		float t;
-		int tempartCountID = pointId == 0 ? blueStoneCount : secondaryBlueStoneCount;
-		t = id / (tempartCountID - 1.0f);
+		int stoneCount = pointId == 0 ? blueStoneCount : secondaryBlueStoneCount;
+		t = id / (stoneCount - 1.0f);
 		tempPos = (1.0f - t) * (1.0f - t) * _controlPoints[pointId].position 	// (1 - t)^2 * p0
 				+ 2.0f * (1.0f - t) * t * _controlPoints[pointId + 1].position 	// 2 * (1 - t) * t * p1
 				+ t * t * _controlPoints[pointId + 2].position;					// t * t * p2

@@ -26,52 +26,40 @@ public class GizmoColor : MonoBehaviour
 
     public Color FindColor(DrawColor selectedColor)
     {
-        Color _color;
         switch (selectedColor)
         {
             case DrawColor.red:
-                _color = Color.red;
-                return _color;
+                return Color.red;
 
             case DrawColor.yellow:
-                _color = Color.yellow;
-                return _color;
+                return Color.yellow;
 
             case DrawColor.blue:
-                _color = Color.blue;
-                return _color;
+                return Color.blue;
 
             case DrawColor.green:
-                _color = Color.green;
-                return _color;
+                return Color.green;
 
             case DrawColor.cyan:
-                _color = Color.cyan;
-                return _color;
+                return Color.cyan;
 
             case DrawColor.magenta:
-                _color = Color.magenta;
-                return _color;
+                return Color.magenta;
 
             case DrawColor.orange:
-                _color = (Color.red + Color.yellow) / 2.0f;
-                return _color;
+                return (Color.red + Color.yellow) / 2.0f;
 
             case DrawColor.black:
-                _color = Color.black;
-                return _color;
+                return Color.black;
 
             case DrawColor.lightBlue:
-                _color = (Color.white + Color.blue) / 2.0f;
-                return _color;
+                return (Color.white + Color.blue) / 2.0f;
 
             case DrawColor.lightGreen:
-                _color = (Color.green + Color.white) / 2.0f;
-                return _color;
+                return (Color.green + Color.white) / 2.0f;
 
             case DrawColor.pink:
-                _color = (Color.red + Color.white) / 2.0f;
-                return _color;
+                return (Color.red + Color.white) / 2.0f;
 
             default:
                 return Color.white;

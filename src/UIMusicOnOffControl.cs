@@ -29,9 +29,9 @@ public class UIMusicOnOffControl : UIMusicFXLanguageControl {
         MainMenuSFX.Instance.PlaySFX();
     }
 
-    void MusicOnOff(int date)
+    void MusicOnOff(int muteState)
     {
-        if (date ==0)
+        if (muteState ==0)
         {
             isEnabelMusic = true;
             colorSelf.a = 1f;

@@ -43,10 +43,10 @@ public class UISfxOnOffControl : UIMusicFXLanguageControl {
 	/// <summary>
 	/// 设置音效
 	/// </summary>
-	/// <param name="date">0 是开启 1 是关闭</param>
-	void SfxOnOff(int date) {
+	/// <param name="muteState">0 是开启 1 是关闭</param>
+	void SfxOnOff(int muteState) {
 		//开启音效
-		if (date == 0) {
+		if (muteState == 0) {
 			isEnabelSfx=true;
 			//1.改变图片显示 状态		
 			colorSelf.a=1f;
