@@ -17,8 +17,8 @@ public class DetectCollider : MonoBehaviour
 	public static event Action<bool> OnEnableMovingPlatform;
 	public static event Action<bool> OnEnableInvisibleCollider;
 
-	private int _defaultLayerMask;
-	private int _jumpingWallLayerMask;
+	private int _defaultLayer;
+	private int _jumpingWallLayer;
 
 
 	#region UNITY_FUNCTIONS
@@ -34,8 +34,8 @@ public class DetectCollider : MonoBehaviour
 		_backHeel = gameObject.transform.FindChild("backHeel");
 		_heelYPos = _backHeel.localPosition.y;
 
-		_defaultLayerMask = LayerMask.NameToLayer("Default");
-		_jumpingWallLayerMask = LayerMask.NameToLayer("JumpingWall");
+		_defaultLayer = LayerMask.NameToLayer("Default");
+		_jumpingWallLayer = LayerMask.NameToLayer("JumpingWall");
 	}
 
 	private void Start()
@@ -103,7 +103,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		float _rayLength = 2;
 
-		bool result = CastRay(_transform.position, _transform.forward, _rayLength, "JumpingWall", _jumpingWallLayerMask);
+		bool result = CastRay(_transform.position, _transform.forward, _rayLength, "JumpingWall", _jumpingWallLayer);
 		
 		return result;
 	}
@@ -113,7 +113,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		float _rayLength = 20;
 	
-		if(CheckSphereBasic(_transform.position, _rayLength, _jumpingWallLayerMask))
+		if(CheckSphereBasic(_transform.position, _rayLength, _jumpingWallLayer))
 		{
 			if(_enableCanWallJump == false)
 			{
@@ -134,7 +134,7 @@ public class DetectCollider : MonoBehaviour
 		if(_enableCanWallJump == true)
 		{
 			float _rayLength = _playerMotor.controller.radius + 0.1f + 0.1f;
-			result = CastRay(_transform.position, _transform.forward, _rayLength, "JumpingWall", _jumpingWallLayerMask);
+			result = CastRay(_transform.position, _transform.forward, _rayLength, "JumpingWall", _jumpingWallLayer);
 		}
 
 		return result;
@@ -145,7 +145,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		Vector3 _rayCenter = _transform.position - _characterHalfSize;
 
-		bool result = (CastRayBasic(_rayCenter, Vector3.down, 0.5f, _defaultLayerMask))? true : false;
+		bool result = CastRayBasic(_rayCenter, Vector3.down, 0.5f, _defaultLayer);
 		return result;
 	}
 
@@ -154,7 +154,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		Vector3 _rayCenter = _transform.position - _characterHalfSize;
 
-		bool result = (CastRayBasic(_rayCenter, Vector3.down, 2f, _defaultLayerMask))? true : false;
+		bool result = CastRayBasic(_rayCenter, Vector3.down, 2f, _defaultLayer);
 		return result;
 	}
 
@@ -163,7 +163,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		Vector3 _rayCenter = _transform.position - _characterHalfSize;
 
-		bool result = (CastRayBasic(_rayCenter, Vector3.down, 0.25f, _defaultLayerMask))? true : false;
+		bool result = CastRayBasic(_rayCenter, Vector3.down, 0.25f, _defaultLayer);
 		return result;
 	}
 
@@ -197,7 +197,7 @@ public class DetectCollider : MonoBehaviour
 		if(_enableCanWallJump == true)
 		{
 			float _rayLength = _playerMotor.doWallJumpThreshold;
-			result = CastRay(_transform.position, _transform.forward, _rayLength, "JumpingWall", _jumpingWallLayerMask);
+			result = CastRay(_transform.position, _transform.forward, _rayLength, "JumpingWall", _jumpingWallLayer);
 		}
 		
 		return result;
@@ -207,11 +207,11 @@ public class DetectCollider : MonoBehaviour
 	public bool WallJumpCheckFar()
 	{
 		float _rayLength = 15;
-		bool straight = CastRay(_transform.position, -_transform.forward, _rayLength, "JumpingWall", _jumpingWallLayerMask);
+		bool straight = CastRay(_transform.position, -_transform.forward, _rayLength, "JumpingWall", _jumpingWallLayer);
 		
 		Vector3 newDirection = -_transform.forward + _transform.up;
 		newDirection.Normalize();
-		bool upperRight = CastRay(_transform.position, newDirection, _rayLength, "JumpingWall", _jumpingWallLayerMask);
+		bool upperRight = CastRay(_transform.position, newDirection, _rayLength, "JumpingWall", _jumpingWallLayer);
 		
 		bool result = false;
 		if((upperRight == true && straight == false) || 
@@ -235,7 +235,7 @@ public class DetectCollider : MonoBehaviour
 	public bool CanHitDown()
 	{
 		Vector3 _rayCenter = _transform.position - _characterHalfSize;
-		bool result = CastRayBasic(_rayCenter, Vector3.down, 10, _defaultLayerMask);
+		bool result = CastRayBasic(_rayCenter, Vector3.down, 10, _defaultLayer);
 		return result;
 	}
 
@@ -255,7 +255,7 @@ public class DetectCollider : MonoBehaviour
 
 	public bool DoPullingUp()
 	{
-		bool result = CastRayBasic(_transform.position, Vector3.right * _playerMotor.rotDirection, 2, _defaultLayerMask);
+		bool result = CastRayBasic(_transform.position, Vector3.right * _playerMotor.rotDirection, 2, _defaultLayer);
 		return result;
 	}
 
@@ -288,7 +288,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		bool result = false;
 		float _rayLength = 12;
-		int _layerMask = 9;
+		int _layer = 9;
 		string _tag;
 		Vector3 _direction = Vector3.zero;
 		Vector3 _direction2 = Vector3.zero;
@@ -319,11 +319,11 @@ public class DetectCollider : MonoBehaviour
 		{
 			if(tempDirection == Vector3.left)
 			{
-				result = CastRay(rayCenterLeft, _direction, _rayLength, _tag, _layerMask);
+				result = CastRay(rayCenterLeft, _direction, _rayLength, _tag, _layer);
 			}
 			else
 			{
-				result = CastRay(rayCenterRight, _direction2, _rayLength, _tag, _layerMask);
+				result = CastRay(rayCenterRight, _direction2, _rayLength, _tag, _layer);
 			}
 		}
 		else

@@ -35,7 +35,7 @@ public class MedallionCoinCounter : MonoBehaviour
 		_text = GetComponent <Text>();
 		_text.text = "0";
 		_root = transform.parent;
-		_root.transform.localPosition -= Vector3.up * 2.2f;
+		_root.localPosition -= Vector3.up * 2.2f;
 	}
 	
 	void  CollectMedallion()

@@ -23,7 +23,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 2)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 10)
+            if (GetSaveData.totalStar > 10)
             {
                 return true;
             }
@@ -31,7 +31,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 3)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 25)
+            if (GetSaveData.totalStar > 25)
             {
                 return true;
             }
@@ -39,7 +39,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 4)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 35)
+            if (GetSaveData.totalStar > 35)
             {
                 return true;
             }
@@ -47,7 +47,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 5)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 50)
+            if (GetSaveData.totalStar > 50)
             {
                 return true;
             }
@@ -55,7 +55,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 6)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 65)
+            if (GetSaveData.totalStar > 65)
             {
                 return true;
             }
@@ -63,7 +63,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 7)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 80)
+            if (GetSaveData.totalStar > 80)
             {
                 return true;
             }
@@ -71,7 +71,7 @@ public class OpenGate : MonoBehaviour {
         }
         if (iLockGate == 8)
         {
-            if (GetSaveData.WorldTotalStar(1, 40) > 100)
+            if (GetSaveData.totalStar > 100)
             {
                 return true;
             }

@@ -39,7 +39,7 @@ public class TimeCounter : MonoBehaviour
 			_elapsedTimeSeconds = GameManager.Instance.passedTime;
 			_roundedSeconds = Mathf.CeilToInt(_elapsedTimeSeconds)-1;
 			_txtSeconds = _roundedSeconds % 60;
-			_txtMinutes = (int)(_roundedSeconds / 60);
+			_txtMinutes = _roundedSeconds / 60;
 			
 			_spriteText.text = String.Format("{0:00}",_txtSeconds);
 			secondsText.text = String.Format("{0:00}",_txtMinutes);

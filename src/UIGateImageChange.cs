@@ -13,7 +13,7 @@ public class UIGateImageChange : MonoBehaviour {
     bool isLighten;
     Image spriteSelf;
     int _savedStarCount;
-    int lastLevelStarCount;
+    int previousLevel;
 
 	// Use this for initialization
 	void Start () 
@@ -25,12 +25,12 @@ public class UIGateImageChange : MonoBehaviour {
         if (gateImageNum == 0)
         {
             levelNum.text = currentGateNum.ToString();
-            lastLevelStarCount = currentGateNum - 1;
+            previousLevel = currentGateNum - 1;
         }
         else
         {
             levelNum.text = (gateImageNum * 10 + currentGateNum).ToString();
-            lastLevelStarCount = gateImageNum * 10 + currentGateNum - 1;
+            previousLevel = gateImageNum * 10 + currentGateNum - 1;
         }
 
         string currentLevel = "Level_" + levelNum.text;
@@ -48,7 +48,7 @@ public class UIGateImageChange : MonoBehaviour {
     {
         if (currentGateNum > 1)
         {
-            int savedStarCount = GetSaveData.LevelStar("Level_" + lastLevelStarCount.ToString());
+            int savedStarCount = GetSaveData.LevelStar("Level_" + previousLevel.ToString());
             if (savedStarCount >= 1)
             {
                 MaskLight();

@@ -22,7 +22,7 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
     bool isLighten;
     Image spriteSelf;
     int _savedStarCount;
-    int lastLevelStarCount;
+    int previousLevel;
     int levelFirstNum;
     int levelNumber;
     bool isUnlockedLevel;
@@ -44,12 +44,12 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
             if (gateImageNum == 0)
             {
                 levelNum.text = currentGateNum.ToString();
-                lastLevelStarCount = currentGateNum - 1;
+                previousLevel = currentGateNum - 1;
             }
             else if (gateImageNum == 1)
             {
                 levelNum.text = (levelFirstNum + 5 + currentGateNum).ToString();
-                lastLevelStarCount = gateImageNum + currentGateNum - 1;
+                previousLevel = gateImageNum + currentGateNum - 1;
             }
             
         }
@@ -58,7 +58,7 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
             if (gateImageNum % 2 == 0)
             {
                 levelNum.text = levelFirstNum.ToString() + currentGateNum.ToString();
-                lastLevelStarCount = int.Parse(levelNum.text) - 1;
+                previousLevel = int.Parse(levelNum.text) - 1;
             }
             else
             {
@@ -67,7 +67,7 @@ public class UIGateMove : MonoBehaviour, IPointerClickHandler{
                 {
                     levelNum.text = (levelFirstNum + 1).ToString() + 0.ToString();
                 }
-                lastLevelStarCount = int.Parse(levelNum.text) - 1;
+                previousLevel = int.Parse(levelNum.text) - 1;
             }          
 
         }
