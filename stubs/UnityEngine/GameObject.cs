@@ -30,7 +30,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return _transform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
 
 		public bool activeInHierarchy
