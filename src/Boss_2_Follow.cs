@@ -17,8 +17,8 @@ public class Boss_2_Follow : MonoBehaviour {
 	private float _maxSpeed = 23f;
 	private float _lowSpeed = 13f;
 	private float _speed;
-	private float _tmpSpeed;
-	private float _tmpMult;
+	private float _targetSpeed;
+	private float _speedChangeRate;
 	private Vector3 _refVel;
 	private bool _overrideSpeed;
 	
@@ -62,24 +62,24 @@ public class Boss_2_Follow : MonoBehaviour {
 		if( !_overrideSpeed ) {
 			if( _playerMotor.speed > 0f ) {
 				if( Vector3.Distance( _transform.position, _player.position ) >= _maxDistanceThreshold ) {
-					_tmpSpeed = 0f;
-					_tmpMult = 10f;
+					_targetSpeed = 0f;
+					_speedChangeRate = 10f;
 				} else if( Vector3.Distance( _transform.position, _player.position ) >= _distanceThreshold ) {
-					_tmpSpeed = _playerMotor.speed - 10f;
-					_tmpMult = 10f;
+					_targetSpeed = _playerMotor.speed - 10f;
+					_speedChangeRate = 10f;
 				} else {
-					_tmpSpeed = _playerMotor.speed + 3f;
-					_tmpMult = 10f;
+					_targetSpeed = _playerMotor.speed + 3f;
+					_speedChangeRate = 10f;
 				}
 			} else if( _playerMotor.speed <= 0f ) {
-				_tmpSpeed = 0f;
-				_tmpMult = 20f;
+				_targetSpeed = 0f;
+				_speedChangeRate = 20f;
 			}
 			
-			_tmpSpeed = Mathf.Min( _tmpSpeed, _maxSpeed );
+			_targetSpeed = Mathf.Min( _targetSpeed, _maxSpeed );
 		}
 		
-		_speed = Mathf.MoveTowards( _speed, _tmpSpeed, ( Time.deltaTime * _tmpMult ) );
+		_speed = Mathf.MoveTowards( _speed, _targetSpeed, ( Time.deltaTime * _speedChangeRate ) );
 		_moveAlongPath.speed = _speed;
 	}
 	
@@ -91,8 +91,8 @@ public class Boss_2_Follow : MonoBehaviour {
 	private void SpeedChange( bool overrideSpeed, float newSpeed ) {
 		if( overrideSpeed ) {
 			_overrideSpeed = true;
-			_tmpSpeed = newSpeed;
-			_tmpMult = 20f;
+			_targetSpeed = newSpeed;
+			_speedChangeRate = 20f;
 		} else {
 			_overrideSpeed = false;
 		}
@@ -110,7 +110,7 @@ public class Boss_2_Follow : MonoBehaviour {
 	
 	private void Reset () {
 		_overrideSpeed = false;
-		_tmpSpeed = 0f;
+		_targetSpeed = 0f;
 		
 		if( _checkPointReached ) {
 			_targetLookVector = _bossResetPoint.position - new Vector3( 10f, 0f, 0f );
